@@ -1,0 +1,53 @@
+using System;
+using System.Web;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using Pellenex.Function;
+using Pellenex.BLL;
+namespace Pellenex
+{
+	/// <summary>
+	///		User_MsgRead 的摘要说明。
+	/// </summary>
+	public class User_MsgRead : System.Web.UI.Page
+	{
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			Public.CheckState();
+			int MsgID=0;
+			string User_Action=string.Empty;
+			try 
+			{
+				MsgID=Convert.ToInt32(Request.QueryString["ID"]);
+				User_Action=Request.QueryString["Action"].ToString();
+			}
+			catch
+			{
+				Err.Deal("参数错误");
+			}		
+			UserMsgReadBLL.Display(User_Action,MsgID);
+		}
+
+		#region Web 窗体设计器生成的代码
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+		#endregion
+	}
+}

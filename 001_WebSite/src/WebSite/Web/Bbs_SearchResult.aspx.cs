@@ -1,0 +1,54 @@
+namespace Pellenex
+{
+    using Pellenex.BLL;
+    using System;
+    using System.Web;
+    using System.Web.SessionState;
+    using System.Web.UI;
+    using System.Web.UI.HtmlControls;
+    using System.Web.UI.WebControls;
+
+    public class Bbs_SearchResult : Page
+    {
+        private void Page_Load(object sender, EventArgs e)
+        {
+            Public.CheckIP();
+            string KeyWord = String.Empty;
+            string SearchType = String.Empty;
+            
+            try
+            {
+                KeyWord = Request["KeyWord"];
+                SearchType = Request["SearchType"];
+            }
+            catch
+            {
+                Err.Deal("参数错误");
+            }
+            int BoardID = 0;
+            int PageNo = 1;
+            int MaxCharLength = 20;
+            int MaxTitleLength = 20;
+            if (Request.QueryString["BoardID"] != null)
+            {
+                BoardID = Convert.ToInt32(Request.QueryString["BoardID"]);
+            }
+            if (Request.QueryString["Page"] != null)
+            {
+                PageNo = Convert.ToInt32(Request.QueryString["Page"]);
+            }
+            BbsSearchBLL.ReturnSearch(KeyWord, SearchType, BoardID, PageNo, MaxCharLength, MaxTitleLength);
+        }
+
+        protected override void OnInit(EventArgs e)
+        {
+            this.InitializeComponent();
+            base.OnInit(e);
+        }
+
+        private void InitializeComponent()
+        {
+            this.Load += new EventHandler(this.Page_Load);
+        }
+    }
+}

@@ -1,0 +1,71 @@
+namespace Pellenex
+{
+    using System;
+    using System.Web;
+    using System.Web.SessionState;
+    using System.Web.UI;
+    using System.Web.UI.HtmlControls;
+    using System.Web.UI.WebControls;
+    using Pellenex.BLL;
+
+    public class Bbs_Topic : Page
+    {
+        private void Page_Load(object sender, EventArgs e)
+        {
+            Public.CheckIP();
+            int BoardID = 0;
+            String Action = string.Empty;
+            if (Request.QueryString["BoardID"] != null)
+            {
+                try
+                {
+                    BoardID = Convert.ToInt32(Request.QueryString["BoardID"]);
+                }
+                catch
+                {
+                    Err.Deal("参数错误");
+                }
+            }
+            if (Request.QueryString["Action"] != null)
+            {
+                Action = Request.QueryString["Action"].ToString();
+            }
+            else
+            {
+                Err.Deal("参数错误");
+            }
+
+            int NowPage = 0;
+            int MaxCharLength = 20;
+            int MaxTitleLength = 20;
+            if (Request.QueryString["Page"] != null)
+            {
+                NowPage = Convert.ToInt32(Request.QueryString["Page"]);
+            }
+            if (NowPage.ToString() == string.Empty || NowPage < 0 || NowPage == 0)
+            {
+                NowPage = 1;
+            }
+            BbsTopicBLL.Display(Action, BoardID, NowPage, MaxCharLength, MaxTitleLength);
+        }
+        #region Web 窗体设计器生成的代码
+        override protected void OnInit(EventArgs e)
+        {
+            //
+            // CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+            //
+            InitializeComponent();
+            base.OnInit(e);
+        }
+
+        /// <summary>
+        /// 设计器支持所需的方法 - 不要使用代码编辑器修改
+        /// 此方法的内容。
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.Load += new System.EventHandler(this.Page_Load);
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,54 @@
+namespace Pellenex.Admin
+{		
+	using System;
+	using System.Web;
+	using System.Web.UI.WebControls;
+	using System.Web.UI.HtmlControls;
+	using Pellenex.Function;
+	using Pellenex.BLL;
+
+	/// <summary>
+	/// 后台管理首页
+	/// </summary>
+	public class Admin_Index : System.Web.UI.Page
+	{
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			//---------检查登陆------------
+			Public.CheckAdminLogin();
+			//------统计代码，请勿删除--------
+			string DomainName=Request.Url.Host.ToString();
+			string ActiveUrl=Request.Url.ToString();
+			string Version="V7.3";
+			string Linkstate="ACCESS";
+			try
+			{
+				Pellenex.Admin.PellenexServices.Service count=new Pellenex.Admin.PellenexServices.Service();
+				count.CountWithVersion(DomainName,ActiveUrl,Version,Linkstate);
+			}
+			catch
+			{
+			}
+		}
+
+		#region Web 窗体设计器生成的代码
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,70 @@
+using System.Data;
+using Pellenex.DAL;
+using System.Web;
+using Pellenex.Function;
+using Pellenex.Model;
+
+namespace Pellenex.BLL
+{
+	/// <summary>
+	/// 回收站
+	/// </summary>
+	public class AdminTopicRecycleBLL
+	{
+		/// <summary>
+		/// 读取帖子列表
+		/// </summary>
+		/// <param name="CurrentPage">当前页</param>
+		/// <param name="TopicTitle">标题</param>
+		/// <param name="TopicAddUser">发布</param>
+		/// <param name="TopicBoardID">版面编号</param>
+		/// <param name="IsConfirm">审核状态</param>
+		/// <param name="PageString">输出分页代码</param>
+		/// <returns>帖子列表</returns>
+		public DataTable ReadTopicList(int CurrentPage,string TopicTitle,string TopicAddUser,string TopicBoardID,string IsConfirm,out string PageString)
+		{
+			using(DataBase data = new DataBase())
+			{
+				return new AdminTopicRecycleDAL().ReadTopicList(CurrentPage,TopicTitle,TopicAddUser,TopicBoardID,IsConfirm,out PageString,data);
+			}
+		}
+
+		/// <summary>
+		/// 删除帖子
+		/// </summary>
+		/// <param name="DelID">编号</param>
+		public void DelTopic(string DelID)
+		{
+			using(DataBase data = new DataBase())
+			{
+                new AdminTopicRecycleDAL().DelTopic(DelID, data);
+			}
+			Script.Alert("删除成功",HttpContext.Current.Request.RawUrl);
+		}
+
+		/// <summary>
+		/// 还原帖子
+		/// </summary>
+		/// <param name="DelID">编号</param>
+		public void ReturnTopic(string DelID)
+		{
+			using(DataBase data = new DataBase())
+			{
+                new AdminTopicRecycleDAL().ReturnTopic(DelID, data);
+			}
+			Script.Alert("操作成功",HttpContext.Current.Request.RawUrl);
+		}
+
+		/// <summary>
+		/// 清空帖子
+		/// </summary>
+		public void DelAllTopic()
+		{
+			using(DataBase data = new DataBase())
+			{
+				new AdminTopicRecycleDAL().DelAllTopic(data);
+			}
+			Script.Alert("操作成功",HttpContext.Current.Request.RawUrl);
+		}
+	}
+}

@@ -1,0 +1,24 @@
+using System;
+using Pellenex.Model;
+
+namespace Pellenex.DAL
+{
+    public sealed class UserMsgSendDAL
+    {
+        public static int IsUserExists(string UserName, DataBase db)
+        {
+            int intIs = 0;
+            object objIs = db.ExecuteScalar("Select ID From Pellenex_User Where User_Name='" + UserName + "'");
+            if( objIs != null && objIs != DBNull.Value )
+            {
+                intIs = Convert.ToInt32(objIs); 
+            }
+            return intIs;
+        }
+
+        public static void SendMsg(MessageInfo msg, DataBase db)
+        {
+            db.ExecuteNonQuery("Insert Into Pellenex_Message (Msg_Title,Msg_Content,Msg_From,Msg_To,Msg_Read,Msg_AddTime,Msg_Type) Values ('"+msg.Title+"','"+msg.Content+"','"+msg.From+"','"+msg.To+"','"+msg.Read+"','"+msg.AddTime.ToString()+"',0)"); 
+        }
+    }
+}
