@@ -31,7 +31,7 @@ namespace Pellenex.Admin
 				{
 					PageNum=Convert.ToInt32(Request.QueryString["Page"]);
 				}
-				using (DataTable dt=new AdminLinkBLL().ReadLinkList(PageNum,PageSize,pagesize,out Page_Lead_Html))
+				using (DataTable dt=new AdminLinkBLL().ReadLinkList(PageNum,PageSize,pagesize,ref Page_Lead_Html))
 				{
 					Link_List.DataSource=dt.DefaultView;
 					Link_List.DataBind();

@@ -69,7 +69,7 @@ namespace Pellenex.Admin
                 {
                     confirm = base.Request["Topic_IsConfirm"];
                 }
-                using (DataTable table = new AdminTopicRecycleBLL().ReadTopicList(page, title, addUser, boardID, confirm, ref PageLeadStr))
+                using (DataTable table = new AdminTopicRecycleBLL().ReadTopicList(page, title, addUser, boardID, confirm, out PageLeadStr))
                 {
                     this.Topic_List.DataSource = table.DefaultView;
                     this.Topic_List.DataBind();

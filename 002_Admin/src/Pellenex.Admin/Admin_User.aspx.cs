@@ -94,7 +94,7 @@ namespace Pellenex.Admin
                 {
                     isConfrim = base.Request["UserConfirm"];
                 }
-                using (DataTable table = new AdminUserBLL().ReadUserList(page, nameSort, type, sex, isLock, order, groupId, isConfrim, ref pageLead))
+                using (DataTable table = new AdminUserBLL().ReadUserList(page, nameSort, type, sex, isLock, order, groupId, isConfrim, out pageLead))
                 {
                     this.User_List.DataSource = table.DefaultView;
                     this.User_List.DataBind();

@@ -211,7 +211,7 @@ namespace Pellenex.BLL
             content.Replace("{$Bbs_HightestNum}", Convert.ToString(Forum.HightestNum));
             content.Replace("{$Bbs_HightestTime}", Convert.ToString(Forum.HightestTime));
             content.Replace("{$Bbs_Link}", Forum.BbsLink);
-            if (!Public.CheckPower(Session.Power, AdminGroupPower.IsViewUser) || !Forum.IsUserList)
+            if (!Public.CheckPower(Session.Power, Power.ViewOnlineList) || !Forum.IsUserList)
             {
                 content.Replace("{$Bbs_UserList}", string.Empty);
             }
@@ -248,7 +248,7 @@ namespace Pellenex.BLL
             Public.OnlineUpdate("论坛首页", "Index.aspx", "0", "0",db);
             int OnGuestNum = 0, OnRegNum = 0, OnUserNum = 0;
             string UserList = string.Empty;
-            IndexDAL.BbsOnline(Forum.IsUserList, out OnGuestNum, out OnRegNum, out OnUserNum, out UserList, Forum.RefreshTime,db);
+            IndexDAL.BbsOnline(Forum.IsUserList, ref OnGuestNum, ref OnRegNum, ref OnUserNum, ref UserList, Forum.RefreshTime,db);
             if (OnUserNum > Forum.HightestNum)
             {
                 Forum.HightestNum = OnUserNum;

@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using Pellenex.Model;
 using Pellenex.BLL;
-using Pellenex.BLL.Data;
 using Pellenex.Function;
 
 namespace Pellenex

@@ -6,7 +6,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using Pellenex.BLL;
-using Pellenex.BLL.Data;
 using Pellenex.Function;
 using Pellenex.Model;
 namespace Pellenex

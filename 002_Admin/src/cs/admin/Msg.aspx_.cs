@@ -53,7 +53,7 @@ namespace Pellenex.Admin
                     pCount = Convert.ToInt32(base.Request.QueryString["Page"]);
                 }
                 AdminMsgBLL bll = new AdminMsgBLL();
-                DataTable dtable = bll.ReadMsgList(pCount, ref leadText);
+                DataTable dtable = bll.ReadMsgList(pCount, out leadText);
                 this.Msg_List.DataSource = dtable.DefaultView;
                 this.Msg_List.DataBind();
                 dtable.Dispose();

@@ -92,7 +92,7 @@ namespace Pellenex.Admin
                     IsConfirm = base.Request["Topic_IsConfirm"];
                 }
                 AdminTopicBLL bll = new AdminTopicBLL();
-                DataTable topiclist = bll.ReadTopicList(pCount, keywords, addUser, boardid, IsConfirm, ref leadText);
+                DataTable topiclist = bll.ReadTopicList(pCount, keywords, addUser, boardid, IsConfirm, out leadText);
                 this.Topic_List.DataSource = topiclist.DefaultView;
                 this.Topic_List.DataBind();
                 topiclist.Dispose();

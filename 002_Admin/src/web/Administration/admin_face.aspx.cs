@@ -64,7 +64,7 @@ namespace Pellenex.Admin
 	
 				string p_Lead = string.Empty;
 
-				using (DataTable p_DataTable = new AdminFaceBLL().ReadFace(p_Page,p_FileName,ref p_Lead))
+				using (DataTable p_DataTable = new AdminFaceBLL().ReadFace(p_Page,p_FileName,out p_Lead))
 				{
 					File_List.DataSource = p_DataTable.DefaultView;
 					File_List.DataBind();

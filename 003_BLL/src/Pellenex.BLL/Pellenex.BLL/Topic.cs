@@ -29,7 +29,7 @@ namespace Pellenex.BLL
                 Err.Deal("你无权访问该版面");
             }
             string Power=Board_Power.Power;
-            if(!Public.CheckPower(Power,power.View))
+            if(!Public.CheckPower(Power,Pellenex.Enum.Power.ViewTopicContent))
             {
                 Err.Deal("你没有查看该贴子内容的权限");
             }
@@ -114,7 +114,7 @@ namespace Pellenex.BLL
             //投票处理
             if(Topic_Info.VoteNum!=0)
             {
-                if(Topic_Info.IsHide && !Public.CheckPower(Power,power.AdminTopic))
+                if(Topic_Info.IsHide && !Public.CheckPower(Power,Pellenex.Enum.Power.ViewHideTopic))
                 {
                     All_HTML.Replace("{$Topic_Vote}",string.Empty);
                 }
@@ -164,7 +164,7 @@ namespace Pellenex.BLL
             All_HTML.Remove(0,All_HTML.Length);
 
             ArrayList AD=Forum.AD;
-            if(Topic_Info.Mode==TopicMode.Right && Topic_Info.State.IndexOf("|" + Session.GroupID + "|")<0 && !Public.CheckPower(Power,power.ViewTopic))
+            if(Topic_Info.Mode==TopicMode.Right && Topic_Info.State.IndexOf("|" + Session.GroupID + "|")<0 && !Public.CheckPower(Power,Pellenex.Enum.Power.ViewRightTopic))
             {
                 //你没有查看该贴子内容的权限
                 Err.Deal("你没有查看该贴子内容的权限");
@@ -173,7 +173,7 @@ namespace Pellenex.BLL
             if(CurrentPage==1)
             {
                 UserInfo User_Info=TopicDAL.ReadUserInfo(Topic_Info.AddUserID,DB);
-                if(Topic_Info.IsHide && !Public.CheckPower(Power,power.AdminTopic))
+                if(Topic_Info.IsHide && !Public.CheckPower(Power,Pellenex.Enum.Power.ViewHideTopic))
                 {
                     Topic_Info.Content="<center><font color=#ff0000><br><br><br><- 贴子被屏蔽 -></font></center>";
                 }
@@ -184,12 +184,12 @@ namespace Pellenex.BLL
                     {
                         Topic_Info.Content+="<br><br><br><center>[- <font color=red>" + Topic_Info.EditUser + "</font>编辑过文章,编辑时间为<font color=red>" + Topic_Info.EditTime + "</font> -]</center>";
                     }
-                    if(Topic_Info.Mode==TopicMode.Coin && Topic_Info.BuyUser.IndexOf("|" + Session.ID + "|")<0 && !Public.CheckPower(Power,power.BuyTopic))
+                    if(Topic_Info.Mode==TopicMode.Coin && Topic_Info.BuyUser.IndexOf("|" + Session.ID + "|")<0 && !Public.CheckPower(Power,Pellenex.Enum.Power.ViewCoinTopic))
                     {
                         Topic_Info.Content="<DIV class=HtmlCode align=center><font color=blue>此贴为金币贴,购买此需要花费论坛金币个数：</font> <strong><font color=red>" + Topic_Info.Coin + "</font></strong><br><br><input type=button onclick=window.location.href='Topic_Buy.aspx?BoardID=" + BoardID + "&TopicID=" + Topic_Info.ID + "' value=我要购买></DIV>";
                     }
                     //只有回复了之后才能看到
-                    if(Topic_Info.Mode==TopicMode.Reply && Topic_Info.ReplyUser.IndexOf("|" + Session.ID + "|")<0 && !Public.CheckPower(Power,power.ViewHideReply))
+                    if(Topic_Info.Mode==TopicMode.Reply && Topic_Info.ReplyUser.IndexOf("|" + Session.ID + "|")<0 && !Public.CheckPower(Power,Pellenex.Enum.Power.ViewReplyTopic))
                     {
                         Topic_Info.Content="<DIV class=HtmlCode align=center><font color=blue>此贴为回复可见贴,需要回复才可以看查看</font></DIV>";
                     }
@@ -252,7 +252,7 @@ namespace Pellenex.BLL
                 All_HTML.Replace("{$User_RegTime}",User_Info.RegTime.ToShortDateString());
                 All_HTML.Replace("{$User_Sign}",UBBCode.UBB(User_Info.Sign));
                 //检查回复数据是否被屏蔽
-                if(Reply_Info.IsHide && !Public.CheckPower(Power,power.AdminTopic))
+                if(Reply_Info.IsHide && !Public.CheckPower(Power,Pellenex.Enum.Power.ViewHideTopic))
                 {
                     Reply_Info.Content="<center><font color=#ff0000><br><br><br><- 贴子被屏蔽 -></font></center>";
                 }
@@ -271,7 +271,7 @@ namespace Pellenex.BLL
             //如果贴子的状态为锁定则不允许回复
             if(Session.Name!=string.Empty)
             {
-                if(Topic_Info.IsLock && !Public.CheckPower(Power,power.LockTopic))
+                if(Topic_Info.IsLock && !Public.CheckPower(Power,Pellenex.Enum.Power.ReplyLockTopic))
                 {
                     All_HTML.Append("<center><font color=#ff0000><- 主题为锁定状态，不允许回复 -></font></center>");
                 }

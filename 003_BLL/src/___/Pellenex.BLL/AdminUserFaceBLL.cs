@@ -62,7 +62,7 @@ namespace Pellenex.BLL
 		{
 			using(DataBase data = new DataBase())
 			{
-				return new AdminUserFaceDAL().ReadFaceList(Page,PageSize,SizePerPage,out OutString,data);
+				return new AdminUserFaceDAL().ReadFaceList(Page,PageSize,SizePerPage,ref OutString,data);
 			}
 		}
 	}

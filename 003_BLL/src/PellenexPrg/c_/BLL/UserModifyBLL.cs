@@ -73,7 +73,7 @@ namespace Pellenex.BLL
             {
                 UserModifyDAL.ModifyUser(user, DB);
             }
-            Pellenex.Function.Session.Pic = user.Pic;
+            Session.Pic = user.Pic;
             //如果为整合则修改完成后自动调用修改接口
             if (System.Configuration.ConfigurationSettings.AppSettings["BbsType"].ToLower() == "interface")
             {

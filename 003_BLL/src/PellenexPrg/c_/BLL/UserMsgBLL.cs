@@ -41,7 +41,7 @@ namespace Pellenex.BLL
             HttpContext.Current.Response.Write(str.ToString());
             str.Remove(0, str.Length);
             DataBase DB = new DataBase();
-            ArrayList mything = UserMsgDAL.ReadMsgList(Action, CurrentPage, PageSize, SizePerPage, Filter.SafeCode(Session.Name), Forum.StylePath, ref userMsgPage, DB);
+            ArrayList mything = UserMsgDAL.ReadMsgList(Action, CurrentPage, PageSize, SizePerPage, Filter.SafeCode(Session.Name), Forum.StylePath, out userMsgPage, DB);
             foreach (MessageInfo msg in mything)
             {
                 str.Append(Template.UserMsg2);

@@ -28,7 +28,7 @@ namespace Pellenex.BLL
             HttpContext.Current.Response.Write(str.ToString());
             str.Remove(0, str.Length);
             string OnlinePage = String.Empty;
-            ArrayList mything = UserOnlineDAL.ReadOnlineList(BoardID, CurrentPage, PageSize, SizePerPage, Forum.StylePath, ref OnlinePage, DB);
+            ArrayList mything = UserOnlineDAL.ReadOnlineList(BoardID, CurrentPage, PageSize, SizePerPage, Forum.StylePath, out OnlinePage, DB);
 
             foreach (OnlineInfo onlineUser in mything)
             {

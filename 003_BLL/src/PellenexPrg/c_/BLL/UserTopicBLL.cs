@@ -26,7 +26,7 @@ namespace Pellenex.BLL
             str.Remove(0, str.Length);
             DataBase DB = new DataBase();
             string TopicPage = String.Empty;
-            ArrayList mything = UserTopicDAL.ReadTopicList(CurrentPage, PageSize, SizePerPage, Forum.StylePath, UserName, ref TopicPage, DB);
+            ArrayList mything = UserTopicDAL.ReadTopicList(CurrentPage, PageSize, SizePerPage, Forum.StylePath, UserName, out TopicPage, DB);
             string TopicLogo = String.Empty;
             foreach (TopicInfo topic in mything)
             {

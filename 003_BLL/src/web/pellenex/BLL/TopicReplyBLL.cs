@@ -51,7 +51,7 @@ namespace Pellenex.BLL
 				Err.Deal("没有回复该贴权限");
 			}
 			string MasterPower=info.Power;
-			if(!Public.CheckPower(MasterPower,(int)PowerEnum.ReplyTopic))
+			if(!Public.CheckPower(MasterPower,(int)Power.ReplyNormalTopic))
 			{
 				Err.Deal("没有回复该贴权限");
 			}
@@ -62,7 +62,7 @@ namespace Pellenex.BLL
 				Err.Deal(Forum.ReplyTime+"分钟内新注册用户不允许回复");
 			}
 			//判断主题是否被锁定
-			if(topic.IsLock&&!Public.CheckPower(MasterPower,(int)PowerEnum.LockTopic))
+			if(topic.IsLock&&!Public.CheckPower(MasterPower,(int)Power.ReplyLockTopic))
 			{
 				Err.Deal("主题为锁定状态，不允许回复");
 			}
@@ -113,7 +113,7 @@ namespace Pellenex.BLL
 			//更新论坛导航上可能用到的数据
 			try
 			{
-				Public.UpdateBoardInfo(reply.BoardID.ToString(),reply.TopicID,topic.Title,reply.User,Convert.ToInt32(BoardUpdateEnum.Reply));
+				Public.UpdateBoardInfo(reply.BoardID.ToString(),reply.TopicID,topic.Title,reply.User,2);
 			}
 			catch
 			{
@@ -161,7 +161,7 @@ namespace Pellenex.BLL
 				Err.Deal("数据不存在");
 				return;
 			}
-			if(board.IsLock==true && !Public.CheckPower(Session.Power,(int)PowerEnum.Finance))
+			if(board.IsLock==true && !Public.CheckPower(Session.Power,(int)Power.ReplyLockBoardTopic))
 			{
 				Err.Deal("没有权限");
 			}
@@ -178,7 +178,7 @@ namespace Pellenex.BLL
 				Err.Deal("数据不存在");
 				return;
 			}
-			if(board.IsLock==true && !Public.CheckPower(Session.Power,(int)PowerEnum.Finance))
+			if(board.IsLock==true && !Public.CheckPower(Session.Power,(int)Power.ReplyLockBoardTopic))
 			{
 				Err.Deal("没有权限");
 			}

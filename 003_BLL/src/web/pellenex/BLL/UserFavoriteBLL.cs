@@ -36,7 +36,7 @@ namespace Pellenex.BLL
 			if(UserFavorite.Trim()!=string.Empty)
 			{
 				//读取用户收藏的列表
-				ArrayList a=UserFavoriteDAL.ReadFavoriteList(CurrentPage,PageSize,SizePerPage,UserFavorite,Forum.StylePath,ref Page,db);
+				ArrayList a=UserFavoriteDAL.ReadFavoriteList(CurrentPage,PageSize,SizePerPage,UserFavorite,Forum.StylePath,out Page,db);
 				string pic=string.Empty;
 				//显示收藏列表
 				foreach(TopicInfo topic in a)

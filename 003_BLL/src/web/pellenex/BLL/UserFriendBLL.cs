@@ -36,7 +36,7 @@ namespace Pellenex.BLL
 			if(UserFriend.Trim()!=string.Empty)
 			{
 				//读取用户列表
-				ArrayList a=UserFriendDAL.ReadFriendList(CurrentPage,PageSize,SizePerPage,UserFriend,Forum.StylePath,ref Page,db);
+				ArrayList a=UserFriendDAL.ReadFriendList(CurrentPage,PageSize,SizePerPage,UserFriend,Forum.StylePath,out Page,db);
 				//显示用户列表
 				foreach(UserInfo user in a)
 				{	
