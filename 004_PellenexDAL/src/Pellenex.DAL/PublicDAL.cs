@@ -46,6 +46,7 @@ namespace Pellenex.DAL
             }
             else
             {
+                HttpRuntime.Cache.Remove(CacheName); // Mono's cache cannot replace a NotRemovable item in place
                 HttpRuntime.Cache.Insert(CacheName, CacheValue, null, DateTime.Now.AddHours(10), TimeSpan.Zero);
             }
         }
