@@ -281,3 +281,420 @@ VALUES (1, 'admin', '701ecc7c260a20b1', '管理员密码', '701ecc7c260a20b1', '
 
 COMMIT;
 -- default template (Pellenex_Model ID 1)
+-- Default template set (Pellenex_Model ID 1 = Pellenex_Config.ModelID), the plainest working form.
+-- PublicDAL.Refresh_Template splits each column on |1|, |2|, ... into the sections Template.<Name><n>, and
+-- the BLL replaces the {$...} placeholders in them (case-sensitive). One value per column, in the order listed.
+-- The values hold no semicolon, so the statement survives a script split on semicolons.
+INSERT INTO Pellenex_Model (ID, Model_Name, Pellenex_Top, Pellenex_Foot, Pellenex_Index, Pellenex_Board, Pellenex_Topic, Pellenex_UserReg, Pellenex_UserLogin, Pellenex_UserModify, Pellenex_BbsSearch, Pellenex_BbsSearchResult, Pellenex_BbsTopic, Pellenex_BbsUser, Pellenex_UserMsgRead, Pellenex_UserMsg, Pellenex_UserMsgSend, Pellenex_ReplyEdit, Pellenex_TopicAdd, Pellenex_TopicEdit, Pellenex_UserFavorite, Pellenex_UserInfo, Pellenex_UserOnline, Pellenex_UserTopic, Pellenex_UserFriend, Pellenex_UserProtocol, Pellenex_Err, Pellenex_Reply, Pellenex_BoardLog, Pellenex_BoardConfirm, Pellenex_BoardManage) VALUES (1, '默认模板',
+'<a name=top></a><table class=Top width=100% cellspacing=0 cellpadding=4>
+<tr><td>{$Login} <a href=User_Reg.aspx>注册</a> <a href=User_Logout.aspx>退出</a> {$Admin}</td><td align=right>风格: {$Pellenex_Skin}</td></tr>
+<tr><td colspan=2><a href=Index.aspx>论坛首页</a> | <a href=Bbs_Topic.aspx?Action=New>最新贴子</a> <a href=Bbs_Topic.aspx?Action=Hot>热门贴子</a> <a href=Bbs_Topic.aspx?Action=Good>精华区</a> | <a href=Bbs_User.aspx?Action=New>新注册用户</a> <a href=Bbs_User.aspx?Action=Point>积分排行</a> <a href=Bbs_User.aspx?Action=Coin>金币排行</a> | <a href=Bbs_Search.aspx>搜索</a> | <a href=User_Online.aspx>在线用户</a> | <a href=Rss.aspx>RSS</a><br>
+<a href=User_Modify.aspx>修改资料</a> | <a href=User_Msg.aspx?Action=Recieve>收件箱</a> <a href=User_Msg.aspx?Action=Send>发件箱</a> <a href="javascript:void(window.open(''User_MsgSend.aspx'',''MsgSend'',''width=460,height=360''))">发短信</a> | <a href=User_Favorite.aspx>我的收藏</a> | <a href=User_Friend.aspx>我的好友</a> | <a href=User_Topic.aspx>我的主题</a> | <a href=User_GetPass.aspx>忘记密码</a></td></tr></table>
+',
+'<div class=Foot><a href=Index.aspx>论坛首页</a> | <a href=Rss.aspx>RSS</a> | <a href=#top>返回顶部</a></div>
+',
+'<html><head><title>{$Bbs_Name}</title><link rel="stylesheet" href="{$Style_Path}/style.css"></head><body>
+{$Pellenex_Top}
+<table class=Main width=100% cellspacing=1 cellpadding=4><tr class=Title><td>{$Bbs_Name}</td></tr>
+<tr><td>公告: {$Bbs_Rule}</td></tr>
+<tr><td>版面导航: {$Pellenex_Menu}</td></tr></table>
+|1|<table class=Main width=100% cellspacing=1 cellpadding=4><tr><td width=110 align=center><img src="{$User_Pic}"></td><td>欢迎你: <a href=User_Info.aspx?Name={$User_Name}>{$User_Name}</a> 等级: {$User_Level} 注册时间: {$User_RegTime}<br>主题: {$User_Topic} 积分: {$User_Point} 金币: {$User_Coin}<br><a href=User_Msg.aspx?Action=Recieve>我的收件箱</a>: {$User_Msg}</td><td>新用户: <a href=User_Info.aspx?Name={$New_User}>{$New_User}</a> 用户总数: {$Total_User}<br>今日主题: {$Today_Topic} 今日回复: {$Today_Reply}<br>主题总数: {$Total_Topic} 回复总数: {$Total_Reply}</td></tr></table>
+|2|<table class=Main width=100% cellspacing=1 cellpadding=4><tr><td>你还没有登录: <a href=User_Login.aspx>登录</a> | <a href=User_Reg.aspx>注册</a> | <a href=User_GetPass.aspx>忘记密码</a></td><td>新用户: <a href=User_Info.aspx?Name={$New_User}>{$New_User}</a> 用户总数: {$Total_User}<br>今日主题: {$Today_Topic} 今日回复: {$Today_Reply}<br>主题总数: {$Total_Topic} 回复总数: {$Total_Reply}</td></tr></table>
+|3|<table class=Main width=100% cellspacing=1 cellpadding=4><tr><td>{$Bbs_Name} 版面列表</td><td align=right><img src={$Style_Path}/board_new.gif> 今日有新贴 <img src={$Style_Path}/board_normal.gif> 今日无新贴 <img src={$Style_Path}/board_lock.gif> 锁定版面</td></tr></table>
+|4|<table class=List width=100% cellspacing=1 cellpadding=3>
+<tr class=Title><td colspan=5><img src={$Style_Path}/board_normal.gif> <a href=Board.aspx?BoardID={$BigBoardID}>{$BigBoard_Name}</a></td></tr>
+|5|<tr><td width=40 align=center><img src={$Board_Pic}></td><td><a href=Board.aspx?BoardID={$Board_ID}>{$Board_Title}</a> {$Board_Face}<br>{$Board_Content}</td><td width=150>主题: {$Board_TotalTopic} 回复: {$Board_TotalReply}<br>今日: {$Board_TodayPost} (主题 {$Board_TodayTopic} 回复 {$Board_TodayReply})</td><td width=200>最后发表: <a href=Topic.aspx?BoardID={$Board_ActiveBoardID}&TopicID={$Board_ActiveTopicID}>{$Board_ActiveTopic}</a> {$Board_ActiveUser} {$Board_ActiveTime}</td><td width=120>版主: {$Board_Master}</td></tr>
+|6|<tr><td valign=top><img src={$Board_Pic}> <a href=Board.aspx?BoardID={$Board_ID}>{$Board_Title}</a> {$Board_Face}<br>{$Board_Content}<br>主题: {$Board_TotalTopic} 回复: {$Board_TotalReply} 今日: {$Board_TodayPost} (主题 {$Board_TodayTopic} 回复 {$Board_TodayReply})<br>最后发表: <a href=Topic.aspx?BoardID={$Board_ActiveBoardID}&TopicID={$Board_ActiveTopicID}>{$Board_ActiveTopic}</a> {$Board_ActiveUser} {$Board_ActiveTime}<br>版主: {$Board_Master}</td></tr>|7|</table><br>
+|8|<table class=Main width=100% cellspacing=1 cellpadding=4><tr class=Title><td>在线情况</td></tr>
+<tr><td>当前在线 {$Bbs_TotalOnline} 人 (会员 {$Bbs_OnlineReg} 访客 {$Bbs_OnlineGuest}) 最高在线 {$Bbs_HightestNum} 人 ({$Bbs_HightestTime}) <a href=User_Online.aspx>在线用户列表</a><br>
+{$Admin_Pic} 管理员 {$SuperMaster_Pic} 超级版主 {$Master_Pic} 版主 {$Honour_Pic} 论坛贵宾 {$Reg_Pic} 注册用户 {$Other_Pic} 特殊用户组 {$Guest_Pic} 访客
+{$Bbs_UserList}</td></tr>
+<tr class=Title><td>友情链接</td></tr><tr><td>{$Bbs_Link}</td></tr>
+<tr><td>你的IP: {$User_IP} 系统: {$User_OS} 浏览器: {$User_IE}</td></tr></table>
+<div align=center>{$Pellenex_Foot}执行时间 {$RunTime} 秒 查询 {$QueryNum} 次</div>
+</body></html>',
+'<html><head><title>{$Board_Title} - {$Bbs_Name}</title><link rel="stylesheet" href="{$Style_Path}/style.css"></head><body>
+{$Pellenex_Top}
+<script type="text/javascript">
+{$Board_Menu}
+function showmenu(e,m){document.getElementById(''SubMenu'').innerHTML=m}
+</script>
+<table class=Main width=100% cellspacing=1 cellpadding=4><tr><td><a href=Index.aspx>{$Bbs_Name}</a> - {$Board_Path}<span id=SubMenu></span></td><td align=right>{$User_Msg}</td></tr>
+<tr><td colspan=2>版面导航: {$Pellenex_Menu}</td></tr></table>
+|1|<table class=Main width=100% cellspacing=1 cellpadding=4>
+<tr class=Title><td>{$Board_Title}</td><td align=right>版主: {$Board_Master}</td></tr>
+<tr><td colspan=2>版规: {$Board_Rule}</td></tr>
+<tr><td colspan=2>主题 {$Board_TotalTopic} 回复 {$Board_TotalReply} 今日主题 {$Board_TodayTopic} 今日回复 {$Board_TodayReply} | 论坛在线 {$Bbs_Online} 人 本版在线 <a href=User_Online.aspx?BoardID={$BoardID}>{$Board_Online}</a> 人</td></tr>
+<tr><td><a href=Topic_Add.aspx?BoardID={$BoardID}>发表新贴</a> | 发表 <a href=Topic_Add.aspx?BoardID={$BoardID}&Action=2>投票贴</a> <a href=Topic_Add.aspx?BoardID={$BoardID}&Action=3>权限贴</a> <a href=Topic_Add.aspx?BoardID={$BoardID}&Action=4>金币购买贴</a> <a href=Topic_Add.aspx?BoardID={$BoardID}&Action=5>回复可见贴</a> <a href=Topic_Add.aspx?BoardID={$BoardID}&Action=6>颜色标题贴</a></td><td align=right><a href=Bbs_Topic.aspx?Action=Good&BoardID={$BoardID}>本版精华</a> | <a href=Board_Manage.aspx?BoardID={$BoardID}>版面管理</a> <a href=Board_Confirm.aspx?BoardID={$BoardID}>审核贴子</a> <a href=Board_Log.aspx?BoardID={$BoardID}>管理日志</a></td></tr></table>
+<table class=List width=100% cellspacing=1 cellpadding=3>
+<tr class=Title><td width=30>状态</td><td>主题 (共 {$Board_Topic} 篇)</td><td width=100>作者</td><td width=50>回复</td><td width=50>人气</td><td width=160>最后回复</td></tr>
+|2|<tr><td align=center><img src={$Topic_Pic}></td><td>{$Topic_Title} {$Topic_Page}</td><td><a href=User_Info.aspx?Name={$Topic_AddUser}>{$Topic_AddUser}</a></td><td>{$Topic_Reply}</td><td>{$Topic_Click}</td><td>{$Topic_LastReplyTime}<br>{$Topic_LastReplyUser}</td></tr>
+|3|</table>
+<table width=100%><tr><td>{$Board_Page}</td><td align=right>{$Board_Select}</td></tr>
+<tr><td colspan=2><a href=Topic_Add.aspx?BoardID={$BoardID}>发表新贴</a> | <img src={$Style_Path}/topic_normal.gif> 普通 <img src={$Style_Path}/topic_hot.gif> 热门 <img src={$Style_Path}/topic_good.gif> 精华 <img src={$Style_Path}/topic_vote.gif> 投票 <img src={$Style_Path}/topic_lock.gif> 锁定 <img src={$Style_Path}/topic_top.gif> 固顶 <img src={$Style_Path}/topic_maintop.gif> 总固顶</td></tr></table>
+|4|<div align=center>{$Pellenex_Foot}执行时间 {$RunTime} 秒 查询 {$QueryNum} 次</div>
+</body></html>',
+'<html><head><title>{$Topic_Title} - {$Board_Title} - {$Bbs_Name}</title><link rel="stylesheet" href="{$Style_Path}/style.css"></head><body>
+{$Pellenex_Top}
+<script type="text/javascript">
+{$Board_Menu}
+function showmenu(e,m){document.getElementById(''SubMenu'').innerHTML=m}
+</script>
+<table class=Main width=100% cellspacing=1 cellpadding=4><tr><td><a href=Index.aspx>{$Bbs_Name}</a> - {$Board_Path}<span id=SubMenu></span></td><td align=right>{$User_Msg}</td></tr>
+<tr><td colspan=2>版面导航: {$Pellenex_Menu}</td></tr></table>
+<table class=Main width=100% cellspacing=1 cellpadding=4>
+<tr class=Title><td>{$Topic_Title} (人气 {$Topic_Click})</td><td align=right>版主: {$Board_Master}</td></tr>
+<tr><td><a href=Topic_Add.aspx?BoardID={$BoardID}>发表新贴</a> <a href=Topic_Reply.aspx?BoardID={$BoardID}&TopicID={$TopicID}&Page={$CurrentPage}>回复主题</a> <a href=User_Favorite.aspx?Action=Add&ID={$TopicID}>收藏</a></td><td align=right>管理: <a href=Topic_Edit.aspx?Action=Edit&BoardID={$BoardID}&TopicID={$TopicID}&Page={$CurrentPage}>编辑</a> <a href=Topic_Edit.aspx?Action=Del&BoardID={$BoardID}&TopicID={$TopicID}&Page={$CurrentPage}>删除</a> <a href=Topic_Edit.aspx?Action=Good&BoardID={$BoardID}&TopicID={$TopicID}&Page={$CurrentPage}>加精</a> <a href=Topic_Edit.aspx?Action=DelGood&BoardID={$BoardID}&TopicID={$TopicID}&Page={$CurrentPage}>解除精华</a> <a href=Topic_Edit.aspx?Action=Move&BoardID={$BoardID}&TopicID={$TopicID}&Page={$CurrentPage}>移动</a> <a href=Topic_Edit.aspx?Action=MainTop&BoardID={$BoardID}&TopicID={$TopicID}&Page={$CurrentPage}>总固顶</a> <a href=Topic_Edit.aspx?Action=Top&BoardID={$BoardID}&TopicID={$TopicID}&Page={$CurrentPage}>固顶</a> <a href=Topic_Edit.aspx?Action=DelTop&BoardID={$BoardID}&TopicID={$TopicID}&Page={$CurrentPage}>解除固顶</a> <a href=Topic_Edit.aspx?Action=Lock&BoardID={$BoardID}&TopicID={$TopicID}&Page={$CurrentPage}>锁定</a> <a href=Topic_Edit.aspx?Action=DelLock&BoardID={$BoardID}&TopicID={$TopicID}&Page={$CurrentPage}>解锁</a> <a href=Topic_Edit.aspx?Action=Hide&BoardID={$BoardID}&TopicID={$TopicID}&Page={$CurrentPage}>屏蔽</a> <a href=Topic_Edit.aspx?Action=DelHide&BoardID={$BoardID}&TopicID={$TopicID}&Page={$CurrentPage}>解除屏蔽</a></td></tr></table>
+{$Topic_Vote}
+|1|<table class=Post width=100% cellspacing=1 cellpadding=4>
+<tr><td width=160 valign=top rowspan=2>{$Topic_ColorAddUser}<br><img src={$User_IsOnline}><br>{$User_Pic}<br>{$User_Ts}<br>等级: {$User_Level}<br>主题: {$User_Topic} 回复: {$User_Reply}<br>积分: {$User_Point} 金币: {$User_Coin}<br>注册: {$User_RegTime}</td><td valign=top><b>{$Topic_Title}</b> 楼主 发表于 {$Topic_AddTime}<hr>{$Topic_Content}<hr>{$User_Sign}<br>{$Pellenex_AD}</td></tr>
+<tr><td><a href=User_Info.aspx?Name={$Topic_AddUser}>资料</a> <a href="javascript:void(window.open(''User_MsgSend.aspx?Name={$Topic_AddUser}'',''MsgSend'',''width=460,height=360''))">短信</a> <a href=User_Friend.aspx?Action=Add&Name={$Topic_AddUser}>加为好友</a> <a href="{$User_Web}" target=_blank>主页</a> <a href="mailto:{$User_Mail}">邮件</a> QQ: {$User_QQ} | <a href=Topic_Edit.aspx?Action=Edit&BoardID={$BoardID}&TopicID={$TopicID}>编辑</a> <a href=Topic_Edit.aspx?Action=Del&BoardID={$BoardID}&TopicID={$TopicID}>删除</a></td></tr></table>
+|2|<table class=Post width=100% cellspacing=1 cellpadding=4>
+<tr><td width=160 valign=top rowspan=2>{$Reply_ColorUser}<br><img src={$User_IsOnline}><br>{$User_Pic}<br>{$User_Ts}<br>等级: {$User_Level}<br>主题: {$User_Topic} 回复: {$User_Reply}<br>积分: {$User_Point} 金币: {$User_Coin}<br>注册: {$User_RegTime}</td><td valign=top>第 {$Reply_Floor} 楼 发表于 {$Reply_AddTime}<hr>{$Reply_Content}<hr>{$User_Sign}<br>{$Pellenex_AD}</td></tr>
+<tr><td><a href=User_Info.aspx?Name={$Reply_User}>资料</a> <a href="javascript:void(window.open(''User_MsgSend.aspx?Name={$Reply_User}'',''MsgSend'',''width=460,height=360''))">短信</a> <a href=User_Friend.aspx?Action=Add&Name={$Reply_User}>加为好友</a> <a href="{$User_Web}" target=_blank>主页</a> <a href="mailto:{$User_Mail}">邮件</a> QQ: {$User_QQ} | <a href=Reply_Edit.aspx?Action=Edit&ID={$ReplyID}&BoardID={$BoardID}&TopicID={$TopicID}>编辑</a> <a href=Reply_Edit.aspx?Action=Del&ID={$ReplyID}&BoardID={$BoardID}&TopicID={$TopicID}>删除</a> <a href=Reply_Edit.aspx?Action=Hide&ID={$ReplyID}&BoardID={$BoardID}&TopicID={$TopicID}>屏蔽</a> <a href=Reply_Edit.aspx?Action=DelHide&ID={$ReplyID}&BoardID={$BoardID}&TopicID={$TopicID}>解除屏蔽</a></td></tr></table>
+|3|<br>
+|4|<form method=post action="Topic_Reply.aspx?BoardID={$BoardID}&TopicID={$TopicID}&Page={$CurrentPage}"><input type=hidden name=Action value=Save>
+<table class=Main width=100% cellspacing=1 cellpadding=4>
+<tr class=Title><td colspan=2>快速回复: {$Topic_Title}</td></tr>
+<tr><td valign=top width=160>内容<br>{$Bbs_Emot}</td><td><textarea name=Topic_Content id=Editor_Composition rows=12 cols=80></textarea><br>
+<iframe src="File_Upload.aspx?BoardID={$BoardID}&TopicID={$TopicID}&ReplyID=0&Action=回复帖子" width=100% height=40 frameborder=0 scrolling=no></iframe></td></tr>
+<tr><td></td><td><input type=submit value=发表回复></td></tr></table></form>
+<script type="text/javascript">
+var Editor=document.getElementById(''Editor_Composition'')
+function dansin(u){Editor.value+=''[img]''+u+''[/img]''}
+Editor.document={selection:{createRange:function(){return {pasteHTML:function(s){Editor.value+=s}}}}}
+</script>
+|5|<table width=100%><tr><td>{$Topic_Page}</td><td align=right>{$Board_Select}</td></tr></table>
+<div align=center><a href=Board.aspx?BoardID={$BoardID}>返回版面</a> | <a href=Topic.aspx?BoardID={$BoardID}&TopicID={$TopicID}>刷新</a><br>{$Pellenex_Foot}执行时间 {$RunTime} 秒 查询 {$QueryNum} 次</div>
+</body></html>',
+'<html><head><title>注册新用户 - {$Bbs_Name}</title><link rel="stylesheet" href="{$Style_Path}/style.css"></head><body>
+{$Pellenex_Top}
+<form method=post action=User_Reg.aspx?Action=Save>
+<table class=Main width=100% cellspacing=1 cellpadding=4>
+<tr class=Title><td colspan=2>注册新用户 (带*号的项目必须填写, 注册前请阅读<a href=User_Protocol.aspx>论坛协议</a>)</td></tr>
+<tr><td width=120>用户名*</td><td><input type=text name=UserName size=20 maxlength=20> 2-20个字符</td></tr>
+<tr><td>密码*</td><td><input type=password name=UserPass size=20></td></tr>
+<tr><td>密码问题*</td><td><input type=text name=UserQuestion size=30></td></tr>
+<tr><td>问题答案*</td><td><input type=text name=UserAnswer size=30></td></tr>
+<tr><td>性别</td><td><input type=radio name=UserSex value=男 checked>男 <input type=radio name=UserSex value=女>女</td></tr>
+<tr><td>邮箱</td><td><input type=text name=UserMail size=30></td></tr>
+<tr><td>QQ</td><td><input type=text name=UserQQ size=20></td></tr>
+<tr><td>主页</td><td><input type=text name=UserWeb size=40></td></tr>
+<tr><td></td><td><input type=submit value=注册></td></tr></table></form>
+{$Pellenex_Foot}
+</body></html>',
+'<html><head><title>用户登录 - {$Bbs_Name}</title><link rel="stylesheet" href="{$Style_Path}/style.css"></head><body>
+{$Pellenex_Top}
+<form method=post action=User_Login.aspx?Action=Login><input type=hidden name=URL value="{$URL}">
+<table class=Main width=100% cellspacing=1 cellpadding=4>
+<tr class=Title><td colspan=2>用户登录</td></tr>
+<tr><td width=120>用户名</td><td><input type=text name=UserName size=20> <a href=User_Reg.aspx>注册</a></td></tr>
+<tr><td>密码</td><td><input type=password name=UserPass size=20> <a href=User_GetPass.aspx>忘记密码</a></td></tr>
+<tr><td>验证码</td><td><input type=text name=UserCode size=6> <img src=Show_Code.aspx alt=验证码></td></tr>
+<tr><td>保存登录</td><td><select name=UserCookies><option value="" selected>不保存</option><option value=1>一天</option><option value=7>一周</option><option value=30>一月</option><option value=360>一年</option></select></td></tr>
+<tr><td></td><td><input type=submit value=登录></td></tr></table></form>
+{$Pellenex_Foot}
+</body></html>',
+'<html><head><title>修改资料 - {$Bbs_Name}</title><link rel="stylesheet" href="{$Style_Path}/style.css"></head><body>
+{$Pellenex_Top}
+<form name=modify method=post action=User_Modify.aspx?Action=Save>
+<table class=Main width=100% cellspacing=1 cellpadding=4>
+<tr class=Title><td colspan=2>修改个人资料: {$User_Name}</td></tr>
+<tr><td width=120>新密码</td><td><input type=password name=UserPass size=20> 不修改请留空</td></tr>
+<tr><td>密码问题</td><td><input type=text name=UserQuestion size=30 value="{$User_Question}"></td></tr>
+<tr><td>问题答案</td><td><input type=text name=UserAnswer size=30> 不修改请留空</td></tr>
+<tr><td>性别</td><td><input type=radio name=UserSex value=男 {$Boy_Checked}>男 <input type=radio name=UserSex value=女 {$Girl_Checked}>女</td></tr>
+<tr><td>邮箱</td><td><input type=text name=UserMail size=30 value="{$User_Mail}"></td></tr>
+<tr><td>QQ</td><td><input type=text name=UserQQ size=20 value="{$User_QQ}"></td></tr>
+<tr><td>主页</td><td><input type=text name=UserWeb size=40 value="{$User_Web}"></td></tr>
+<tr><td>头衔</td><td><input type=text name=UserTs size=20 maxlength=20 value="{$User_Ts}"></td></tr>
+<tr><td valign=top>头像</td><td><img name=UserImage src="{$User_Pic}" width={$User_PicWidth} height={$User_PicHeight}><br>
+地址 <input type=text name=UserPic size=40 value="{$User_Pic}"> 宽 <input type=text name=UserPicWidth size=4 value={$User_PicWidth}> 高 <input type=text name=UserPicHeight size=4 value={$User_PicHeight}> (最大 {$Max_PicWidth}x{$Max_PicHeight})<br>
+<a href="javascript:void(window.open(''Face_Select.aspx'',''FaceSelect'',''width=520,height=420,scrollbars=yes''))">选择论坛头像</a><br>
+上传头像 (需要 {$Face_UploadCoin} 金币):<br><iframe src=Face_Upload.aspx width=100% height=40 frameborder=0 scrolling=no></iframe></td></tr>
+<tr><td>签名</td><td><textarea name=UserSign rows=4 cols=60>{$User_Sign}</textarea></td></tr>
+<tr><td></td><td><input type=submit value=修改></td></tr></table></form>
+{$Pellenex_Foot}
+</body></html>',
+'<html><head><title>论坛搜索 - {$Bbs_Name}</title><link rel="stylesheet" href="{$Style_Path}/style.css"></head><body>
+{$Pellenex_Top}
+<form method=get action=Bbs_SearchResult.aspx>
+<table class=Main width=100% cellspacing=1 cellpadding=4>
+<tr class=Title><td colspan=2>论坛搜索</td></tr>
+<tr><td width=120>关键字</td><td><input type=text name=KeyWord size=40></td></tr>
+<tr><td>搜索方式</td><td><select name=SearchType><option value=0 selected>按标题</option><option value=1>按作者</option></select></td></tr>
+<tr><td>搜索版面</td><td><select name=BoardID><option value=0 selected>所有版面</option>{$Board_List}</select></td></tr>
+<tr><td></td><td><input type=submit value=搜索></td></tr></table></form>
+{$Pellenex_Foot}
+</body></html>',
+'<html><head><title>搜索结果 - {$Bbs_Name}</title><link rel="stylesheet" href="{$Style_Path}/style.css"></head><body>
+{$Pellenex_Top}
+<p><a href=Bbs_Search.aspx>重新搜索</a></p>
+<table class=List width=100% cellspacing=1 cellpadding=3>
+<tr class=Title><td width=30>状态</td><td>主题</td><td width=100>作者</td><td width=50>回复</td><td width=50>人气</td><td width=160>最后回复</td></tr>
+|1|<tr><td align=center><img src={$Topic_Pic}></td><td>{$Topic_Title} {$Topic_Page} <a href=User_Favorite.aspx?Action=Add&ID={$ID}>收藏</a></td><td><a href=User_Info.aspx?Name={$Topic_AddUser}>{$Topic_AddUser}</a></td><td>{$Topic_Reply}</td><td>{$Topic_Click}</td><td>{$Topic_LastReplyTime}<br>{$Topic_LastReplyUser}</td></tr>
+|2|</table>
+{$SearchResult_Page}
+{$Pellenex_Foot}
+</body></html>',
+'<html><head><title>{$Title} - {$Bbs_Name}</title><link rel="stylesheet" href="{$Style_Path}/style.css"></head><body>
+{$Pellenex_Top}
+<h3>{$Title}</h3>
+<table class=List width=100% cellspacing=1 cellpadding=3>
+<tr class=Title><td width=30>状态</td><td>主题</td><td width=100>作者</td><td width=50>回复</td><td width=50>人气</td><td width=160>最后回复</td></tr>
+|1|<tr><td align=center><img src={$Topic_Pic}></td><td>{$Topic_Title} {$Topic_Page} <a href=User_Favorite.aspx?Action=Add&ID={$ID}>收藏</a></td><td><a href=User_Info.aspx?Name={$Topic_AddUser}>{$Topic_AddUser}</a></td><td>{$Topic_Reply}</td><td>{$Topic_Click}</td><td>{$Topic_LastReplyTime}<br>{$Topic_LastReplyUser}</td></tr>
+|2|</table>
+{$BbsTopic_Page}
+{$Pellenex_Foot}
+</body></html>',
+'<html><head><title>{$Title} - {$Bbs_Name}</title><link rel="stylesheet" href="{$Style_Path}/style.css"></head><body>
+{$Pellenex_Top}
+<h3>{$Title}</h3>
+<table class=List width=100% cellspacing=1 cellpadding=3>
+<tr class=Title><td>ID</td><td>性别</td><td>用户名</td><td>主题</td><td>回复</td><td>积分</td><td>金币</td><td>注册时间</td><td>最后登录</td></tr>
+|1|<tr><td>{$ID}</td><td>{$User_Sex}</td><td><a href=User_Info.aspx?Name={$User_Name}>{$User_Name}</a> <a href="javascript:void(window.open(''User_MsgSend.aspx?Name={$User_Name}'',''MsgSend'',''width=460,height=360''))">短信</a></td><td>{$User_Topic}</td><td>{$User_Reply}</td><td>{$User_Point}</td><td>{$User_Coin}</td><td>{$User_RegTime}</td><td>{$User_LogTime}</td></tr>
+|2|</table>
+{$BbsUser_Page}
+{$Pellenex_Foot}
+</body></html>',
+'<html><head><title>{$Msg_Title}</title><link rel="stylesheet" href="{$Style_Path}/style.css"></head><body>
+<table class=Main width=100% cellspacing=1 cellpadding=4>
+<tr class=Title><td colspan=1>{$Msg_Title}</td></tr>
+<tr><td>{$User_Type}: {$Msg_User}</td></tr>
+<tr><td>{$Msg_Content}</td></tr>
+<tr><td><a href="javascript:void(window.open(''User_MsgSend.aspx?Name={$Msg_User}'',''MsgSend'',''width=460,height=360''))">给 {$Msg_User} 发短信</a> | <a href=User_Msg.aspx?Action=Recieve>收件箱</a> <a href=User_Msg.aspx?Action=Send>发件箱</a></td></tr></table>
+</body></html>',
+'<html><head><title>{$Title} - {$Bbs_Name}</title><link rel="stylesheet" href="{$Style_Path}/style.css"></head><body>
+{$Pellenex_Top}
+<p><a href=User_Msg.aspx?Action=Recieve>收件箱</a> | <a href=User_Msg.aspx?Action=Send>发件箱</a> | <a href="javascript:void(window.open(''User_MsgSend.aspx'',''MsgSend'',''width=460,height=360''))">发短信</a></p>
+<form method=post action=User_Msg.aspx?Action=Del><input type=hidden name=Action value={$Action}>
+<table class=Main width=100% cellspacing=1 cellpadding=4>
+<tr class=Title><td colspan=5>{$Title}</td></tr>
+<tr class=Title><td width=40>选择</td><td width=50>状态</td><td>标题</td><td width=120>{$User_Type}</td><td width=160>时间</td></tr>
+|1|<tr><td><input type=checkbox name=MsgSelect value={$ID}></td><td>{$Msg_Read}</td><td><a href=User_MsgRead.aspx?ID={$ID}&Action={$Action} target=_blank>{$Msg_Title}</a></td><td><a href=User_Info.aspx?Name={$Msg_User}>{$Msg_User}</a></td><td>{$Msg_AddTime}</td></tr>
+|2|<tr><td colspan=5><input type=submit value=删除选中的短信></td></tr></table></form>
+{$UserMsg_Page}
+{$Pellenex_Foot}
+</body></html>',
+'<html><head><title>发短信</title><link rel="stylesheet" href="{$Style_Path}/style.css"></head><body>
+<form method=post action=User_MsgSend.aspx?Action=Save>
+<table class=Main width=100% cellspacing=1 cellpadding=4>
+<tr class=Title><td colspan=2>发短信</td></tr>
+<tr><td width=80>收件人</td><td><input type=text name=Msg_To size=20 value="{$Msg_To}"></td></tr>
+<tr><td>标题</td><td><input type=text name=Msg_Title size=40 maxlength=50></td></tr>
+<tr><td>内容</td><td><textarea name=Msg_Content rows=8 cols=40></textarea></td></tr>
+<tr><td></td><td><input type=submit value=发送></td></tr></table></form>
+</body></html>',
+'<html><head><title>编辑回复 - {$Bbs_Name}</title><link rel="stylesheet" href="{$Style_Path}/style.css"></head><body>
+{$Pellenex_Top}
+|1|<form method=post action="Reply_Edit.aspx?Action=Edit&ID={$ReplyID}&BoardID={$BoardID}&TopicID={$TopicID}&Page={$CurrentPage}"><input type=hidden name=Action value=Save>
+<table class=Main width=100% cellspacing=1 cellpadding=4>
+<tr class=Title><td colspan=2>编辑回复 <a href=Topic.aspx?BoardID={$BoardID}&TopicID={$TopicID}&Page={$CurrentPage}>返回主题</a></td></tr>
+<tr><td valign=top width=160>内容<br>{$Pellenex_Emot}</td><td><textarea name=Topic_Content id=Editor_Composition rows=12 cols=80>{$ReplyContent}</textarea><br>
+<iframe src="File_Upload.aspx?BoardID={$BoardID}&TopicID={$TopicID}&ReplyID={$ReplyID}&Action=编辑回复" width=100% height=40 frameborder=0 scrolling=no></iframe></td></tr>
+<tr><td></td><td><input type=submit value=保存></td></tr></table></form>
+<script type="text/javascript">
+var Editor=document.getElementById(''Editor_Composition'')
+function dansin(u){Editor.value+=''[img]''+u+''[/img]''}
+Editor.document={selection:{createRange:function(){return {pasteHTML:function(s){Editor.value+=s}}}}}
+</script>
+|2|<form method=post action="Reply_Edit.aspx?Action=Del&ID={$ReplyID}&BoardID={$BoardID}&TopicID={$TopicID}&Page={$CurrentPage}"><input type=hidden name=Action value=Del>
+<table class=Main width=100% cellspacing=1 cellpadding=4>
+<tr class=Title><td colspan=2>删除回复 (作者 {$Reply_User}) <a href=Topic.aspx?BoardID={$BoardID}&TopicID={$TopicID}&Page={$CurrentPage}>返回主题</a></td></tr>
+<tr><td width=120>删除原因</td><td><input type=text name=DelReason size=50></td></tr>
+<tr><td>作者金币</td><td>{$Reply_DelCoin}</td></tr>
+<tr><td>作者积分</td><td>{$Reply_DelPoint}</td></tr>
+<tr><td></td><td><input type=checkbox name=IsMsg value=ON checked>发短信通知作者</td></tr>
+<tr><td></td><td><input type=submit value=删除></td></tr></table></form>
+|3|{$Pellenex_Foot}
+</body></html>',
+'<html><head><title>发表新贴 - {$Bbs_Name}</title><link rel="stylesheet" href="{$Style_Path}/style.css"></head><body>
+{$Pellenex_Top}
+<form method=post action="Topic_Add.aspx?BoardID={$BoardID}"><input type=hidden name=Action value=Save>
+<table class=Main width=100% cellspacing=1 cellpadding=4>
+<tr class=Title><td colspan=2>发表新贴 <a href=Board.aspx?BoardID={$BoardID}>返回版面</a></td></tr>
+<tr><td width=160>贴子类型</td><td><select name=Topic_Type>{$Topic_Type}</select> 附加项: <a href=Topic_Add.aspx?BoardID={$BoardID}&Action=2>投票贴</a> <a href=Topic_Add.aspx?BoardID={$BoardID}&Action=3>权限贴</a> <a href=Topic_Add.aspx?BoardID={$BoardID}&Action=4>金币购买贴</a> <a href=Topic_Add.aspx?BoardID={$BoardID}&Action=5>回复可见贴</a> <a href=Topic_Add.aspx?BoardID={$BoardID}&Action=6>颜色标题贴</a></td></tr>
+<tr><td>标题</td><td><input type=text name=Topic_Title size=60 maxlength=50></td></tr>
+|1|<tr><td>投票选项<br>(每行一项)</td><td><textarea name=Vote_Content rows=5 cols=50></textarea><br><input type=radio name=Vote_Type value=0 checked>单选 <input type=radio name=Vote_Type value=1>多选</td></tr>
+|2|<tr><td>可查看用户组<br>(按住Ctrl多选)</td><td><select name=D2 multiple size=6>{$Group_List}</select></td></tr>
+|3|<tr><td>标题颜色</td><td><input type=text name=Title_Color size=10 value=#FF0000></td></tr>
+|4|<tr><td>购买所需金币</td><td><input type=text name=Topic_Coin size=10 value=1></td></tr>
+|5|<tr><td valign=top width=160>内容<br>{$Bbs_Emot}</td><td><textarea name=Topic_Content id=Editor_Composition rows=12 cols=80></textarea><br>
+<iframe src="File_Upload.aspx?BoardID={$BoardID}&TopicID=0&ReplyID=0&Action=发表主题" width=100% height=40 frameborder=0 scrolling=no></iframe></td></tr>
+<tr><td></td><td><input type=submit value=发表></td></tr></table></form>
+<script type="text/javascript">
+var Editor=document.getElementById(''Editor_Composition'')
+function dansin(u){Editor.value+=''[img]''+u+''[/img]''}
+Editor.document={selection:{createRange:function(){return {pasteHTML:function(s){Editor.value+=s}}}}}
+</script>
+{$Pellenex_Foot}
+</body></html>',
+'<html><head><title>管理主题 - {$Bbs_Name}</title><link rel="stylesheet" href="{$Style_Path}/style.css"></head><body>
+{$Pellenex_Top}
+<p><a href=Index.aspx>论坛首页</a> - <a href=Board.aspx?BoardID={$BoardID}>返回版面</a> - <a href=Topic.aspx?BoardID={$BoardID}&TopicID={$TopicID}>{$Topic_Title}</a></p>
+|1|<form method=post action="Topic_Edit.aspx?Action=Edit&BoardID={$BoardID}&TopicID={$TopicID}"><input type=hidden name=Action value=Save><input type=hidden name=Topic_Type value={$Topic_Type}><input type=hidden name=Topic_State value="">
+<table class=Main width=100% cellspacing=1 cellpadding=4>
+<tr class=Title><td colspan=2>编辑主题 ({$Topic_TypeName})</td></tr>
+<tr><td width=160>标题</td><td><input type=text name=Topic_Title size=60 maxlength=50 value="{$Topic_Title}"></td></tr>
+|2|<tr><td>投票选项<br>(每行一项)</td><td><textarea name=Vote_Content rows=5 cols=50>{$Vote_Content}</textarea><br><select name=Vote_Type><option value={$Vote_Type} selected>类型不变</option><option value=0>单选</option><option value=1>多选</option></select></td></tr>
+|3|<tr><td>可查看用户组<br>(按住Ctrl多选, 只保存选中的)</td><td>原有: <select name=D2 multiple size=6>{$Group_List1}</select> 增加: <select name=D2 multiple size=6>{$Group_List}</select></td></tr>
+|4|<tr><td>标题颜色</td><td><input type=text name=Title_Color size=10 value="{$Title_Color}"></td></tr>
+|5|<tr><td>购买所需金币</td><td><input type=text name=Topic_Coin size=10 value={$Topic_Coin}></td></tr>
+|6|<tr><td valign=top width=160>内容<br>{$Pellenex_Emot}</td><td><textarea name=Topic_Content id=Editor_Composition rows=12 cols=80>{$Topic_Content}</textarea><br>
+<iframe src="File_Upload.aspx?BoardID={$BoardID}&TopicID={$TopicID}&ReplyID=0&Action=编辑主题" width=100% height=40 frameborder=0 scrolling=no></iframe></td></tr>
+<tr><td></td><td><input type=submit value=保存></td></tr></table></form>
+<script type="text/javascript">
+var Editor=document.getElementById(''Editor_Composition'')
+function dansin(u){Editor.value+=''[img]''+u+''[/img]''}
+Editor.document={selection:{createRange:function(){return {pasteHTML:function(s){Editor.value+=s}}}}}
+</script>
+|7|<form method=post action="Topic_Edit.aspx?Action=Del&BoardID={$BoardID}&TopicID={$TopicID}&Page={$CurrentPage}"><input type=hidden name=Action value=Save>
+<table class=Main width=100% cellspacing=1 cellpadding=4>
+<tr class=Title><td colspan=2>删除主题: {$Topic_Title} (作者 {$Topic_AddUser})</td></tr>
+<tr><td width=160>删除原因</td><td><input type=text name=DelReason size=50></td></tr>
+<tr><td>作者金币</td><td>{$Topic_DelCoin}</td></tr>
+<tr><td>作者积分</td><td>{$Topic_DelPoint}</td></tr>
+<tr><td></td><td><input type=checkbox name=IsMsg value=ON checked>发短信通知作者</td></tr>
+<tr><td></td><td><input type=submit value=删除></td></tr></table></form>
+|8|<form method=post action="Topic_Edit.aspx?Action=Good&BoardID={$BoardID}&TopicID={$TopicID}&Page={$CurrentPage}"><input type=hidden name=Action value=Save>
+<table class=Main width=100% cellspacing=1 cellpadding=4>
+<tr class=Title><td colspan=2>加精贴子: {$Topic_Title} (作者 {$Topic_AddUser})</td></tr>
+<tr><td width=160>加精原因</td><td><input type=text name=GoodReason size=50></td></tr>
+<tr><td>作者金币</td><td>{$Topic_GoodCoin}</td></tr>
+<tr><td>作者积分</td><td>{$Topic_GoodPoint}</td></tr>
+<tr><td></td><td><input type=checkbox name=IsMsg value=ON checked>发短信通知作者</td></tr>
+<tr><td></td><td><input type=submit value=加精></td></tr></table></form>
+|9|<form method=post action="Topic_Edit.aspx?Action=Move&BoardID={$BoardID}&TopicID={$TopicID}&Page={$CurrentPage}"><input type=hidden name=Action value=Save>
+<table class=Main width=100% cellspacing=1 cellpadding=4>
+<tr class=Title><td colspan=2>移动主题: {$Topic_Title}</td></tr>
+<tr><td width=160>移动到</td><td><select name=Move_Board>{$Board_List}</select></td></tr>
+<tr><td>移动原因</td><td><input type=text name=MoveReason size=50></td></tr>
+<tr><td></td><td><input type=checkbox name=IsMsg value=ON checked>发短信通知作者</td></tr>
+<tr><td></td><td><input type=submit value=移动></td></tr></table></form>
+|10|{$Pellenex_Foot}
+</body></html>',
+'<html><head><title>我的收藏 - {$Bbs_Name}</title><link rel="stylesheet" href="{$Style_Path}/style.css"></head><body>
+{$Pellenex_Top}
+<form method=post action=User_Favorite.aspx?Action=Del>
+<h3>我的收藏</h3>
+<table class=List width=100% cellspacing=1 cellpadding=3>
+<tr class=Title><td width=40>选择</td><td width=30>状态</td><td>主题</td><td width=100>作者</td><td width=50>回复</td><td width=50>人气</td><td width=160>最后回复</td></tr>
+|1|<tr><td><input type=checkbox name=TopicSelect value={$ID}></td><td align=center><img src={$Topic_Pic}></td><td>{$Topic_Title} {$Topic_Page}</td><td><a href=User_Info.aspx?Name={$Topic_AddUser}>{$Topic_AddUser}</a></td><td>{$Topic_Reply}</td><td>{$Topic_Click}</td><td>{$Topic_LastReplyTime}<br>{$Topic_LastReplyUser}</td></tr>
+|2|<tr><td colspan=7><input type=submit value=删除选中的收藏></td></tr></table></form>
+{$UserFavorite_Page}
+{$Pellenex_Foot}
+</body></html>',
+'<html><head><title>{$User_Name} - {$Bbs_Name}</title><link rel="stylesheet" href="{$Style_Path}/style.css"></head><body>
+{$Pellenex_Top}
+<table class=Main width=100% cellspacing=1 cellpadding=4>
+<tr class=Title><td colspan=2>用户资料: {$User_Name}</td></tr>
+<tr><td width=120>性别</td><td>{$User_Sex}</td></tr>
+<tr><td>等级</td><td>{$User_Level}</td></tr>
+<tr><td>头衔</td><td>{$User_Ts}</td></tr>
+<tr><td>邮箱</td><td>{$User_Mail}</td></tr>
+<tr><td>QQ</td><td>{$User_QQ}</td></tr>
+<tr><td>主页</td><td><a href="{$User_Web}" target=_blank>{$User_Web}</a></td></tr>
+<tr><td>发贴</td><td>主题 {$User_Topic} 回复 {$User_Reply} 精华 {$User_GoodTopic} 被删主题 {$User_TopicDel} 被删回复 {$User_ReplyDel}</td></tr>
+<tr><td>金币 / 积分</td><td>{$User_Coin} / {$User_Point}</td></tr>
+<tr><td>注册时间</td><td>{$User_RegTime}</td></tr>
+<tr><td>最后登录</td><td>{$User_LogTime}</td></tr>
+<tr><td>签名</td><td>{$User_Sign}</td></tr>
+<tr><td></td><td><a href=User_Topic.aspx?Name={$User_Name}>他发表的主题</a> | <a href="javascript:void(window.open(''User_MsgSend.aspx?Name={$User_Name}'',''MsgSend'',''width=460,height=360''))">发短信</a> | <a href=User_Friend.aspx?Action=Add&Name={$User_Name}>加为好友</a></td></tr></table>
+{$Pellenex_Foot}
+</body></html>',
+'<html><head><title>{$Board_Title}{$Bbs_Name}</title><link rel="stylesheet" href="{$Style_Path}/style.css"></head><body>
+{$Pellenex_Top}
+<table class=Main width=100% cellspacing=1 cellpadding=4>
+<tr class=Title><td colspan=4>{$Title}</td></tr>
+<tr class=Title><td>用户</td><td>论坛位置</td><td>活动时间</td><td>IP</td></tr>
+|1|<tr><td>{$User_Name}</td><td><a href="{$User_Link}">{$User_Possition}</a></td><td>{$User_ActiveTime}</td><td>{$User_IP}</td></tr>
+|2|</table>
+{$UserOnline_Page}
+{$Pellenex_Foot}
+</body></html>',
+'<html><head><title>{$User_Name} 发表的主题 - {$Bbs_Name}</title><link rel="stylesheet" href="{$Style_Path}/style.css"></head><body>
+{$Pellenex_Top}
+<h3>{$User_Name} 发表的主题</h3>
+<table class=List width=100% cellspacing=1 cellpadding=3>
+<tr class=Title><td width=30>状态</td><td>主题</td><td width=100>作者</td><td width=50>回复</td><td width=50>人气</td><td width=160>最后回复</td></tr>
+|1|<tr><td align=center><img src={$Topic_Pic}></td><td>{$Topic_Title} {$Topic_Page} <a href=User_Favorite.aspx?Action=Add&ID={$ID}>收藏</a></td><td><a href=User_Info.aspx?Name={$Topic_AddUser}>{$Topic_AddUser}</a></td><td>{$Topic_Reply}</td><td>{$Topic_Click}</td><td>{$Topic_LastReplyTime}<br>{$Topic_LastReplyUser}</td></tr>
+|2|</table>
+{$UserTopic_Page}
+{$Pellenex_Foot}
+</body></html>',
+'<html><head><title>我的好友 - {$Bbs_Name}</title><link rel="stylesheet" href="{$Style_Path}/style.css"></head><body>
+{$Pellenex_Top}
+<form method=post action=User_Friend.aspx?Action=Del>
+<h3>我的好友</h3>
+<table class=List width=100% cellspacing=1 cellpadding=3>
+<tr class=Title><td width=40>选择</td><td>性别</td><td>用户名</td><td>主题</td><td>回复</td><td>积分</td><td>金币</td><td>注册时间</td><td>最后登录</td></tr>
+|1|<tr><td><input type=checkbox name=FriendSelect value={$ID}></td><td>{$User_Sex}</td><td><a href=User_Info.aspx?Name={$User_Name}>{$User_Name}</a> <a href="javascript:void(window.open(''User_MsgSend.aspx?Name={$User_Name}'',''MsgSend'',''width=460,height=360''))">短信</a></td><td>{$User_Topic}</td><td>{$User_Reply}</td><td>{$User_Point}</td><td>{$User_Coin}</td><td>{$User_RegTime}</td><td>{$User_LogTime}</td></tr>
+|2|<tr><td colspan=9><input type=submit value=删除选中的好友></td></tr></table></form>
+{$UserFriend_Page}
+{$Pellenex_Foot}
+</body></html>',
+'<html><head><title>论坛协议 - {$Bbs_Name}</title><link rel="stylesheet" href="{$Style_Path}/style.css"></head><body>
+{$Pellenex_Top}
+<table class=Main width=100% cellspacing=1 cellpadding=4>
+<tr class=Title><td colspan=1>{$Bbs_Name} 论坛协议</td></tr>
+<tr><td>1. 遵守国家法律法规, 不发表违法、色情、暴力的内容。<br>
+2. 不发表广告、不恶意灌水、尊重他人。<br>
+3. 贴子由作者本人负责, 管理员和版主有权编辑、移动或删除违反规定的贴子。</td></tr>
+<tr><td><a href=User_Reg.aspx>同意协议, 注册新用户</a></td></tr></table>
+{$Pellenex_Foot}
+</body></html>',
+'<html><head><title>论坛提示 - {$Bbs_Name}</title><link rel="stylesheet" href="{$Style_Path}/style.css"></head><body>
+{$Pellenex_Top}
+<table class=Main width=100% cellspacing=1 cellpadding=4>
+<tr class=Title><td colspan=1>论坛提示</td></tr>
+<tr><td>{$Err_Msg}</td></tr>
+<tr><td><a href=Index.aspx>论坛首页</a> | <a href=User_Login.aspx>登录</a></td></tr></table>
+{$Pellenex_Foot}
+</body></html>',
+'<html><head><title>回复主题 - {$Bbs_Name}</title><link rel="stylesheet" href="{$Style_Path}/style.css"></head><body>
+{$Pellenex_Top}
+<form method=post action="Topic_Reply.aspx?BoardID={$BoardID}&TopicID={$TopicID}&Page={$CurrentPage}"><input type=hidden name=Action value=Save>
+<table class=Main width=100% cellspacing=1 cellpadding=4>
+<tr class=Title><td colspan=2>回复主题: <a href=Topic.aspx?BoardID={$BoardID}&TopicID={$TopicID}&Page={$CurrentPage}>{$Topic_Title}</a></td></tr>
+<tr><td valign=top width=160>内容<br>{$Bbs_Emot}</td><td><textarea name=Topic_Content id=Editor_Composition rows=12 cols=80></textarea><br>
+<iframe src="File_Upload.aspx?BoardID={$BoardID}&TopicID={$TopicID}&ReplyID=0&Action=回复帖子" width=100% height=40 frameborder=0 scrolling=no></iframe></td></tr>
+<tr><td></td><td><input type=submit value=发表回复></td></tr></table></form>
+<script type="text/javascript">
+var Editor=document.getElementById(''Editor_Composition'')
+function dansin(u){Editor.value+=''[img]''+u+''[/img]''}
+Editor.document={selection:{createRange:function(){return {pasteHTML:function(s){Editor.value+=s}}}}}
+</script>
+{$Pellenex_Foot}
+</body></html>',
+'<html><head><title>管理日志 - {$Bbs_Name}</title><link rel="stylesheet" href="{$Style_Path}/style.css"></head><body>
+{$Pellenex_Top}
+<table class=Main width=100% cellspacing=1 cellpadding=4>
+<tr class=Title><td colspan=7><a href=Board.aspx?BoardID={$BoardID}>{$Board_Title}</a> 管理日志</td></tr>
+<tr class=Title><td>操作</td><td>操作人</td><td>对象</td><td>原因</td><td>金币</td><td>积分</td><td>时间</td></tr>
+|1|<tr><td>{$Log_Type}</td><td>{$Log_DealUser}</td><td>{$Log_User}</td><td>{$Log_Reason}</td><td>{$Log_Coin}</td><td>{$Log_Point}</td><td>{$Log_AddTime}</td></tr>
+|2|</table>
+{$BoardLog_Page}
+{$Pellenex_Foot}
+</body></html>',
+'<html><head><title>审核贴子 - {$Bbs_Name}</title><link rel="stylesheet" href="{$Style_Path}/style.css"></head><body>
+{$Pellenex_Top}
+<form method=post action="Board_Confirm.aspx?BoardID={$BoardID}&Page={$Page}">
+<h3><a href=Board.aspx?BoardID={$BoardID}>{$Board_Title}</a> 审核贴子</h3>
+<table class=List width=100% cellspacing=1 cellpadding=3>
+<tr class=Title><td width=40>选择</td><td width=30>状态</td><td>主题</td><td width=100>作者</td><td width=50>回复</td><td width=50>人气</td><td width=160>最后回复</td></tr>
+|1|<tr><td><input type=checkbox name=TopicID value={$TopicID}></td><td align=center><img src={$Topic_Pic}></td><td>{$Topic_Title} {$Topic_Page}</td><td><a href=User_Info.aspx?Name={$Topic_AddUser}>{$Topic_AddUser}</a></td><td>{$Topic_Reply}</td><td>{$Topic_Click}</td><td>{$Topic_LastReplyTime}<br>{$Topic_LastReplyUser}</td></tr>
+|2|<tr><td colspan=7><input type=radio name=Action value=confirm checked>通过审核 <input type=radio name=Action value=del>删除 <input type=submit value=执行></td></tr></table></form>
+{$BoardConfirm_Page}
+{$Pellenex_Foot}
+</body></html>',
+'<html><head><title>版面管理 - {$Bbs_Name}</title><link rel="stylesheet" href="{$Style_Path}/style.css"></head><body>
+{$Pellenex_Top}
+<form method=post action="Board_Manage.aspx?BoardID={$BoardID}&Page={$Page}">
+<h3><a href=Board.aspx?BoardID={$BoardID}>{$Board_Title}</a> 版面管理</h3>
+<table class=List width=100% cellspacing=1 cellpadding=3>
+<tr class=Title><td width=40>选择</td><td width=30>状态</td><td>主题</td><td width=100>作者</td><td width=50>回复</td><td width=50>人气</td><td width=160>最后回复</td></tr>
+|1|<tr><td><input type=checkbox name=TopicID value={$TopicID}></td><td align=center><img src={$Topic_Pic}></td><td>{$Topic_Title} {$Topic_Page}</td><td><a href=User_Info.aspx?Name={$Topic_AddUser}>{$Topic_AddUser}</a></td><td>{$Topic_Reply}</td><td>{$Topic_Click}</td><td>{$Topic_LastReplyTime}<br>{$Topic_LastReplyUser}</td></tr>
+|2|<tr><td colspan=7><input type=radio name=Action value=lock checked>锁定 <input type=radio name=Action value=dellock>解锁 <input type=radio name=Action value=hide>屏蔽 <input type=radio name=Action value=delhide>解除屏蔽 <input type=radio name=Action value=del>删除 <input type=radio name=Action value=move>移动到 <select name=MoveID>{$Board_Select}</select> <input type=submit value=执行></td></tr></table></form>
+{$BoardManage_Page}
+{$Pellenex_Foot}
+</body></html>');
