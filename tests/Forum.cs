@@ -132,16 +132,19 @@ public sealed class Browser
 
     static string Read(HttpResponseMessage r) => r.Content.ReadAsStringAsync().Result;
 
-    /// <summary>The code drawn by Show_Code.aspx, as tesseract reads it.</summary>
+    /// <summary>The four digits drawn by Show_Code.aspx, as tesseract reads them (a fresh image until it reads four).</summary>
     public string Captcha(string path = "Show_Code.aspx")
     {
-        string png = Path.GetTempFileName() + ".png";
-        File.WriteAllBytes(png, Bytes(path));
-        var p = Process.Start(new ProcessStartInfo("tesseract", new[] { png, "stdout", "--psm", "7", "-c", "tessedit_char_whitelist=0123456789" }) { RedirectStandardOutput = true, RedirectStandardError = true });
-        string text = p.StandardOutput.ReadToEnd();
-        p.WaitForExit();
-        File.Delete(png);
-        return Regex.Replace(text, "[^0-9]", "");
+        for (int i = 0; ; i++)
+        {
+            string png = Path.GetTempFileName() + ".png";
+            File.WriteAllBytes(png, Bytes(path));
+            var p = Process.Start(new ProcessStartInfo("tesseract", new[] { png, "stdout", "--psm", "8", "--dpi", "300", "-c", "tessedit_char_whitelist=0123456789" }) { RedirectStandardOutput = true, RedirectStandardError = true });
+            string text = Regex.Replace(p.StandardOutput.ReadToEnd(), "[^0-9]", "");
+            p.WaitForExit();
+            File.Delete(png);
+            if (text.Length == 4 || i == 10) return text;
+        }
     }
 
     /// <summary>Logs in on User_Login.aspx, trying again with a fresh captcha while the forum says the code was wrong.</summary>
