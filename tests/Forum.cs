@@ -147,6 +147,25 @@ public sealed class Browser
         }
     }
 
+    /// <summary>Posts back a Web Forms page: its hidden fields (view state...) plus the given fields.</summary>
+    public string PostBack(string path, string page, params (string, string)[] fields) =>
+        Post(path, Regex.Matches(page, "<input[^>]*type=\"hidden\"[^>]*>").Select(m => (Attr(m.Value, "name"), Attr(m.Value, "value")))
+            .Where(h => h.Item1 != "" && !fields.Any(f => f.Item1 == h.Item1)).Concat(fields).ToArray());
+
+    static string Attr(string tag, string name) => WebUtility.HtmlDecode(Regex.Match(tag, name + "=\"([^\"]*)\"").Groups[1].Value);
+
+    /// <summary>Logs in on the forum, then at admin/Admin_Login.aspx with a fresh captcha until the code is read right.</summary>
+    public string AdminLogin(string name = "admin", string pass = "pellenex")
+    {
+        Login(name, pass);
+        for (int i = 0; ; i++)
+        {
+            string form = Get("admin/Admin_Login.aspx");
+            string page = PostBack("admin/Admin_Login.aspx", form, ("User_Name", name), ("User_Pass", pass), ("User_Code", Captcha("Show_Code.aspx")), ("login", "登录"));
+            if (!page.Contains("验证码错误") || i == 15) return page;
+        }
+    }
+
     /// <summary>Logs in on User_Login.aspx, trying again with a fresh captcha while the forum says the code was wrong.</summary>
     public string Login(string name, string pass, string cookies = "")
     {
