@@ -1,6 +1,7 @@
 #!/usr/bin/env bash
 # Starts the forum: builds it, creates the database from web/Pellenex.sql if it is missing,
 # then serves the web root through fastcgi-mono-server4 behind nginx on 127.0.0.1 until Ctrl-C.
+# The stand-ins of stubs/ record what they receive in the run folder.
 # PELLENEX_WEB (an already built copy of web/, not rebuilt), PELLENEX_PORT and PELLENEX_RUN override the defaults.
 set -euo pipefail
 here=$(cd "$(dirname "$0")" && pwd)
@@ -10,8 +11,16 @@ run=${PELLENEX_RUN:-$here/.run}
 [ -n "${PELLENEX_WEB:-}" ] || dotnet build "$here/Pellenex.sln" -nologo -v q
 mkdir -p "$web/App_Data" "$run"
 [ -f "$web/App_Data/Pellenex.db" ] || sqlite3 "$web/App_Data/Pellenex.db" < "$web/Pellenex.sql"
+# the outside services' settings point at their stand-ins in stubs/, served by the same host
+cat > "$web/App_Data/Services.config" <<XML
+<appSettings>
+  <add key="Pellenex.BLL.DXBBSAD.Service" value="http://127.0.0.1:$port/service/Service.asmx" />
+  <add key="Pellenex.Admin.PellenexServices.Service" value="http://127.0.0.1:$port/service/Service.asmx" />
+</appSettings>
+XML
+export PELLENEX_RUN=$run
 sed -e "s#@PORT@#$port#; s#@FCGI@#$((port+1))#; s#@WEB@#$web#; s#@RUN@#$run#" "$here/host/nginx.conf" > "$run/nginx.conf"
-fastcgi-mono-server4 /applications=/:"$web" /socket=tcp:127.0.0.1:$((port+1)) > "$run/mono.log" 2>&1 &
+fastcgi-mono-server4 /applications=/:"$web",/service:"$here/stubs/Service" /socket=tcp:127.0.0.1:$((port+1)) > "$run/mono.log" 2>&1 &
 mono_pid=$!
 nginx -c "$run/nginx.conf" -p "$run" -g 'daemon off;' &
 nginx_pid=$!

@@ -12,7 +12,13 @@ namespace Pellenex.Admin.PellenexServices {
     [WebServiceBindingAttribute(Name = "ServiceSoap", Namespace = "http://tempuri.org/")]
     public class Service : SoapHttpClientProtocol {
         public Service() {
-            this.Url = "http://www.forumvendor.example/service/Service.asmx";
+            string urlSetting = System.Configuration.ConfigurationSettings.AppSettings["Pellenex.Admin.PellenexServices.Service"];
+            if (urlSetting != null) {
+                this.Url = urlSetting;
+            }
+            else {
+                this.Url = "http://www.forumvendor.example/service/Service.asmx";
+            }
         }
 
         [SoapDocumentMethodAttribute("http://tempuri.org/Count", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]

@@ -4,7 +4,13 @@ namespace Pellenex.BLL.DXBBSAD {
     [System.Web.Services.WebServiceBindingAttribute(Name="ServiceSoap", Namespace="http://tempuri.org/")]
     public class Service : System.Web.Services.Protocols.SoapHttpClientProtocol {
         public Service() {
-            this.Url = "http://www.forumads.example/service/Service.asmx";
+            string urlSetting = System.Configuration.ConfigurationSettings.AppSettings["Pellenex.BLL.DXBBSAD.Service"];
+            if (urlSetting != null) {
+                this.Url = urlSetting;
+            }
+            else {
+                this.Url = "http://www.forumads.example/service/Service.asmx";
+            }
         }
 
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/Count", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
