@@ -1,0 +1,27 @@
+using Xunit;
+
+namespace Pellenex.Tests;
+
+[Collection("forum")]
+public class ServiceTests(Forum forum)
+{
+    [Fact]
+    public void TopicPageShowsTheAdServiceSlotsAfterTheTopicAndEachReply()
+    {
+        var b = forum.Browser();
+        b.Login("admin", "pellenex");
+        string title = "ad-" + Guid.NewGuid().ToString("N")[..6];
+        b.Post("Topic_Add.aspx?BoardID=2", ("Action", "Save"), ("Topic_Title", title), ("Topic_Content", "body"), ("Topic_Type", "1"));
+        string id = forum.Scalar($"Select ID From Pellenex_Topic Where Topic_Title='{title}'");
+        b.Post($"Topic_Reply.aspx?BoardID=2&TopicID={id}&Page=1", ("Action", "Save"), ("Topic_Content", "a reply"));
+        string page = b.Get($"Topic.aspx?BoardID=2&TopicID={id}");
+        string[] ads = File.ReadAllText(Path.Combine(Forum.Repo, "stubs", "Service", "ads.txt")).Trim().Split('|');
+        Assert.Contains(ads[0], page);
+        Assert.Contains(ads[1], page);
+        Assert.True(page.IndexOf(ads[0]) < page.IndexOf("a reply") && page.IndexOf("a reply") < page.IndexOf(ads[1]));
+    }
+
+    static void Register(Browser b, string name) =>
+        b.Post("User_Reg.aspx?Action=Save", ("UserName", name), ("UserPass", "secret1"), ("UserQuestion", "q"), ("UserAnswer", "a"),
+            ("UserSex", "男"), ("UserMail", name + "@example.org"), ("UserQQ", ""), ("UserWeb", ""));
+}
