@@ -33,7 +33,7 @@ namespace Pellenex
 				string UserCookies=Request.Form["UserCookies"];
 				string Url=Request.Form["URL"];
 				UserInfo.Name=Filter.SafeCode(Request.Form["UserName"]);
-				UserInfo.Pass=Request.Form["UserPass"];
+				UserInfo.Pass=Filter.SafeCode(Request.Form["UserPass"]);
 				UserLoginBLL.Check(UserInfo,UserCode,UserCookies,Url);
 			}
 		}

@@ -54,8 +54,8 @@ namespace Pellenex
 				UserInfo.Pic=Filter.SafeCode(Request.Form["UserPic"]); 
 				UserInfo.Ts=Filter.SafeCode(Request.Form["UserTs"]);
 				UserInfo.Sign=Filter.HtmlCode(Filter.SafeCode(Request.Form["UserSign"]));
-				UserInfo.Pass=Request.Form["UserPass"];
-				UserInfo.Answer=Request.Form["UserAnswer"];
+				UserInfo.Pass=Filter.SafeCode(Request.Form["UserPass"]);
+				UserInfo.Answer=Filter.SafeCode(Request.Form["UserAnswer"]);
 				UserModifyBLL.ModifyUser(UserInfo);
 			}
 		}

@@ -20,7 +20,7 @@ namespace Pellenex.BLL
                 Script.Alert("参数错误");
                 return;
 			}   
-			Script.Alert("修改成功","User_login.aspx");
+			Script.Alert("修改成功","User_Login.aspx");
 		}
 	}
 }
