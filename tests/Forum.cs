@@ -14,12 +14,16 @@ public sealed class Forum : IDisposable
     public readonly int Port;
     readonly Process host;
 
-    public Forum()
+    public Forum() : this(web => { }) { }
+
+    /// <summary>A forum whose copy of web/ is first changed by <paramref name="prepare"/> (e.g. its web.config).</summary>
+    internal Forum(Action<string> prepare)
     {
         string dir = Path.Combine(Path.GetTempPath(), "pellenex-" + Guid.NewGuid().ToString("N")[..8]);
         Web = Path.Combine(dir, "web");
         Run = Path.Combine(dir, "run");
         Copy(Path.Combine(Repo, "web"), Web);
+        prepare(Web);
         Port = FreePorts();
         var start = new ProcessStartInfo("bash", $"\"{Path.Combine(Repo, "run.sh")}\"") { RedirectStandardOutput = true, RedirectStandardError = true };
         start.Environment["PELLENEX_WEB"] = Web;
