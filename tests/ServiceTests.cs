@@ -21,6 +21,16 @@ public class ServiceTests(Forum forum)
         Assert.True(page.IndexOf(ads[0]) < page.IndexOf("a reply") && page.IndexOf("a reply") < page.IndexOf(ads[1]));
     }
 
+    [Fact]
+    public void AdminIndexSendsItsUsageToTheStatisticsService()
+    {
+        var b = forum.Browser();
+        b.AdminLogin();
+        b.Get("admin/Admin_Index.aspx");
+        string log = File.ReadAllText(Path.Combine(forum.Run, "service.log"));
+        Assert.Contains($"CountWithVersion\t127.0.0.1\thttp://127.0.0.1:{forum.Port}/admin/Admin_Index.aspx\tV7.3\tACCESS", log);
+    }
+
     static void Register(Browser b, string name) =>
         b.Post("User_Reg.aspx?Action=Save", ("UserName", name), ("UserPass", "secret1"), ("UserQuestion", "q"), ("UserAnswer", "a"),
             ("UserSex", "男"), ("UserMail", name + "@example.org"), ("UserQQ", ""), ("UserWeb", ""));
