@@ -23,6 +23,7 @@ namespace Pellenex.BLL
 			homepage = HttpContext.Current.Request.Url.ToString();
 			homepage = homepage.Substring(0, homepage.LastIndexOf("/"));
 			HttpContext.Current.Response.ContentType = "application/xml";
+			HttpContext.Current.Response.ContentEncoding = Encoding.GetEncoding("gb2312");
 			StringBuilder content=new StringBuilder();
 			content.Append("<?xml version='1.0' encoding='gb2312'?>\n");
 			content.Append("<rss version='2.0'>\n");
