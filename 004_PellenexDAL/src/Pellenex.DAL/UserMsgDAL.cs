@@ -21,6 +21,7 @@ namespace Pellenex.DAL
 		    pager.CurrentPage = CurrentPage;
 		    pager.SizePerPage = SizePerPage;
 		    pager.StylePath = StylePath;
+            pager.QueryString = "Action=" + Action;
             switch (Action)
             {
                 case "Send":
