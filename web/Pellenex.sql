@@ -670,7 +670,7 @@ Editor.document={selection:{createRange:function(){return {pasteHTML:function(s)
 {$Pellenex_Top}
 <table class=Main width=100% cellspacing=1 cellpadding=4>
 <tr class=Title><td colspan=7><a href=Board.aspx?BoardID={$BoardID}>{$Board_Title}</a> 管理日志</td></tr>
-<tr class=Title><td>操作</td><td>操作人</td><td>对象</td><td>原因</td><td>金币</td><td>积分</td><td>时间</td></tr>
+<tr class=Title><td>操作</td><td>对象</td><td>操作人</td><td>原因</td><td>金币</td><td>积分</td><td>时间</td></tr>
 |1|<tr><td>{$Log_Type}</td><td>{$Log_DealUser}</td><td>{$Log_User}</td><td>{$Log_Reason}</td><td>{$Log_Coin}</td><td>{$Log_Point}</td><td>{$Log_AddTime}</td></tr>
 |2|</table>
 {$BoardLog_Page}
