@@ -350,6 +350,18 @@ public class CommunityTests(Forum forum)
     }
 
     [Fact]
+    public void AMasterOfTheCategoryManagesTheBoardsInIt()
+    {
+        var master = forum.Member(out string name);
+        string topic = forum.Post(master, Community.Fresh("分类版主"));
+        Assert.Contains("没有权限", master.Get("Board_Manage.aspx?BoardID=2"));
+        Staff.Appoint(forum, name, 1, topic);
+        Assert.Contains($"name=TopicID value={topic}>", master.Get("Board_Manage.aspx?BoardID=2"));
+        Assert.Equal("操作成功", Community.Alert(master.Post("Board_Manage.aspx?BoardID=2&Page=1", ("TopicID", topic), ("Action", "lock"), ("MoveID", "1"))));
+        Assert.Equal("1", forum.Scalar($"Select Topic_IsLock From Pellenex_Topic Where ID={topic}"));
+    }
+
+    [Fact]
     public void GuestsAreSentToLogIn()
     {
         var guest = forum.Browser();
@@ -413,21 +425,25 @@ static class Staff
         return admin;
     }
 
-    /// <summary>
-    /// The admin board pages are not part of this area: the master is written into Board_Master as Admin_BoardAdd does,
-    /// then the forum's cached board list is rebuilt by a page that does it, the administrator moving a topic within its board in Board_Manage.
-    /// </summary>
     public static (Browser Browser, string Name) Master(Forum forum)
     {
         if (master.Browser == null)
         {
             var browser = forum.Member(out string name);
-            string topic = forum.Post(browser, Community.Fresh("版主"));
-            forum.Sql($"Update Pellenex_Board Set Board_Master=Coalesce(NullIf(Board_Master,''),'|')||'{name}|' Where ID=2");
-            forum.Sql($"Update Pellenex_User Set User_Level='版主',User_GroupType=1,User_GroupID=(Select ID From Pellenex_Group Where Group_Name='版主') Where User_Name='{name}'");
-            Assert.Equal("操作成功", Community.Alert(Admin(forum).Post("Board_Manage.aspx?BoardID=2&Page=1", ("TopicID", topic), ("Action", "move"), ("MoveID", "2"))));
+            Appoint(forum, name, 2, forum.Post(browser, Community.Fresh("版主")));
             master = (browser, name);
         }
         return master;
+    }
+
+    /// <summary>
+    /// The admin board pages are not part of this area: the master is written into Board_Master as Admin_BoardAdd does,
+    /// then the forum's cached board list is rebuilt by a page that does it, the administrator moving a topic within its board in Board_Manage.
+    /// </summary>
+    public static void Appoint(Forum forum, string name, int board, string topicOfBoard2)
+    {
+        forum.Sql($"Update Pellenex_Board Set Board_Master=Coalesce(NullIf(Board_Master,''),'|')||'{name}|' Where ID={board}");
+        forum.Sql($"Update Pellenex_User Set User_Level='版主',User_GroupType=1,User_GroupID=(Select ID From Pellenex_Group Where Group_Name='版主') Where User_Name='{name}'");
+        Assert.Equal("操作成功", Community.Alert(Admin(forum).Post("Board_Manage.aspx?BoardID=2&Page=1", ("TopicID", topicOfBoard2), ("Action", "move"), ("MoveID", "2"))));
     }
 }
