@@ -76,8 +76,8 @@ namespace Pellenex.DAL
             int index;
             foreach (string str in files)
             {
-                index = str.LastIndexOf("\\") + 1;
-                NewFileName = Path + str.Substring(index, (str.Length - index)).ToLower();
+                index = str.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1;
+                NewFileName = Path + str.Substring(index, (str.Length - index));
                 db.ExecuteNonQuery("Insert Into Pellenex_Emot (Emot_URL,Emot_Order) Values ('" + Escape(NewFileName) + "'," + OldOrder + ")");
                 OldOrder++;
             }
