@@ -44,6 +44,7 @@ namespace Pellenex.BLL
 			using(DataBase data = new DataBase())
 			{
 				new AdminSkinAddDAL().Add(skin,data);
+				PublicDAL.Refresh_Skin(Forum.ModelID,data);
 			}
 			if (skin.ID == 0)
 			{

@@ -23,7 +23,7 @@ namespace Pellenex.DAL
 		public SkinInfo ReadSkinInfo(int ID,DataBase db)
 		{
 			SkinInfo skin=new SkinInfo();
-			string SqlQuery="Select ID,Skin_Name,Skin_Path From Pellenex_Skin Where ID="+ID.ToString();
+			string SqlQuery="Select ID,Skin_Name,Skin_Path,Skin_ModelID From Pellenex_Skin Where ID="+ID.ToString();
 			OleDbDataReader dr=db.ExecuteReader(SqlQuery);
 			using(dr)
 			{
@@ -32,6 +32,7 @@ namespace Pellenex.DAL
 					skin.ID=dr.GetInt32(0);
 					skin.Name=dr[1].ToString();
 					skin.Path=dr[2].ToString();
+					skin.ModelID=dr.GetInt32(3);
 				}
 			}
 			return skin;
@@ -47,7 +48,6 @@ namespace Pellenex.DAL
 			{
 				db.ExecuteNonQuery("Update Pellenex_Skin Set Skin_Name='"+SafeStr(skin.Name)+"',Skin_ModelID="+skin.ModelID+",Skin_Path='"+SafeStr(skin.Path)+"' Where ID="+skin.ID.ToString());
 			}
-			PublicDAL.Refresh_Skin(skin.ModelID.ToString(),db);
 		}
 
 		private static string SafeStr(string Value)
