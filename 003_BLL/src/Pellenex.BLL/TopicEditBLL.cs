@@ -201,8 +201,8 @@ namespace Pellenex.BLL
                  */
                 if (board == null)
                 {
-                    builder.Replace("{$Topic_GoodCoin}", "<input type=text name=Topic_DelCoin size=14 value=" + Forum.TopicGoodCoin + " readonly> <input type=checkbox name=NoGoodCoin value=ON disabled> 不操作金币");
-                    builder.Replace("{$Topic_GoodPoint}", "<input type=text name=Topic_DelPoint size=14 value=" + Forum.TopicGoodPoint + " readonly> <input type=checkbox name=NoGoodPoint value=ON disabled> 不操作积分");
+                    builder.Replace("{$Topic_GoodCoin}", "<input type=text name=Topic_GoodCoin size=14 value=" + Forum.TopicGoodCoin + " readonly> <input type=checkbox name=NoGoodCoin value=ON disabled> 不操作金币");
+                    builder.Replace("{$Topic_GoodPoint}", "<input type=text name=Topic_GoodPoint size=14 value=" + Forum.TopicGoodPoint + " readonly> <input type=checkbox name=NoGoodPoint value=ON disabled> 不操作积分");
                 }
 
                 string Power = (board != null) ? board.Power : string.Empty;

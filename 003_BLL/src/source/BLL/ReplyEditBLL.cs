@@ -55,7 +55,7 @@ namespace Pellenex.BLL
 				{
 					string Power=BoardPower.Power;
 
-					if (Public.CheckPower(Power,31))
+					if (Public.CheckPower(Power,33))
 					{
 						content.Replace("{$Reply_DelCoin}",
 							"<input type=text name=Reply_DelCoin size=14 value="+Forum.ReplyDelCoin+"> <input type=checkbox name=NoDelCoin value=ON> 不操作金币"
@@ -68,7 +68,7 @@ namespace Pellenex.BLL
 						);
 					}
 
-					if (Public.CheckPower(Power,32))
+					if (Public.CheckPower(Power,34))
 					{
 						content.Replace("{$Reply_DelPoint}",
 							"<input type=text name=Reply_DelPoint size=14 value="+Forum.ReplyDelPoint+"> <input type=checkbox name=NoDelPoint value=ON> 不操作积分"
