@@ -147,6 +147,9 @@ public class ModerationTests(Forum forum)
         Assert.Equal(before2 - 1, Int("Select Board_TopicCount From Pellenex_Board Where ID=2"));
         Assert.Equal(before1 + 1, Int("Select Board_TopicCount From Pellenex_Board Where ID=1"));
         Assert.Contains("wrong board", Message(a, "[系统消息]你有文章被移动"));
+        // its reply is managed in the new board, a top-level one
+        Assert.Equal("操作成功", Alert(Follow(admin, admin.Get($"Topic.aspx?BoardID=1&TopicID={id}"), "Reply_Edit.aspx?Action=Hide&")));
+        Assert.Equal("1", forum.Scalar($"Select Reply_IsHide From Pellenex_Reply1 Where Reply_TopicID={id}"));
     }
 
     [Fact]

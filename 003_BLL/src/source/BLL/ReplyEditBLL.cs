@@ -227,7 +227,7 @@ namespace Pellenex.BLL
 					}
 					else
 					{
-						do
+						while(FatherID!=0 && !manager)
 						{
 							BoardInfo fatherboard=Public.ReadBoardInfo(FatherID.ToString());
 							if(fatherboard.Master.IndexOf("|"+Filter.ReCode(Session.Name)+"|")>-1)
@@ -235,7 +235,7 @@ namespace Pellenex.BLL
 								manager=true;
 							}
 							FatherID=fatherboard.FatherID;
-						}while(FatherID!=0 && !manager);	
+						}
 					}
 
 					if (!manager && Session.Level!="管理员" && Session.Level!="超级版主")
