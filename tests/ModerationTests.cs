@@ -314,7 +314,7 @@ public class ModerationTests(Forum forum)
 
     static string Fresh(string prefix) => prefix + "-" + Guid.NewGuid().ToString("N")[..8];
 
-    /// <summary>A newly registered member (new_group 新手上路), logged in by registering.</summary>
+    /// <summary>A newly registered member (group 新手上路), logged in by registering.</summary>
     (Browser, string) Member(string prefix)
     {
         string name = prefix + Guid.NewGuid().ToString("N")[..6];
