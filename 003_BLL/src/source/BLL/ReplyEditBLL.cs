@@ -55,7 +55,7 @@ namespace Pellenex.BLL
 				{
 					string Power=BoardPower.Power;
 
-					if (Public.CheckPower(Power,31))
+					if (Public.CheckPower(Power,33))
 					{
 						content.Replace("{$Reply_DelCoin}",
 							"<input type=text name=Reply_DelCoin size=14 value="+Forum.ReplyDelCoin+"> <input type=checkbox name=NoDelCoin value=ON> 不操作金币"
@@ -68,7 +68,7 @@ namespace Pellenex.BLL
 						);
 					}
 
-					if (Public.CheckPower(Power,32))
+					if (Public.CheckPower(Power,34))
 					{
 						content.Replace("{$Reply_DelPoint}",
 							"<input type=text name=Reply_DelPoint size=14 value="+Forum.ReplyDelPoint+"> <input type=checkbox name=NoDelPoint value=ON> 不操作积分"
@@ -227,7 +227,7 @@ namespace Pellenex.BLL
 					}
 					else
 					{
-						do
+						while(FatherID!=0 && !manager)
 						{
 							BoardInfo fatherboard=Public.ReadBoardInfo(FatherID.ToString());
 							if(fatherboard.Master.IndexOf("|"+Filter.ReCode(Session.Name)+"|")>-1)
@@ -235,7 +235,7 @@ namespace Pellenex.BLL
 								manager=true;
 							}
 							FatherID=fatherboard.FatherID;
-						}while(FatherID!=0 && !manager);	
+						}
 					}
 
 					if (!manager && Session.Level!="管理员" && Session.Level!="超级版主")
