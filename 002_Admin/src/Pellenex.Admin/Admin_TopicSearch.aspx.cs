@@ -23,7 +23,7 @@ namespace Pellenex.Admin
         private void Page_Load(object sender, EventArgs e)
         {
             Public.CheckAdminLogin();
-            this.Topic_BoardID.Text = "<select name=Topic_BoardID>" + Forum.BoardNoSelect + "</select>";
+            this.Topic_BoardID.Text = "<select name=Topic_BoardID><option value=-1>所有版面</option>" + Forum.BoardNoSelect + "</select>";
         }
     }
 }

@@ -145,6 +145,7 @@ namespace Pellenex.Admin
             user.Point = Convert.ToInt32(this.User_Point.Text);
             user.TopicDel = Convert.ToInt32(this.User_TopicDel.Text);
             user.ReplyDel = Convert.ToInt32(this.User_ReplyDel.Text);
+            user.LogIP = this.User_LogIP.Text;
             user.LogTime = Convert.ToDateTime(this.User_LogTime.Text);
             user.RegTime = Convert.ToDateTime(this.User_RegTime.Text);
             new AdminUserViewBLL().UpdateUser(user);

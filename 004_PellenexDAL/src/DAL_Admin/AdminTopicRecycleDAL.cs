@@ -115,7 +115,7 @@ namespace Pellenex.DAL
                     {
                         if (dr.Read())
                         {
-                            ti.Reply = Convert.ToInt32(0);
+                            ti.Reply = Convert.ToInt32(dr[0]);
                         }
                     }
                     prepsub += ti.Reply;
@@ -140,7 +140,7 @@ namespace Pellenex.DAL
             }
             db.ExecuteNonQuery("Update Pellenex_Topic Set Topic_IsDel=0 Where ID In (" + DelID + ")");
             db.ExecuteNonQuery("Update Pellenex_Config Set Total_Topic=Total_Topic+" + prootsub + ",Total_Reply=Total_Reply+" + prepsub + "");
-            PublicDAL.Refresh_BoardActive(db);
+            PublicDAL.Refresh_Cache(db);
         }
 
         public void DelAllTopic(DataBase db)

@@ -76,25 +76,25 @@ namespace Pellenex.DAL
 
             if (UserType != string.Empty)
             {
-                p.Condition = "Where User_Level='" + SqlText(UserType) + "'";
+                p.Condition = (p.Condition == "None" ? "Where " : p.Condition + " And ") + "User_Level='" + SqlText(UserType) + "'";
             }
             if (UserSex != string.Empty)
             {
-                p.Condition = "Where User_Sex='" + SqlText(UserSex) + "'";
+                p.Condition = (p.Condition == "None" ? "Where " : p.Condition + " And ") + "User_Sex='" + SqlText(UserSex) + "'";
             }
             if (UserLock != string.Empty)
             {
-                p.Condition = "Where User_IsLock=True";
+                p.Condition = (p.Condition == "None" ? "Where " : p.Condition + " And ") + "User_IsLock=True";
             }
             if (UserConfirm.Trim() == "0")
             {
-                p.Condition = "Where User_IsConfirm=0";
+                p.Condition = (p.Condition == "None" ? "Where " : p.Condition + " And ") + "User_IsConfirm=0";
             }
             if (OrderBy != string.Empty && IsColumnName(OrderBy))
             {
                 p.OrderField = OrderBy;
             }
-            p.QueryString = "User_Name=" + UserName + "&User_Type=" + UserType + "&UserSex=" + UserSex + "&UserLock=" + UserLock + "&GroupID=" + GroupID;
+            p.QueryString = "User_Name=" + UserName + "&UserType=" + UserType + "&UserSex=" + UserSex + "&UserLock=" + UserLock + "&GroupID=" + GroupID + "&Order=" + OrderBy + "&UserConfirm=" + UserConfirm;
             dt = p.ExecuteDataTable(db);
             PageString = p.GetPage(db);
             return dt;

@@ -55,8 +55,8 @@ namespace Pellenex.DAL
             }
             foreach(string str in files)
             {
-                int postion = str.LastIndexOf("\\") + 1;
-                url = Path + str.Substring(postion, str.Length - postion).ToLower();
+                int postion = str.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1;
+                url = Path + str.Substring(postion, str.Length - postion);
                 db.ExecuteNonQuery("Insert Into Pellenex_UserFace (UserFace_URL,UserFace_Order) Values ('" + SqlText(url) + "'," + order + ")");
                 order++;
             }

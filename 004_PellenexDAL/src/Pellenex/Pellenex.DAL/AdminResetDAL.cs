@@ -62,7 +62,7 @@ namespace Pellenex.DAL
 				{
 					for(int j=0;j<rDT.Rows.Count;j++)
 					{
-                        obj = db.ExecuteScalar("Select Count(ID) From Pellenex_Reply" + rDT.Rows[j][0].ToString() + " Where Reply_BoardID=" + BoardID);
+                        obj = db.ExecuteScalar("Select Count(ID) From Pellenex_Reply" + rDT.Rows[j][0].ToString() + " Where Reply_BoardID=" + BoardID + " And Reply_IsDel=0");
 						if(obj!=null && obj!=System.DBNull.Value)
 						{
 							ReplyCount+=Convert.ToInt32(obj);
@@ -102,7 +102,7 @@ namespace Pellenex.DAL
 			dt.Clear();
 			TopicCount=0;
 			ReplyCount=0;
-            obj = db.ExecuteScalar("Select Count(ID) From Pellenex_Topic");
+            obj = db.ExecuteScalar("Select Count(ID) From Pellenex_Topic Where Topic_IsDel=0");
 			if(obj!=null && obj!=System.DBNull.Value)
 			{
 				TopicCount=Convert.ToInt32(obj);
@@ -111,7 +111,7 @@ namespace Pellenex.DAL
 			{
 				for(int i=0;i<dr.Rows.Count;i++)
 				{
-                    obj = db.ExecuteScalar("Select Count(ID) From Pellenex_Reply" + dr.Rows[i][0].ToString());
+                    obj = db.ExecuteScalar("Select Count(ID) From Pellenex_Reply" + dr.Rows[i][0].ToString() + " Where Reply_IsDel=0");
 					if(obj!=null && obj!=System.DBNull.Value)
 					{
 						ReplyCount+=Convert.ToInt32(obj);

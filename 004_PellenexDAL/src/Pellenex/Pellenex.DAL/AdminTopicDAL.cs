@@ -93,7 +93,7 @@ namespace Pellenex.DAL
 			db.ExecuteNonQuery("Update Pellenex_Topic Set Topic_IsDel=1 Where ID In ("+DelID+")");
 
 			db.ExecuteNonQuery("Update Pellenex_Config Set Total_Topic=Total_Topic-"+TopicCount+",Total_Reply=Total_Reply-"+ReplyCount);
-			PublicDAL.Refresh_BoardActive(db);
+			PublicDAL.Refresh_Cache(db);
 		}
 
         public void ConfirmTopic(string TopicID, int ConfirmValue, DataBase db)

@@ -61,6 +61,7 @@ namespace Pellenex.DAL
             db.ExecuteNonQuery("Update Pellenex_Log Set Log_BoardID=" + ToID + " Where Log_BoardID=" + FromID);
             db.ExecuteNonQuery("Update Pellenex_Upload Set Upload_BoardID=" + ToID + " Where Upload_BoardID=" + FromID);
             db.ExecuteNonQuery("Update Pellenex_Vote Set Vote_BoardID=" + ToID + " Where Vote_BoardID=" + FromID);            
+            PublicDAL.Refresh_BoardActive(db);
 		}
 	}
 }
