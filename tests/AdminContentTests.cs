@@ -406,8 +406,9 @@ public class AdminContentTests(Forum forum)
         Assert.Equal(Counted(), Totals(home));
         Assert.Contains("用户总数: " + forum.Scalar("Select Count(*) From Pellenex_User"), home);
         Assert.Contains("User_Info.aspx?Name=" + forum.Scalar("Select User_Name From Pellenex_User Order By ID Desc Limit 1") + ">", home);
-        Assert.Equal((int.Parse(forum.Scalar("Select Count(*) From Pellenex_Topic Where Topic_BoardID=2 And Topic_IsDel=0")),
-            int.Parse(forum.Scalar("Select Count(*) From Pellenex_Reply1 Where Reply_BoardID=2 And Reply_IsDel=0"))), BoardCounts(home, "2"));
+        string boards = "(Select ID From Pellenex_Board Where ID=2 Or Board_FatherPath Like '%|2|%')";
+        Assert.Equal((int.Parse(forum.Scalar($"Select Count(*) From Pellenex_Topic Where Topic_BoardID In {boards} And Topic_IsDel=0")),
+            int.Parse(forum.Scalar($"Select Count(*) From Pellenex_Reply1 Where Reply_BoardID In {boards} And Reply_IsDel=0"))), BoardCounts(home, "2"));
     }
 
     [Fact]
