@@ -12,17 +12,23 @@ namespace PellenexUserClass
 	{
 		public void outAdd(UserInfo user)
 		{
-			Record("outAdd", user.Name);
+			Record("outAdd", Member(user));
 		}
 
 		public void outModify(UserInfo user)
 		{
-			Record("outModify", user.Name);
+			Record("outModify", Member(user));
 		}
 
 		public void outDel(string[] UserName)
 		{
 			Record("outDel", string.Join(",", UserName));
+		}
+
+		// the member by name, or by ID where the caller only sets that
+		private static string Member(UserInfo user)
+		{
+			return string.IsNullOrEmpty(user.Name) ? user.ID.ToString() : user.Name;
 		}
 
 		private static void Record(string call, string user)
