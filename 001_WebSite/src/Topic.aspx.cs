@@ -34,9 +34,9 @@ namespace Pellenex
 				BoardID = Convert.ToInt32(Request.QueryString["BoardID"]) ;
 				TopicID = Convert.ToInt32(Request.QueryString["TopicID"]) ;
 
-				if (Request.QueryString["Page"] != null)
+				if (Request["Page"] != null)
 				{
-					CurrentPage = Convert.ToInt32(Request.QueryString["Page"]) ;
+					CurrentPage = Convert.ToInt32(Request["Page"]) ;
 				}
 				
 			}

@@ -113,9 +113,12 @@ namespace Pellenex
 					NewTopic.IP = Request.ServerVariables["REMOTE_ADDR"] ;
 
 				}
+				catch(System.Threading.ThreadAbortException)
+				{
+				}
 				catch(Exception except)
 				{
-					Err.Deal(except.ToString()) ;
+					Err.Deal(except.Message) ;
 				}
 
 				
