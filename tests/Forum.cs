@@ -63,10 +63,7 @@ public sealed class Forum : IDisposable
     {
         try
         {
-            foreach (string pid in new[] { "nginx.pid" }.Select(f => Path.Combine(Run, f)).Where(File.Exists).Select(File.ReadAllText))
-                Process.Start("kill", pid.Trim()).WaitForExit();
-            Process.Start("pkill", $"-f \"socket=tcp:127.0.0.1:{Port + 1}\"").WaitForExit();
-            host.Kill(true);
+            host.Kill(true); // run.sh with its fastcgi-mono-server4 and nginx
             host.WaitForExit();
             Directory.Delete(Path.GetDirectoryName(Web), true);
         }
