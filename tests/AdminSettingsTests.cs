@@ -186,6 +186,12 @@ public class AdminSettingsTests(Forum forum)
         Assert.Equal("已经是最顶了", Alert(admin.Get($"admin/Admin_Board.aspx?Action=MoveUp&ID={secondID}&Order={order(secondID)}&FatherID={catID}")));
         Assert.Equal("下移成功", Alert(admin.Get($"admin/Admin_Board.aspx?Action=MoveDown&ID={secondID}&Order={order(secondID)}&FatherID={catID}")));
         Assert.True(int.Parse(order(firstID)) < int.Parse(order(secondID)));
+        string root(string id) => forum.Scalar($"Select Board_RootID From Pellenex_Board Where ID={id}");
+        string catRoot = root(catID);
+        Assert.Equal("上移成功", Alert(admin.Get($"admin/Admin_Board.aspx?Action=MoveUp&ID={catID}&Order={order(catID)}&FatherID=0")));
+        Assert.True(int.Parse(root(catID)) < int.Parse(catRoot) && root(secondID) == root(catID));
+        Assert.Equal("下移成功", Alert(admin.Get($"admin/Admin_Board.aspx?Action=MoveDown&ID={catID}&Order={order(catID)}&FatherID=0")));
+        Assert.Equal(catRoot, root(catID));
         Assert.Contains($"Admin_Board.aspx?Action=Del&ID={catID}", admin.Get("admin/Admin_Board.aspx"));
 
         new HttpClient().GetAsync(forum.Url($"admin/Admin_Board.aspx?Action=Del&ID={secondID}")).Wait();

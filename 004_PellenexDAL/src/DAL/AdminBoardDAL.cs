@@ -113,59 +113,34 @@ namespace Pellenex.DAL
         /// <param name="db">数据库对象</param>
         public void MoveUpBoard(int ID, int OrderID, int FatherID, DataBase db)
         {
-            if (FatherID == 0)
-            {
-                int rootid = ReadRootID(ID, db);
-                object o = db.ExecuteScalar("Select Top 1 Board_RootID From Pellenex_Board Where Board_FatherID=0 And Board_RootID<" + rootid + " Order By Board_RootID Desc");
-                if ((o == null) || (o == System.DBNull.Value))
-                {
-                    Script.Alert("已经是最顶了");
-                }
-                SwapRootID(rootid, Convert.ToInt32(o), db);
-            }
-            else
-            {
-                int theID = 0, theOrder = 0;
-                using (OleDbDataReader dr = db.ExecuteReader("Select Top 1 ID,Board_Order From Pellenex_Board Where Board_FatherID=" + FatherID + " And Board_Order<" + OrderID + " Order By Board_Order Desc"))
-                {
-                    if (dr.Read())
-                    {
-                        theID = dr.GetInt32(0);
-                        theOrder = dr.GetInt32(1);
-                    }
-                    else
-                    {
-                        Script.Alert("已经是最顶了");
-                    }
-                }
-                SwapOrder(theID, theOrder, ID, OrderID, db);
-            }
-            // 更新论坛缓存
-            PublicDAL.Refresh_BoardCache(db);
+            MoveBoard(ID, OrderID, FatherID, "<", "Desc", "已经是最顶了", db);
         }
         /// <summary>
         /// 论坛下移一位(大版面交换Board_RootID，子版面在同一父版面内交换Board_Order)
         /// </summary>
-        /// <param name="ID">论坛ID</param>
-        /// <param name="OrderID">论坛顺序ID</param>
-        /// <param name="FatherID">父论坛ID</param>
-        /// <param name="db">数据库对象</param>
         public void MoveDownBoard(int ID, int OrderID, int FatherID, DataBase db)
+        {
+            MoveBoard(ID, OrderID, FatherID, ">", "Asc", "已经是最底了", db);
+        }
+        /// <summary>
+        /// 与上一个(Compare为"<")或下一个(">")同级版面交换位置
+        /// </summary>
+        private void MoveBoard(int ID, int OrderID, int FatherID, string Compare, string Sort, string Msg, DataBase db)
         {
             if (FatherID == 0)
             {
                 int rootid = ReadRootID(ID, db);
-                object o = db.ExecuteScalar("Select Top 1 Board_RootID From Pellenex_Board Where Board_FatherID=0 And Board_RootID>" + rootid + " Order By Board_RootID Asc");
+                object o = db.ExecuteScalar("Select Top 1 Board_RootID From Pellenex_Board Where Board_FatherID=0 And Board_RootID" + Compare + rootid + " Order By Board_RootID " + Sort);
                 if ((o == null) || (o == System.DBNull.Value))
                 {
-                    Script.Alert("已经是最底了");
+                    Script.Alert(Msg);
                 }
                 SwapRootID(rootid, Convert.ToInt32(o), db);
             }
             else
             {
                 int theID = 0, theOrder = 0;
-                using (OleDbDataReader dr = db.ExecuteReader("Select Top 1 ID,Board_Order From Pellenex_Board Where Board_FatherID=" + FatherID + " And Board_Order>" + OrderID + " Order By Board_Order Asc"))
+                using (OleDbDataReader dr = db.ExecuteReader("Select Top 1 ID,Board_Order From Pellenex_Board Where Board_FatherID=" + FatherID + " And Board_Order" + Compare + OrderID + " Order By Board_Order " + Sort))
                 {
                     if (dr.Read())
                     {
@@ -174,10 +149,17 @@ namespace Pellenex.DAL
                     }
                     else
                     {
-                        Script.Alert("已经是最底了");
+                        Script.Alert(Msg);
                     }
                 }
-                SwapOrder(ID, OrderID, theID, theOrder, db);
+                if (Compare == "<")
+                {
+                    SwapOrder(theID, theOrder, ID, OrderID, db);
+                }
+                else
+                {
+                    SwapOrder(ID, OrderID, theID, theOrder, db);
+                }
             }
             // 更新论坛缓存
             PublicDAL.Refresh_BoardCache(db);
