@@ -8,12 +8,6 @@ namespace Pellenex.Tests;
 [Collection("forum")]
 public class AdminLookTests(Forum forum)
 {
-    static string New() => Guid.NewGuid().ToString("N")[..8];
-
-    static string Alert(string page) => Regex.Match(page, @"<script>alert\('([^']*)'\)").Groups[1].Value;
-
-    static string Attr(string tag, string name) => WebUtility.HtmlDecode(Regex.Match(tag, name + "=\"([^\"]*)\"").Groups[1].Value);
-
     /// <summary>The fields of the template form as the page shows them: the name box and every section's text area.</summary>
     static List<(string, string)> TemplateFields(string page) =>
         Regex.Matches(page, "(?s)<textarea[^>]*name=\"([^\"]*)\"[^>]*>\r?\n?(.*?)</textarea>").Select(m => (m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value)))
@@ -38,32 +32,13 @@ public class AdminLookTests(Forum forum)
         return Alert(admin.PostBack("admin/Admin_ModelSelect.aspx", page, ("__EVENTTARGET", ""), ("Model_List", model), ("Skin_List", skin), ("Submit1", "提交")));
     }
 
-    /// <summary>Sends a file from a front upload page (File_Upload.aspx / Face_Upload.aspx) as its form does.</summary>
-    static string Upload(Browser b, string path, string button, string file, byte[] bytes)
-    {
-        string page = b.Get(path);
-        var content = new MultipartFormDataContent();
-        foreach (Match m in Regex.Matches(page, "<input[^>]*type=\"hidden\"[^>]*>"))
-            content.Add(new StringContent(Attr(m.Value, "value")), Attr(m.Value, "name"));
-        content.Add(new StringContent(button), "Upload");
-        content.Add(new ByteArrayContent(bytes), "UploadFile", file);
-        return b.Post(path, content);
-    }
-
-    Browser Admin()
-    {
-        var b = forum.Browser();
-        b.AdminLogin();
-        return b;
-    }
-
-    string Board => forum.Scalar("Select Min(ID) From Pellenex_Board Where Board_FatherID>0");
+    int Board => int.Parse(forum.Scalar("Select Min(ID) From Pellenex_Board Where Board_FatherID>0"));
 
     [Fact]
     public void EveryPageOfThisPartSendsAVisitorWithoutTheAdminSessionToTheLogin()
     {
         var b = forum.Browser();
-        string id = New();
+        string id = Fresh("");
         forum.Sql($"Insert Into Pellenex_Link (Link_Title,Link_Url,Link_Logo) Values ('l{id}','http://x/','')");
         string link = forum.Scalar($"Select ID From Pellenex_Link Where Link_Title='l{id}'");
         foreach (string page in new[] { "Model", "ModelAdd", "ModelSelect", "ModelTransfer", "Skin", "SkinAdd", "Emot", "EmotAdd", "FileSearch", "File",
@@ -71,20 +46,20 @@ public class AdminLookTests(Forum forum)
             Assert.Equal("没有权限", Alert(b.Get($"admin/Admin_{page}.aspx?ID={link}")));
         b.Login("admin", "pellenex");
         Assert.Contains("User_Code", b.Get("admin/Admin_Link.aspx"));
-        b.PostBack("admin/Admin_Link.aspx", Admin().Get("admin/Admin_Link.aspx"), ("DelID", link), ("Submit1", "删除"));
+        b.PostBack("admin/Admin_Link.aspx", forum.Admin().Get("admin/Admin_Link.aspx"), ("DelID", link), ("Submit1", "删除"));
         Assert.Equal(link, forum.Scalar($"Select ID From Pellenex_Link Where ID={link}"));
     }
 
     [Fact]
     public void ATemplateSetIsAddedEditedAndChosenThenTheForumPagesRenderWithIt()
     {
-        var admin = Admin();
-        string id = New();
+        var admin = forum.Admin();
+        string id = Fresh("");
         string[] inUse = forum.Scalar("Select ModelID||'|'||SkinID From Pellenex_Config").Split('|');
         var fields = TemplateFields(admin.Get("admin/Admin_ModelAdd.aspx?ID=" + inUse[0]));
         Assert.Equal(30, fields.Count);
         Assert.Contains("{$Bbs_Link}", Value(fields, "Pellenex_Index"));
-        string added = admin.PostBack("admin/Admin_ModelAdd.aspx", admin.Get("admin/Admin_ModelAdd.aspx"),
+        string added = admin.PostBack("admin/Admin_ModelAdd.aspx",
             Set(fields, ("Model_Name", "模板" + id), ("Pellenex_Top", $"<b>top{id}</b>" + Value(fields, "Pellenex_Top"))));
         Assert.Equal("添加成功", Alert(added));
         string model = forum.Scalar($"Select ID From Pellenex_Model Where Model_Name='模板{id}'");
@@ -122,8 +97,8 @@ public class AdminLookTests(Forum forum)
     [Fact]
     public void ATemplateSetIsExportedToTextFilesInAFolderOfTheSiteAndImportedAsANewSet()
     {
-        var admin = Admin();
-        string id = New();
+        var admin = forum.Admin();
+        string id = Fresh("");
         string model = forum.Scalar("Select ModelID From Pellenex_Config");
         string page = admin.Get("admin/Admin_ModelTransfer.aspx");
         Assert.Contains(model, Options(page, "Model"));
@@ -146,13 +121,13 @@ public class AdminLookTests(Forum forum)
     [Fact]
     public void SkinsAreAddedEditedAndDeletedAndTheForumsSkinMenuFollowsTheTemplateInUse()
     {
-        var admin = Admin();
-        string id = New();
+        var admin = forum.Admin();
+        string id = Fresh("");
         string model = forum.Scalar("Select ModelID From Pellenex_Config");
         forum.Sql($"Insert Into Pellenex_Model (Model_Name) Values ('其它{id}')");
         string other = forum.Scalar($"Select ID From Pellenex_Model Where Model_Name='其它{id}'");
-        Assert.Equal("添加成功", Alert(admin.PostBack("admin/Admin_SkinAdd.aspx", admin.Get("admin/Admin_SkinAdd.aspx"), ("Model_List", model), ("Skin_Name", "甲" + id), ("Skin_Path", "skin/a" + id), ("Submit1", "提交"))));
-        Assert.Equal("添加成功", Alert(admin.PostBack("admin/Admin_SkinAdd.aspx", admin.Get("admin/Admin_SkinAdd.aspx"), ("Model_List", other), ("Skin_Name", "乙" + id), ("Skin_Path", "skin/b" + id), ("Submit1", "提交"))));
+        Assert.Equal("添加成功", Alert(admin.PostBack("admin/Admin_SkinAdd.aspx", ("Model_List", model), ("Skin_Name", "甲" + id), ("Skin_Path", "skin/a" + id), ("Submit1", "提交"))));
+        Assert.Equal("添加成功", Alert(admin.PostBack("admin/Admin_SkinAdd.aspx", ("Model_List", other), ("Skin_Name", "乙" + id), ("Skin_Path", "skin/b" + id), ("Submit1", "提交"))));
         string a = forum.Scalar($"Select ID From Pellenex_Skin Where Skin_Name='甲{id}' And Skin_ModelID={model}");
         string b = forum.Scalar($"Select ID From Pellenex_Skin Where Skin_Name='乙{id}' And Skin_ModelID={other}");
         string list = admin.Get("admin/Admin_Skin.aspx");
@@ -180,8 +155,8 @@ public class AdminLookTests(Forum forum)
     [Fact]
     public void EveryImageOfAFolderIsImportedAsEmoticonsUnderItsOwnNameAndThePostingFormShowsThem()
     {
-        var admin = Admin();
-        string id = New();
+        var admin = forum.Admin();
+        string id = Fresh("");
         string folder = Path.Combine(forum.Web, "images", "emot_" + id);
         Directory.CreateDirectory(folder);
         byte[] gif = File.ReadAllBytes(Path.Combine(forum.Web, "images", "boy.gif"));
@@ -202,10 +177,10 @@ public class AdminLookTests(Forum forum)
     [Fact]
     public void EmoticonsAreAddedEditedReorderedListedByPageAndDeleted()
     {
-        var admin = Admin();
-        string id = New();
+        var admin = forum.Admin();
+        string id = Fresh("");
         foreach (string name in new[] { "a", "b" })
-            Assert.Equal("添加成功", Alert(admin.PostBack("admin/Admin_EmotAdd.aspx", admin.Get("admin/Admin_EmotAdd.aspx"), ("Emot_URL", $"images/{name}{id}.gif"), ("Submit1", "提交"))));
+            Assert.Equal("添加成功", Alert(admin.PostBack("admin/Admin_EmotAdd.aspx", ("Emot_URL", $"images/{name}{id}.gif"), ("Submit1", "提交"))));
         string[] a = forum.Scalar($"Select ID||'|'||Emot_Order From Pellenex_Emot Where Emot_URL='images/a{id}.gif'").Split('|');
         string[] b = forum.Scalar($"Select ID||'|'||Emot_Order From Pellenex_Emot Where Emot_URL='images/b{id}.gif'").Split('|');
         Assert.Equal(int.Parse(a[1]) + 1, int.Parse(b[1]));
@@ -240,14 +215,12 @@ public class AdminLookTests(Forum forum)
     [Fact]
     public void UploadedAttachmentsAndAvatarsAreFoundByFileNameAndDeletedWithTheirFiles()
     {
-        string id = New();
-        var member = forum.Browser();
-        Assert.Equal("注册成功", Alert(member.Post("User_Reg.aspx?Action=Save", ("UserName", "u" + id), ("UserPass", "pass" + id), ("UserQuestion", "q"), ("UserAnswer", "a"),
-            ("UserSex", "男"), ("UserMail", "u@example.com"), ("UserQQ", ""), ("UserWeb", ""))));
+        string id = Fresh("");
+        var member = forum.Member("u" + id, "pass" + id);
         member.Login("u" + id, "pass" + id);
-        Assert.Equal("上传成功", Alert(Upload(member, $"File_Upload.aspx?BoardID={Board}&TopicID=0&ReplyID=0&Action=发表主题", "上传", "note.txt", "hello"u8.ToArray())));
-        Assert.Equal("上传成功", Alert(Upload(member, "Face_Upload.aspx", "上传头像", "me.gif", File.ReadAllBytes(Path.Combine(forum.Web, "images", "boy.gif")))));
-        var admin = Admin();
+        Assert.Equal("上传成功", Alert(member.Upload($"File_Upload.aspx?BoardID={Board}&TopicID=0&ReplyID=0&Action=发表主题", "note.txt", "hello"u8.ToArray())));
+        Assert.Equal("上传成功", Alert(member.Upload("Face_Upload.aspx", "me.gif", File.ReadAllBytes(Path.Combine(forum.Web, "images", "boy.gif")))));
+        var admin = forum.Admin();
         foreach (string kind in new[] { "File", "Face" })
         {
             string table = kind == "File" ? "Pellenex_Upload" : "Pellenex_UploadFace";
@@ -269,10 +242,10 @@ public class AdminLookTests(Forum forum)
     [Fact]
     public void TheFileListPagesKeepTheSearchedName()
     {
-        string id = New();
+        string id = Fresh("");
         forum.Sql("Insert Into Pellenex_Upload (Upload_BoardID,Upload_TopicID,Upload_ReplyID,Upload_FileName,Upload_FileSize,Upload_User,Upload_Action,Upload_Type,Upload_AddTime) " +
                   $"Select 0,0,0,'upload_file/{id}_'||x||'.txt',1,'u','a','.txt','2026-01-01 10:00:00' From (With Recursive c(x) As (Select 1 Union All Select x+1 From c Where x<25) Select x From c)");
-        var admin = Admin();
+        var admin = forum.Admin();
         string first = admin.Post("admin/Admin_File.aspx", ("FileName", $"upload_file/{id}_%"));
         Assert.Equal(20, Regex.Matches(first, "name=\"UploadID\"").Count);
         Assert.Contains($"href=?FileName=upload_file/{id}_%&Page=2>", first);
@@ -284,10 +257,10 @@ public class AdminLookTests(Forum forum)
     [Fact]
     public void LinksAreAddedEditedAndDeletedAndTheHomePageShowsThem()
     {
-        var admin = Admin();
-        string id = New();
-        Assert.Equal("添加成功", Alert(admin.PostBack("admin/Admin_LinkAdd.aspx", admin.Get("admin/Admin_LinkAdd.aspx"), ("Link_Title", "文" + id), ("Link_Url", $"http://t{id}.example/"), ("Link_Logo", ""), ("Submit1", "提交"))));
-        Assert.Equal("添加成功", Alert(admin.PostBack("admin/Admin_LinkAdd.aspx", admin.Get("admin/Admin_LinkAdd.aspx"), ("Link_Title", "图" + id), ("Link_Url", $"http://p{id}.example/"), ("Link_Logo", $"http://p{id}.example/logo.gif"), ("Submit1", "提交"))));
+        var admin = forum.Admin();
+        string id = Fresh("");
+        Assert.Equal("添加成功", Alert(admin.PostBack("admin/Admin_LinkAdd.aspx", ("Link_Title", "文" + id), ("Link_Url", $"http://t{id}.example/"), ("Link_Logo", ""), ("Submit1", "提交"))));
+        Assert.Equal("添加成功", Alert(admin.PostBack("admin/Admin_LinkAdd.aspx", ("Link_Title", "图" + id), ("Link_Url", $"http://p{id}.example/"), ("Link_Logo", $"http://p{id}.example/logo.gif"), ("Submit1", "提交"))));
         string home = forum.Browser().Get("Index.aspx");
         Assert.Contains($"<a href='http://t{id}.example/' target=_blank title=文{id}>文{id}</a>", home);
         Assert.Contains($"<img src='http://p{id}.example/logo.gif' border=0>", home);
@@ -313,10 +286,10 @@ public class AdminLookTests(Forum forum)
     [Fact]
     public void TheModeratorsLogIsListedViewedInFullAndDeleted()
     {
-        var admin = Admin();
-        string id = New();
-        admin.Post("Topic_Add.aspx?BoardID=" + Board, ("Action", "Save"), ("Topic_Title", "日志" + id), ("Topic_Content", "内容" + id), ("Topic_Type", "1"));
-        string topic = forum.Scalar($"Select ID From Pellenex_Topic Where Topic_Title='日志{id}'");
+        var admin = forum.Admin();
+        string id = Fresh("");
+        admin.PostTopic("日志" + id, Board);
+        string topic = forum.TopicID("日志" + id);
         Assert.Equal("操作成功", Alert(admin.Get($"Topic_Edit.aspx?Action=Lock&BoardID={Board}&TopicID={topic}")));
         Assert.Equal("操作成功", Alert(admin.Get($"Topic_Edit.aspx?Action=DelLock&BoardID={Board}&TopicID={topic}")));
         string[] logs = forum.Sql($"Select ID From Pellenex_Log Where Log_TopicID={topic} Order By ID");

@@ -1,5 +1,4 @@
 using System.Net;
-using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Pellenex.Tests;
@@ -8,45 +7,13 @@ namespace Pellenex.Tests;
 [Collection("forum")]
 public class AdminSettingsTests(Forum forum)
 {
-    static string Name(string prefix) => prefix + Guid.NewGuid().ToString("N")[..6];
-
-    static string Alert(string page) => Regex.Match(page, @"alert\('([^']*)'\)").Groups[1].Value;
-
-    /// <summary>Posts a Web Forms page back as a browser would: every field it shows with its value, the given ones replacing those of the same name.</summary>
-    static string Submit(Browser b, string path, string page, params (string, string)[] set)
-    {
-        var fields = new List<(string, string)>();
-        foreach (Match m in Regex.Matches(page, "<input([^>]*)>"))
-        {
-            string tag = m.Groups[1].Value, type = Attr(tag, "type"), name = Attr(tag, "name");
-            if (name == "" || type is "submit" or "button" || tag.Contains("disabled")) continue;
-            if (type is "checkbox" or "radio" && !Regex.IsMatch(tag, @"\schecked")) continue;
-            fields.Add((name, Attr(tag, "value")));
-        }
-        foreach (Match m in Regex.Matches(page, "<textarea([^>]*)>(.*?)</textarea>", RegexOptions.Singleline))
-            fields.Add((Attr(m.Groups[1].Value, "name"), WebUtility.HtmlDecode(Regex.Replace(m.Groups[2].Value, "^\r?\n", ""))));
-        foreach (Match m in Regex.Matches(page, "<select([^>]*)>(.*?)</select>", RegexOptions.Singleline))
-        {
-            var options = Regex.Matches(m.Groups[2].Value, "<option([^>]*)>").Select(o => o.Groups[1].Value).ToList();
-            var chosen = options.Where(o => o.Contains("selected")).ToList();
-            if (chosen.Count == 0 && !m.Groups[1].Value.Contains("multiple")) chosen = options.Take(1).ToList();
-            fields.AddRange(chosen.Select(o => (Attr(m.Groups[1].Value, "name"), Attr(o, "value"))));
-        }
-        return b.PostBack(path, page, fields.Where(f => !set.Any(s => s.Item1 == f.Item1)).Concat(set).ToArray());
-    }
-
-    static string Attr(string tag, string name) => WebUtility.HtmlDecode(Regex.Match(tag, "\\b" + name + "=\"([^\"]*)\"").Groups[1].Value);
-
-    static string Edit(Browser b, string path, params (string, string)[] set) => Submit(b, path, b.Get(path), set);
-
     static (string, string)[] Groups(string name, params string[] ids) => ids.Select(i => (name, i)).ToArray();
 
-    Browser Member(string name, string pass = "secret1")
+    /// <summary>Registers a member, who then logs in through the captcha (which gives the login's coins and points).</summary>
+    Browser Member(string name)
     {
-        var b = forum.Browser();
-        b.Post("User_Reg.aspx?Action=Save", ("UserName", name), ("UserPass", pass), ("UserQuestion", "q"), ("UserAnswer", "a"),
-            ("UserSex", "男"), ("UserMail", name + "@example.org"), ("UserQQ", "1"), ("UserWeb", ""));
-        b.Login(name, pass);
+        var b = forum.Member(name);
+        b.Login(name, "secret1");
         return b;
     }
 
@@ -54,7 +21,7 @@ public class AdminSettingsTests(Forum forum)
 
     string AddBoard(Browser admin, string father, string title, params (string, string)[] set)
     {
-        string page = Edit(admin, "admin/Admin_BoardAdd.aspx", new[] { ("BigBoard_List", father), ("Board_Title", title), ("Submit1", "提交") }
+        string page = admin.Submit("admin/Admin_BoardAdd.aspx", new[] { ("BigBoard_List", father), ("Board_Title", title), ("Submit1", "提交") }
             .Concat(set.Any(s => s.Item1 == "D2") ? set : set.Concat(Groups("D2", AllGroups.Split(',')))).ToArray());
         Assert.Equal("添加成功", Alert(page));
         return forum.Scalar($"Select ID From Pellenex_Board Where Board_Title='{title}'");
@@ -80,8 +47,7 @@ public class AdminSettingsTests(Forum forum)
     [Fact]
     public void AdminLoginRefusesAWrongPasswordOrCodeAndMembersWhoAreNotAdministrators()
     {
-        var admin = forum.Browser();
-        admin.Login("admin", "pellenex");
+        var admin = forum.LoggedIn();
         string form = admin.Get("admin/Admin_Login.aspx");
         Assert.Equal("验证码错误", Alert(admin.PostBack("admin/Admin_Login.aspx", form, ("User_Name", "admin"), ("User_Pass", "pellenex"), ("User_Code", "99999"), ("login", "登录"))));
         string wrong = "";
@@ -93,7 +59,7 @@ public class AdminSettingsTests(Forum forum)
         Assert.Contains("登录失败，用户名或者密码错误", wrong);
         Assert.DoesNotContain("Admin_Config.aspx", admin.Get("admin/Admin_Index.aspx"));
 
-        var member = Member(Name("m"));
+        var member = Member(Fresh("m"));
         Assert.Equal("没有权限", Alert(member.Get("admin/Admin_Login.aspx")));
         Assert.DoesNotContain("Admin_Config.aspx", member.Get("admin/Admin_Index.aspx"));
     }
@@ -113,35 +79,34 @@ public class AdminSettingsTests(Forum forum)
     [Fact]
     public void SettingsShowTheStoredValuesAndChangesTakeEffectOnTheForum()
     {
-        var admin = forum.Browser();
-        admin.AdminLogin();
+        var admin = forum.Admin();
         string[] old = forum.Sql("Select Bbs_Name,Reg_Coin,Reg_Point,Topic_PerTime,Is_Open From Pellenex_Config")[0].Split('|');
         string page = admin.Get("admin/Admin_Config.aspx");
         Assert.Contains($"value=\"{old[0]}\" name=\"Bbs_Name\"", page);
         Assert.Contains($"value=\"{old[1]}\" name=\"Reg_Coin\"", page);
-        string name = Name("论坛");
+        string name = Fresh("论坛");
         try
         {
-            Assert.Equal("操作成功", Alert(Submit(admin, "admin/Admin_Config.aspx", page, ("Bbs_Name", name), ("Reg_Coin", "77"), ("Reg_Point", "33"), ("Topic_PerTime", "45"), ("Submit1", "保存设置"))));
+            Assert.Equal("操作成功", Alert(admin.Submit("admin/Admin_Config.aspx", page, ("Bbs_Name", name), ("Reg_Coin", "77"), ("Reg_Point", "33"), ("Topic_PerTime", "45"), ("Submit1", "保存设置"))));
             Assert.Equal($"{name}|77|33|45|{old[4]}", forum.Scalar("Select Bbs_Name,Reg_Coin,Reg_Point,Topic_PerTime,Is_Open From Pellenex_Config"));
             Assert.Contains(name, forum.Browser().Get("Index.aspx"));
             string reloaded = admin.Get("admin/Admin_Config.aspx");
             Assert.Contains($"value=\"{name}\" name=\"Bbs_Name\"", reloaded);
             Assert.Contains("value=\"45\" name=\"Topic_PerTime\"", reloaded);
 
-            string member = Name("m");
+            string member = Fresh("m");
             var b = Member(member);
-            Assert.Equal(forum.Scalar("Select 77+Login_Coin,33+Login_Point From Pellenex_Config"), forum.Scalar($"Select User_Coin,User_Point From Pellenex_User Where User_Name='{member}'"));
-            (string, string)[] topic = { ("Action", "Save"), ("Topic_Title", Name("主题")), ("Topic_Content", "内容"), ("Topic_Type", "1") };
+            Assert.Equal(forum.Scalar("Select 77+Login_Coin,33+Login_Point From Pellenex_Config"), forum.User(member, "User_Coin,User_Point"));
+            (string, string)[] topic = { ("Action", "Save"), ("Topic_Title", Fresh("主题")), ("Topic_Content", "内容"), ("Topic_Type", "1") };
             Assert.DoesNotContain("秒内论坛不连续重复发贴", b.Post("Topic_Add.aspx?BoardID=2", topic));
             Assert.Contains("45秒内论坛不连续重复发贴", b.Post("Topic_Add.aspx?BoardID=2", topic));
 
-            Assert.Equal("操作成功", Alert(Edit(admin, "admin/Admin_Config.aspx", ("Is_Open", "0"), ("Submit1", "保存设置"))));
+            Assert.Equal("操作成功", Alert(admin.Submit("admin/Admin_Config.aspx", ("Is_Open", "0"), ("Submit1", "保存设置"))));
             Assert.Contains("论坛暂时关闭", forum.Browser().Get("Index.aspx"));
         }
         finally
         {
-            Edit(admin, "admin/Admin_Config.aspx", ("Bbs_Name", old[0]), ("Reg_Coin", old[1]), ("Reg_Point", old[2]), ("Topic_PerTime", old[3]), ("Is_Open", "1"), ("Submit1", "保存设置"));
+            admin.Submit("admin/Admin_Config.aspx", ("Bbs_Name", old[0]), ("Reg_Coin", old[1]), ("Reg_Point", old[2]), ("Topic_PerTime", old[3]), ("Is_Open", "1"), ("Submit1", "保存设置"));
         }
         Assert.Contains(old[0], forum.Browser().Get("Index.aspx"));
     }
@@ -149,18 +114,17 @@ public class AdminSettingsTests(Forum forum)
     [Fact]
     public void BoardsAreAddedEditedMovedAndDeletedAndTheForumShowsIt()
     {
-        var admin = forum.Browser();
-        admin.AdminLogin();
-        string master = Name("m");
+        var admin = forum.Admin();
+        string master = Fresh("m");
         Member(master);
-        string cat = Name("分类"), first = Name("版面"), second = Name("版面");
+        string cat = Fresh("分类"), first = Fresh("版面"), second = Fresh("版面");
         string catID = AddBoard(admin, "0", cat, ("Board_AllowTopic", "0"));
         string firstID = AddBoard(admin, catID, first, ("Board_TitleColor", "#FF0000"), ("Board_Content", "说明" + first), ("Board_Rule", "规则" + first),
             ("Board_Master", master), ("Board_TopicPerPage", "15"), ("Board_ReplyPerPage", "8"));
         string secondID = AddBoard(admin, catID, second);
         Assert.Equal($"{catID}|1|{catID}|#FF0000|15|8||{master}|", forum.Scalar($"Select Board_FatherID,Board_Depth,Board_RootID,Board_TitleColor,Board_TopicPerPage,Board_ReplyPerPage,Board_Master From Pellenex_Board Where ID={firstID}"));
         Assert.Equal("2", forum.Scalar($"Select Board_ChildNum From Pellenex_Board Where ID={catID}"));
-        Assert.Equal("版主", forum.Scalar($"Select User_Level From Pellenex_User Where User_Name='{master}'"));
+        Assert.Equal("版主", forum.User(master, "User_Level"));
 
         string home = forum.Browser().Get("Index.aspx");
         Assert.Contains("<font color=#FF0000>" + first + "</font>", home);
@@ -172,11 +136,11 @@ public class AdminSettingsTests(Forum forum)
         string form = admin.Get($"admin/Admin_BoardAdd.aspx?ID={firstID}");
         Assert.Contains($"value=\"{first}\" name=\"Board_Title\"", form);
         Assert.Contains(AllGroups, form);
-        string renamed = Name("改名");
-        Assert.Equal("操作成功", Alert(Submit(admin, $"admin/Admin_BoardAdd.aspx?ID={firstID}", form,
+        string renamed = Fresh("改名");
+        Assert.Equal("操作成功", Alert(admin.Submit($"admin/Admin_BoardAdd.aspx?ID={firstID}", form,
             new[] { ("Board_Title", renamed), ("Board_Master", ""), ("Board_IsLock", "1"), ("Submit1", "提交") }.Concat(Groups("D2", AllGroups.Split(','))).ToArray())));
         Assert.Equal("1", forum.Scalar($"Select Board_IsLock From Pellenex_Board Where ID={firstID}"));
-        Assert.Equal("新手上路", forum.Scalar($"Select User_Level From Pellenex_User Where User_Name='{master}'"));
+        Assert.Equal("新手上路", forum.User(master, "User_Level"));
         Assert.Contains(renamed, forum.Browser().Get("Index.aspx"));
 
         string order(string id) => forum.Scalar($"Select Board_Order From Pellenex_Board Where ID={id}");
@@ -207,10 +171,9 @@ public class AdminSettingsTests(Forum forum)
     [Fact]
     public void BoardAddRefusesAMasterWhoIsNotAMember()
     {
-        var admin = forum.Browser();
-        admin.AdminLogin();
-        string title = Name("版面"), nobody = Name("nobody");
-        string page = Edit(admin, "admin/Admin_BoardAdd.aspx", ("BigBoard_List", "1"), ("Board_Title", title), ("Board_Master", nobody), ("D2", "5"), ("Submit1", "提交"));
+        var admin = forum.Admin();
+        string title = Fresh("版面"), nobody = Fresh("nobody");
+        string page = admin.Submit("admin/Admin_BoardAdd.aspx", ("BigBoard_List", "1"), ("Board_Title", title), ("Board_Master", nobody), ("D2", "5"), ("Submit1", "提交"));
         Assert.Equal(nobody + "数据不存在", Alert(page));
         Assert.Equal("0", forum.Scalar($"Select Count(*) From Pellenex_Board Where Board_Title='{title}'"));
     }
@@ -218,9 +181,8 @@ public class AdminSettingsTests(Forum forum)
     [Fact]
     public void GroupsOfABoardAreAddedRemovedAndGivenTheirOwnRights()
     {
-        var admin = forum.Browser();
-        admin.AdminLogin();
-        string title = Name("版面");
+        var admin = forum.Admin();
+        string title = Fresh("版面");
         string id = AddBoard(admin, "1", title);
         string right = $"admin/Admin_BoardRight.aspx?ID={id}&Name={Uri.EscapeDataString(title)}";
         string list = admin.Get(right);
@@ -228,10 +190,10 @@ public class AdminSettingsTests(Forum forum)
         Assert.Contains("新手上路", list);
         string guestRight = forum.Scalar($"Select ID From Pellenex_Permision Where Permision_BoardID={id} And Permision_GroupID=5");
 
-        Assert.Equal("该用户组已经存在", Alert(Submit(admin, right, list, ("Group_List", "5"), ("Button1", "添加"))));
+        Assert.Equal("该用户组已经存在", Alert(admin.Submit(right, list, ("Group_List", "5"), ("Button1", "添加"))));
         Assert.Equal("删除成功", Alert(admin.Get($"admin/Admin_BoardRight.aspx?DelID={guestRight}&ID={id}&Name={Uri.EscapeDataString(title)}")));
         Assert.Contains("你无权访问该版面", forum.Browser().Get($"Board.aspx?BoardID={id}"));
-        list = Submit(admin, right, admin.Get(right), ("Group_List", "5"), ("Button1", "添加"));
+        list = admin.Submit(right, admin.Get(right), ("Group_List", "5"), ("Button1", "添加"));
         Assert.Contains("访客", list);
         Assert.Contains(title, forum.Browser().Get($"Board.aspx?BoardID={id}"));
 
@@ -241,12 +203,12 @@ public class AdminSettingsTests(Forum forum)
         Assert.Contains("name=\"Ptype\" value=\"1\" checked", form);
         Assert.Contains("name=\"Rights\" value=\"1\" checked", form);
         Assert.Contains("name=\"Rights\" value=\"7\">", form);
-        Assert.Equal("操作成功", Alert(Submit(admin, edit, form, ("Ptype", "2"), ("Rights", "2"), ("Rights", "4"), ("Upload_Num", "3"), ("Button1", "提交"))));
+        Assert.Equal("操作成功", Alert(admin.Submit(edit, form, ("Ptype", "2"), ("Rights", "2"), ("Rights", "4"), ("Upload_Num", "3"), ("Button1", "提交"))));
         Assert.Equal("|2|4|x|3|0|0|0|0|0||2", forum.Scalar($"Select Permision_Power,Permision_Type From Pellenex_Permision Where ID={guestRight}"));
         Assert.Contains("你没有查看该版贴子列表的权限", forum.Browser().Get($"Board.aspx?BoardID={id}"));
         Assert.Contains("采用了自定义权限", admin.Get(right));
 
-        Assert.Equal("操作成功", Alert(Edit(admin, edit, ("Ptype", "1"), ("Button1", "提交"))));
+        Assert.Equal("操作成功", Alert(admin.Submit(edit, ("Ptype", "1"), ("Button1", "提交"))));
         Assert.Equal(forum.Scalar("Select Group_Power From Pellenex_Group Where ID=5") + "|1", forum.Scalar($"Select Permision_Power,Permision_Type From Pellenex_Permision Where ID={guestRight}"));
         Assert.Contains(title, forum.Browser().Get($"Board.aspx?BoardID={id}"));
         admin.Get($"admin/Admin_Board.aspx?Action=Del&ID={id}");
@@ -255,10 +217,9 @@ public class AdminSettingsTests(Forum forum)
     [Fact]
     public void SpecialGroupsAreAddedEditedAndDeletedAndTheirMembersFollow()
     {
-        var admin = forum.Browser();
-        admin.AdminLogin();
-        string group = Name("组"), member = Name("m");
-        Assert.Equal("操作成功", Alert(Edit(admin, "admin/Admin_GroupAdd.aspx", ("Group_Name", group), ("Group_Color", "#123456"), ("Rights", "1"), ("Rights", "2"),
+        var admin = forum.Admin();
+        string group = Fresh("组"), member = Fresh("m");
+        Assert.Equal("操作成功", Alert(admin.Submit("admin/Admin_GroupAdd.aspx", ("Group_Name", group), ("Group_Color", "#123456"), ("Rights", "1"), ("Rights", "2"),
             ("Upload_Num", "4"), ("Upload_Size", "400"), ("Edit_Day1", "6"), ("Button1", "提交"))));
         string id = forum.Scalar($"Select ID From Pellenex_Group Where Group_Name='{group}'");
         Assert.Equal("#123456||1|2|x|4|400|6|300|2|2||3", forum.Scalar($"Select Group_Color,Group_Power,Group_Type From Pellenex_Group Where ID={id}"));
@@ -267,17 +228,16 @@ public class AdminSettingsTests(Forum forum)
 
         Member(member);
         forum.Sql($"Update Pellenex_User Set User_GroupID={id},User_GroupType=3,User_Level='{group}' Where User_Name='{member}'");
-        var b = forum.Browser();
-        b.Login(member, "secret1");
+        var b = forum.LoggedIn(member, "secret1");
         Assert.Contains("默认版面", b.Get("Board.aspx?BoardID=2"));
 
         string form = admin.Get($"admin/Admin_GroupAdd.aspx?ID={id}");
         Assert.Contains($"value=\"{group}\" name=\"Group_Name\"", form);
         Assert.Contains("name=\"Rights\" value=\"2\" checked", form);
         Assert.Contains("id=\"Edit_Day1\" type=\"text\" value=\"6\"", form);
-        string renamed = Name("组");
-        Assert.Equal("操作成功", Alert(Submit(admin, $"admin/Admin_GroupAdd.aspx?ID={id}", form, ("Group_Name", renamed), ("Rights", "2"), ("Button1", "提交"))));
-        Assert.Equal(renamed, forum.Scalar($"Select User_Level From Pellenex_User Where User_Name='{member}'"));
+        string renamed = Fresh("组");
+        Assert.Equal("操作成功", Alert(admin.Submit($"admin/Admin_GroupAdd.aspx?ID={id}", form, ("Group_Name", renamed), ("Rights", "2"), ("Button1", "提交"))));
+        Assert.Equal(renamed, forum.User(member, "User_Level"));
         Assert.Equal(renamed + "||2|x|4|400|6|300|2|2|", forum.Scalar($"Select Distinct Permision_GroupName,Permision_Power From Pellenex_Permision Where Permision_GroupID={id}"));
         Assert.Contains("你没有查看该版贴子列表的权限", b.Get("Board.aspx?BoardID=2"));
 
@@ -290,10 +250,9 @@ public class AdminSettingsTests(Forum forum)
     [Fact]
     public void RankGroupsAreAddedEditedAndDeletedAndMembersMoveIntoThemByPoints()
     {
-        var admin = forum.Browser();
-        admin.AdminLogin();
-        string group = Name("级"), member = Name("m");
-        Assert.Equal("操作成功", Alert(Edit(admin, "admin/Admin_RegGroupAdd.aspx", ("Group_Name", group), ("Group_Point", "777001"), ("Group_Color", "#00AA00"),
+        var admin = forum.Admin();
+        string group = Fresh("级"), member = Fresh("m");
+        Assert.Equal("操作成功", Alert(admin.Submit("admin/Admin_RegGroupAdd.aspx", ("Group_Name", group), ("Group_Point", "777001"), ("Group_Color", "#00AA00"),
             ("Rights", "1"), ("Rights", "2"), ("Upload_Num", "1"), ("Upload_Size", "100"), ("Button1", "提交"))));
         string id = forum.Scalar($"Select ID From Pellenex_Group Where Group_Name='{group}'");
         Assert.Equal("777001|2||1|2|x|1|100|10|300|2|2|", forum.Scalar($"Select Group_Point,Group_Type,Group_Power From Pellenex_Group Where ID={id}"));
@@ -301,19 +260,18 @@ public class AdminSettingsTests(Forum forum)
 
         Member(member);
         forum.Sql($"Update Pellenex_User Set User_Point=777000 Where User_Name='{member}'");
-        var b = forum.Browser();
-        b.Login(member, "secret1");
-        Assert.Equal($"{group}|{id}", forum.Scalar($"Select User_Level,User_GroupID From Pellenex_User Where User_Name='{member}'"));
+        var b = forum.LoggedIn(member, "secret1");
+        Assert.Equal($"{group}|{id}", forum.User(member, "User_Level,User_GroupID"));
         Assert.Equal("没有权限", Alert(b.Get("Topic_Add.aspx?BoardID=2")));
 
         string form = admin.Get($"admin/Admin_RegGroupAdd.aspx?ID={id}");
         Assert.Contains("value=\"777001\" name=\"Group_Point\"", form);
         Assert.Contains("name=\"Rights\" value=\"1\" checked", form);
-        Assert.Equal("操作成功", Alert(Submit(admin, $"admin/Admin_RegGroupAdd.aspx?ID={id}", form, ("Group_Point", "776999"), ("Button1", "提交"))));
+        Assert.Equal("操作成功", Alert(admin.Submit($"admin/Admin_RegGroupAdd.aspx?ID={id}", form, ("Group_Point", "776999"), ("Button1", "提交"))));
         Assert.Equal("776999", forum.Scalar($"Select Group_Point From Pellenex_Group Where ID={id}"));
         b.Get("User_Logout.aspx");
         b.Login(member, "secret1");
-        Assert.NotEqual(id, forum.Scalar($"Select User_GroupID From Pellenex_User Where User_Name='{member}'"));
+        Assert.NotEqual(id, forum.User(member, "User_GroupID"));
         Assert.Contains("Topic_Title", b.Get("Topic_Add.aspx?BoardID=2"));
 
         Assert.Equal("删除成功", Alert(admin.Get($"admin/Admin_Group.aspx?ID={id}")));

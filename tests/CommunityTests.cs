@@ -17,8 +17,8 @@ public class CommunityTests(Forum forum)
         Assert.Contains($"name=Msg_To size=20 value=\"{b}\"", alice.Get("User_MsgSend.aspx?Name=" + b));
         string[] ids = new[] { "一", "二" }.Select(n =>
         {
-            string title = Community.Fresh("问候" + n);
-            Assert.Equal("操作成功", Community.Alert(alice.Post("User_MsgSend.aspx?Action=Save", ("Msg_To", b), ("Msg_Title", title), ("Msg_Content", "正文" + n))));
+            string title = Fresh("问候" + n);
+            Assert.Equal("操作成功", Alert(alice.Post("User_MsgSend.aspx?Action=Save", ("Msg_To", b), ("Msg_Title", title), ("Msg_Content", "正文" + n))));
             return forum.Scalar($"Select ID From Pellenex_Message Where Msg_Title='{title}' And Msg_From='{a}' And Msg_To='{b}' And Msg_Read='未读'");
         }).ToArray();
         Assert.Contains("我的收件箱(<font color=#FF0000>2<", bob.Get("Board.aspx?BoardID=2"));
@@ -30,7 +30,7 @@ public class CommunityTests(Forum forum)
         Assert.Contains("收件人: " + b, alice.Get($"User_MsgRead.aspx?ID={ids[1]}&Action=Send"));
         Assert.Equal("未读", forum.Scalar($"Select Msg_Read From Pellenex_Message Where ID={ids[1]}"));
 
-        Assert.Equal("删除成功", Community.Alert(bob.Post("User_Msg.aspx?Action=Del", ("Action", "Recieve"), ("MsgSelect", ids[0]), ("MsgSelect", ids[1]))));
+        Assert.Equal("删除成功", Alert(bob.Post("User_Msg.aspx?Action=Del", ("Action", "Recieve"), ("MsgSelect", ids[0]), ("MsgSelect", ids[1]))));
         Assert.DoesNotContain("name=MsgSelect", bob.Get("User_Msg.aspx?Action=Recieve"));
         string outbox = alice.Get("User_Msg.aspx?Action=Send");
         Assert.All(ids, id => Assert.Contains($"User_MsgRead.aspx?ID={id}&Action=Send", outbox));
@@ -44,8 +44,8 @@ public class CommunityTests(Forum forum)
         var alice = forum.Member(out string a);
         forum.Member(out string b);
         var carol = forum.Member(out _);
-        Assert.Equal("操作失败", Community.Alert(alice.Post("User_MsgSend.aspx?Action=Save", ("Msg_To", "nobody" + b), ("Msg_Title", "t"), ("Msg_Content", "c"))));
-        Assert.Equal("操作失败", Community.Alert(alice.Post("User_MsgSend.aspx?Action=Save", ("Msg_To", b), ("Msg_Title", " "), ("Msg_Content", "c"))));
+        Assert.Equal("操作失败", Alert(alice.Post("User_MsgSend.aspx?Action=Save", ("Msg_To", "nobody" + b), ("Msg_Title", "t"), ("Msg_Content", "c"))));
+        Assert.Equal("操作失败", Alert(alice.Post("User_MsgSend.aspx?Action=Save", ("Msg_To", b), ("Msg_Title", " "), ("Msg_Content", "c"))));
         Assert.Empty(forum.Sql($"Select ID From Pellenex_Message Where Msg_From='{a}'"));
         alice.Post("User_MsgSend.aspx?Action=Save", ("Msg_To", b), ("Msg_Title", "私信"), ("Msg_Content", "只给收件人看"));
         string id = forum.Scalar($"Select ID From Pellenex_Message Where Msg_From='{a}'");
@@ -53,7 +53,7 @@ public class CommunityTests(Forum forum)
         Assert.Contains("数据不存在", page);
         Assert.DoesNotContain("只给收件人看", page);
         Assert.Contains("参数错误", carol.Get("User_Msg.aspx?Action=Other"));
-        Assert.Equal("请选择要操作的记录", Community.Alert(carol.Post("User_Msg.aspx?Action=Del", ("Action", "Recieve"))));
+        Assert.Equal("请选择要操作的记录", Alert(carol.Post("User_Msg.aspx?Action=Del", ("Action", "Recieve"))));
     }
 
     [Fact]
@@ -75,15 +75,15 @@ public class CommunityTests(Forum forum)
     public void FavouritesAreAddedFromATopicListedAndDeleted()
     {
         var reader = forum.Member(out string name);
-        string t1 = forum.Post(forum.Member(out _), Community.Fresh("收藏一")), t2 = forum.Post(forum.Member(out _), Community.Fresh("收藏二"));
+        string t1 = forum.Post(forum.Member(out _), Fresh("收藏一")), t2 = forum.Post(forum.Member(out _), Fresh("收藏二"));
         Assert.Contains("User_Favorite.aspx?Action=Add&ID=" + t1, reader.Get($"Topic.aspx?BoardID=2&TopicID={t1}"));
-        Assert.Equal("操作成功", Community.Alert(reader.Get("User_Favorite.aspx?Action=Add&ID=" + t1)));
-        Assert.Equal("操作成功", Community.Alert(reader.Get("User_Favorite.aspx?Action=Add&ID=" + t2)));
+        Assert.Equal("操作成功", Alert(reader.Get("User_Favorite.aspx?Action=Add&ID=" + t1)));
+        Assert.Equal("操作成功", Alert(reader.Get("User_Favorite.aspx?Action=Add&ID=" + t2)));
         string list = reader.Get("User_Favorite.aspx");
         Assert.Contains($"name=TopicSelect value={t1}>", list);
         Assert.Contains($"Topic.aspx?BoardID=2&TopicID={t2}>", list);
-        Assert.Equal("删除成功", Community.Alert(reader.Post("User_Favorite.aspx?Action=Del", ("TopicSelect", t1))));
-        Assert.Equal(t2, forum.Scalar($"Select User_Favorite From Pellenex_User Where User_Name='{name}'"));
+        Assert.Equal("删除成功", Alert(reader.Post("User_Favorite.aspx?Action=Del", ("TopicSelect", t1))));
+        Assert.Equal(t2, forum.User(name, "User_Favorite"));
         Assert.DoesNotContain($"name=TopicSelect value={t1}>", reader.Get("User_Favorite.aspx"));
     }
 
@@ -95,13 +95,13 @@ public class CommunityTests(Forum forum)
         forum.Member(out string f2);
         string id1 = forum.UserID(f1), id2 = forum.UserID(f2);
         Assert.Contains("User_Friend.aspx?Action=Add&Name=" + f1, me.Get("User_Info.aspx?Name=" + f1));
-        Assert.Equal("操作成功", Community.Alert(me.Get("User_Friend.aspx?Action=Add&Name=" + f1)));
-        Assert.Equal("操作成功", Community.Alert(me.Get("User_Friend.aspx?Action=Add&Name=" + f2)));
+        Assert.Equal("操作成功", Alert(me.Get("User_Friend.aspx?Action=Add&Name=" + f1)));
+        Assert.Equal("操作成功", Alert(me.Get("User_Friend.aspx?Action=Add&Name=" + f2)));
         string list = me.Get("User_Friend.aspx");
         Assert.Contains($"name=FriendSelect value={id1}>", list);
         Assert.Contains($"User_Info.aspx?Name={f2}>{f2}</a>", list);
-        Assert.Equal("删除成功", Community.Alert(me.Post("User_Friend.aspx?Action=Del", ("FriendSelect", id2))));
-        Assert.Equal(id1, forum.Scalar($"Select User_Friend From Pellenex_User Where User_Name='{name}'"));
+        Assert.Equal("删除成功", Alert(me.Post("User_Friend.aspx?Action=Del", ("FriendSelect", id2))));
+        Assert.Equal(id1, forum.User(name, "User_Friend"));
         Assert.DoesNotContain(f2, me.Get("User_Friend.aspx"));
     }
 
@@ -110,14 +110,14 @@ public class CommunityTests(Forum forum)
     {
         var me = forum.Member(out string name);
         forum.Member(out string friend);
-        string topic = forum.Post(forum.Member(out _), Community.Fresh("重复"));
+        string topic = forum.Post(forum.Member(out _), Fresh("重复"));
         me.Get("User_Favorite.aspx?Action=Add&ID=" + topic);
-        Assert.Equal("你已经收藏了此贴子", Community.Alert(me.Get("User_Favorite.aspx?Action=Add&ID=" + topic)));
-        Assert.Equal("数据不存在", Community.Alert(me.Get("User_Favorite.aspx?Action=Add&ID=99999")));
+        Assert.Equal("你已经收藏了此贴子", Alert(me.Get("User_Favorite.aspx?Action=Add&ID=" + topic)));
+        Assert.Equal("数据不存在", Alert(me.Get("User_Favorite.aspx?Action=Add&ID=99999")));
         me.Get("User_Friend.aspx?Action=Add&Name=" + friend);
-        Assert.Equal("该用友已经存在", Community.Alert(me.Get("User_Friend.aspx?Action=Add&Name=" + friend)));
-        Assert.Equal("操作失败", Community.Alert(me.Get("User_Friend.aspx?Action=Add&Name=" + name)));
-        Assert.Equal("数据不存在", Community.Alert(me.Get("User_Friend.aspx?Action=Add&Name=nobody" + name)));
+        Assert.Equal("该用友已经存在", Alert(me.Get("User_Friend.aspx?Action=Add&Name=" + friend)));
+        Assert.Equal("操作失败", Alert(me.Get("User_Friend.aspx?Action=Add&Name=" + name)));
+        Assert.Equal("数据不存在", Alert(me.Get("User_Friend.aspx?Action=Add&Name=nobody" + name)));
         Assert.Equal([topic + "|" + forum.UserID(friend)], forum.Sql($"Select User_Favorite,User_Friend From Pellenex_User Where User_Name='{name}'"));
     }
 
@@ -142,8 +142,8 @@ public class CommunityTests(Forum forum)
     public void AMembersTopicsAreListed()
     {
         var author = forum.Member(out string name);
-        string mine = forum.Post(author, Community.Fresh("我的"));
-        string other = forum.Post(forum.Member(out _), Community.Fresh("别人的"));
+        string mine = forum.Post(author, Fresh("我的"));
+        string other = forum.Post(forum.Member(out _), Fresh("别人的"));
         string page = forum.Member(out _).Get("User_Topic.aspx?Name=" + name);
         Assert.Contains(name + " 发表的主题", page);
         Assert.Contains($"TopicID={mine}>", page);
@@ -156,9 +156,9 @@ public class CommunityTests(Forum forum)
     {
         var master = Staff.Master(forum).Browser;
         var reader = forum.Member(out _);
-        string good = forum.Post(forum.Member(out _), Community.Fresh("精华")), plain = forum.Post(forum.Member(out _), Community.Fresh("普通"));
+        string good = forum.Post(forum.Member(out _), Fresh("精华")), plain = forum.Post(forum.Member(out _), Fresh("普通"));
         for (int i = 0; i < 3; i++) reader.Get($"Topic.aspx?BoardID=2&TopicID={good}");
-        Assert.Equal("操作成功", Community.Alert(master.Post($"Topic_Edit.aspx?Action=Good&BoardID=2&TopicID={good}&Page=1", ("Action", "Save"), ("GoodReason", "好贴"), ("IsMsg", "ON"))));
+        Assert.Equal("操作成功", Alert(master.Post($"Topic_Edit.aspx?Action=Good&BoardID=2&TopicID={good}&Page=1", ("Action", "Save"), ("GoodReason", "好贴"), ("IsMsg", "ON"))));
 
         var newest = Community.Topics(reader.Get("Bbs_Topic.aspx?Action=New&BoardID=2"));
         Assert.Equal((plain, 1), newest[0]);
@@ -178,7 +178,7 @@ public class CommunityTests(Forum forum)
     [Fact]
     public void MembersAreRankedByRegistrationPointsAndCoins()
     {
-        forum.Post(forum.Member(out _), Community.Fresh("积分"));
+        forum.Post(forum.Member(out _), Fresh("积分"));
         forum.Member(out string newest);
         var guest = forum.Browser();
         var rows = Regex.Matches(guest.Get("Bbs_User.aspx?Action=New"), @"Name=([^>]+)>[^<]*</a> <a");
@@ -196,7 +196,7 @@ public class CommunityTests(Forum forum)
     public void SearchFindsTopicsByTitleOrAuthorInAllBoardsOrOne()
     {
         var author = forum.Member(out string name);
-        string word = Community.Fresh("搜索");
+        string word = Fresh("搜索");
         string topic = forum.Post(author, word + " 标题");
         var guest = forum.Browser();
         string form = guest.Get("Bbs_Search.aspx");
@@ -211,7 +211,7 @@ public class CommunityTests(Forum forum)
     [Fact]
     public void SearchResultsArePaged()
     {
-        string word = Community.Fresh("翻页");
+        string word = Fresh("翻页");
         var ids = Enumerable.Range(1, 21).Select(i => forum.Post(forum.Member(out _), word + " " + i)).ToList();
         var guest = forum.Browser();
         string first = guest.Get($"Bbs_SearchResult.aspx?KeyWord={word}&SearchType=0&BoardID=2");
@@ -227,13 +227,13 @@ public class CommunityTests(Forum forum)
         Assert.Contains("参数错误", guest.Get("Bbs_Topic.aspx?Action=Old"));
         Assert.Contains("参数错误", guest.Get("Bbs_Topic.aspx"));
         Assert.Contains("参数错误", guest.Get("Bbs_User.aspx?Action=Age"));
-        Assert.Equal("参数错误", Community.Alert(guest.Get("Bbs_SearchResult.aspx?KeyWord=a&SearchType=2&BoardID=0")));
+        Assert.Equal("参数错误", Alert(guest.Get("Bbs_SearchResult.aspx?KeyWord=a&SearchType=2&BoardID=0")));
     }
 
     [Fact]
     public void RssListsTheNewestTopicsInTheEncodingItDeclares()
     {
-        string title = Community.Fresh("订阅的主题");
+        string title = Fresh("订阅的主题");
         string id = forum.Post(forum.Member(out string name), title);
         Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
         var rss = new XmlDocument();
@@ -251,10 +251,10 @@ public class CommunityTests(Forum forum)
     public void QuoteWritesTheTopicsItsParametersAskFor()
     {
         var master = Staff.Master(forum).Browser;
-        string title = Community.Fresh("引用标题");
+        string title = Fresh("引用标题");
         string good = forum.Post(forum.Member(out string name), title);
         master.Post($"Topic_Edit.aspx?Action=Good&BoardID=2&TopicID={good}&Page=1", ("Action", "Save"), ("GoodReason", "好贴"), ("IsMsg", "ON"));
-        string plain = forum.Post(forum.Member(out _), Community.Fresh("最新"));
+        string plain = forum.Post(forum.Member(out _), Fresh("最新"));
         var site = forum.Browser();
         Assert.Equal($"document.write(\"· <a href=http://example.com/bbs/Topic.aspx?BoardID=2&TopicID={good} target=_top>引用标题</a>&nbsp;-{name}<br>\");\n",
             site.Get("Bbs_Quote.aspx?BoardID=2&Num=1&Length=4&Type=3&IsUser=1&IsTime=0&BbsPath=http://example.com/bbs&Target=_top&List=" + Uri.EscapeDataString("· ")));
@@ -269,13 +269,13 @@ public class CommunityTests(Forum forum)
     {
         var master = Staff.Master(forum).Browser;
         var author = forum.Member(out string name);
-        string a = forum.Post(author, Community.Fresh("批量甲")), b = forum.Post(forum.Member(out _), Community.Fresh("批量乙"));
+        string a = forum.Post(author, Fresh("批量甲")), b = forum.Post(forum.Member(out _), Fresh("批量乙"));
         Assert.Contains($"<input type=checkbox name=TopicID value={a}>", master.Get("Board_Manage.aspx?BoardID=2"));
         string State() => string.Join(" ", forum.Sql($"Select Topic_IsLock||Topic_IsHide||Topic_BoardID||Topic_IsDel From Pellenex_Topic Where ID In ({a},{b}) Order By ID"));
         void Do(string action, string expected, params string[] ids)
         {
             var fields = ids.Select(id => ("TopicID", id)).Append(("Action", action)).Append(("MoveID", "1")).ToArray();
-            Assert.Equal("操作成功", Community.Alert(master.Post("Board_Manage.aspx?BoardID=2&Page=1", fields)));
+            Assert.Equal("操作成功", Alert(master.Post("Board_Manage.aspx?BoardID=2&Page=1", fields)));
             Assert.Equal(expected, State());
         }
         Do("lock", "1020 1020", a, b);
@@ -287,9 +287,9 @@ public class CommunityTests(Forum forum)
         Assert.Equal("1", forum.Scalar($"Select Topic_BoardID From Pellenex_Content Where ID={b}"));
         Assert.Equal([int.Parse(counts[0]) + 1 + "", int.Parse(counts[1]) - 1 + ""], forum.Sql("Select Board_TopicCount From Pellenex_Board Where ID In (1,2) Order By ID"));
         Do("del", "0021 1010", a);
-        Assert.Equal("1", forum.Scalar($"Select User_TopicDel From Pellenex_User Where User_Name='{name}'"));
+        Assert.Equal("1", forum.User(name, "User_TopicDel"));
         Assert.DoesNotContain($"name=TopicID value={a}>", master.Get("Board_Manage.aspx?BoardID=2"));
-        Assert.Equal("请选择要操作的记录", Community.Alert(master.Post("Board_Manage.aspx?BoardID=2&Page=1", ("Action", "lock"), ("MoveID", "1"))));
+        Assert.Equal("请选择要操作的记录", Alert(master.Post("Board_Manage.aspx?BoardID=2&Page=1", ("Action", "lock"), ("MoveID", "1"))));
     }
 
     [Fact]
@@ -300,8 +300,8 @@ public class CommunityTests(Forum forum)
         forum.Sql("Update Pellenex_Board Set Board_NeedConfirm=1 Where ID=2");
         try
         {
-            kept = forum.Post(forum.Member(out _), Community.Fresh("待审甲"));
-            dropped = forum.Post(forum.Member(out _), Community.Fresh("待审乙"));
+            kept = forum.Post(forum.Member(out _), Fresh("待审甲"));
+            dropped = forum.Post(forum.Member(out _), Fresh("待审乙"));
         }
         finally
         {
@@ -313,8 +313,8 @@ public class CommunityTests(Forum forum)
         Assert.Contains($"<input type=checkbox name=TopicID value={dropped}>", pending);
         Assert.DoesNotContain($"value={kept}>", master.Get("Board_Manage.aspx?BoardID=2"));
 
-        Assert.Equal("操作成功", Community.Alert(master.Post("Board_Confirm.aspx?BoardID=2&Page=1", ("TopicID", kept), ("Action", "confirm"))));
-        Assert.Equal("操作成功", Community.Alert(master.Post("Board_Confirm.aspx?BoardID=2&Page=1", ("TopicID", dropped), ("Action", "del"))));
+        Assert.Equal("操作成功", Alert(master.Post("Board_Confirm.aspx?BoardID=2&Page=1", ("TopicID", kept), ("Action", "confirm"))));
+        Assert.Equal("操作成功", Alert(master.Post("Board_Confirm.aspx?BoardID=2&Page=1", ("TopicID", dropped), ("Action", "del"))));
         Assert.Equal(["1|0", "0|1"], forum.Sql($"Select Topic_IsConfirm||'|'||Topic_IsDel From Pellenex_Topic Where ID In ({kept},{dropped}) Order By ID"));
         string after = master.Get("Board_Confirm.aspx?BoardID=2");
         Assert.DoesNotContain($"value={kept}>", after);
@@ -326,7 +326,7 @@ public class CommunityTests(Forum forum)
     public void BoardLogListsTheMastersActions()
     {
         var (master, masterName) = Staff.Master(forum);
-        string topic = forum.Post(forum.Member(out _), Community.Fresh("日志"));
+        string topic = forum.Post(forum.Member(out _), Fresh("日志"));
         master.Post("Board_Manage.aspx?BoardID=2&Page=1", ("TopicID", topic), ("Action", "hide"), ("MoveID", "1"));
         string log = master.Get("Board_Log.aspx?BoardID=2");
         Assert.Contains("默认版面</a> 管理日志", log);
@@ -338,7 +338,7 @@ public class CommunityTests(Forum forum)
     {
         var (master, masterName) = Staff.Master(forum);
         var member = forum.Member(out _);
-        string topic = forum.Post(member, Community.Fresh("非版主"));
+        string topic = forum.Post(member, Fresh("非版主"));
         master.Post("Board_Manage.aspx?BoardID=2&Page=1", ("TopicID", topic), ("Action", "lock"), ("MoveID", "1"));
         Assert.Contains("没有权限", member.Get("Board_Manage.aspx?BoardID=2"));
         Assert.Contains("没有权限", member.Post("Board_Manage.aspx?BoardID=2&Page=1", ("TopicID", topic), ("Action", "dellock"), ("MoveID", "1")));
@@ -353,11 +353,11 @@ public class CommunityTests(Forum forum)
     public void AMasterOfTheCategoryManagesTheBoardsInIt()
     {
         var master = forum.Member(out string name);
-        string topic = forum.Post(master, Community.Fresh("分类版主"));
+        string topic = forum.Post(master, Fresh("分类版主"));
         Assert.Contains("没有权限", master.Get("Board_Manage.aspx?BoardID=2"));
         Staff.Appoint(forum, name, 1, topic);
         Assert.Contains($"name=TopicID value={topic}>", master.Get("Board_Manage.aspx?BoardID=2"));
-        Assert.Equal("操作成功", Community.Alert(master.Post("Board_Manage.aspx?BoardID=2&Page=1", ("TopicID", topic), ("Action", "lock"), ("MoveID", "1"))));
+        Assert.Equal("操作成功", Alert(master.Post("Board_Manage.aspx?BoardID=2&Page=1", ("TopicID", topic), ("Action", "lock"), ("MoveID", "1"))));
         Assert.Equal("1", forum.Scalar($"Select Topic_IsLock From Pellenex_Topic Where ID={topic}"));
     }
 
@@ -367,39 +367,23 @@ public class CommunityTests(Forum forum)
         var guest = forum.Browser();
         foreach (string page in new[] { "User_Msg.aspx", "User_MsgSend.aspx", "User_MsgRead.aspx?ID=1&Action=Recieve", "User_Favorite.aspx", "User_Friend.aspx",
                      "User_Topic.aspx?Name=admin", "Board_Manage.aspx?BoardID=2", "Board_Confirm.aspx?BoardID=2", "Board_Log.aspx?BoardID=2" })
-            Assert.Equal("未登录", Community.Alert(guest.Get(page)));
+            Assert.Equal("未登录", Alert(guest.Get(page)));
     }
 }
 
 static class Community
 {
-    public static string Fresh(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8];
-
-    public static string Alert(string page) => Regex.Match(page, @"alert\('([^']*)'\)").Groups[1].Value;
-
-    /// <summary>Registers a new member on User_Reg.aspx, which leaves the browser logged in as that member.</summary>
-    public static Browser Member(this Forum forum, out string name)
-    {
-        name = Fresh("m");
-        var browser = forum.Browser();
-        Assert.Equal("注册成功", Alert(browser.Post("User_Reg.aspx?Action=Save", ("UserName", name), ("UserPass", "pass"), ("UserQuestion", "q"),
-            ("UserAnswer", "a"), ("UserSex", "男"), ("UserMail", ""), ("UserQQ", ""), ("UserWeb", ""))));
-        return browser;
-    }
-
     /// <summary>Posts a topic on Topic_Add.aspx in a fresh session of the member (the forum takes one topic per session every Topic_PerTime seconds), then is taken to the topic: one click.</summary>
     public static string Post(this Forum forum, Browser member, string title, int board = 2)
     {
         var again = forum.Browser();
         var site = new Uri(forum.Url(""));
         again.Cookies.Add(site, member.Cookies.GetCookies(site)["Pellenex"]);
-        again.Post($"Topic_Add.aspx?BoardID={board}", ("Action", "Save"), ("Topic_Title", title), ("Topic_Content", "内容 " + title), ("Topic_Type", "1"));
-        string id = forum.Scalar($"Select ID From Pellenex_Topic Where Topic_Title='{title}'");
+        again.PostTopic(title, board);
+        string id = forum.TopicID(title);
         Assert.NotNull(id);
         return id;
     }
-
-    public static string UserID(this Forum forum, string name) => forum.Scalar($"Select ID From Pellenex_User Where User_Name='{name}'");
 
     /// <summary>The topic rows of a list page: topic ID and clicks.</summary>
     public static List<(string ID, int Clicks)> Topics(string page) =>
@@ -417,8 +401,7 @@ static class Staff
     {
         if (admin == null)
         {
-            var browser = forum.Browser();
-            browser.Login("admin", "pellenex");
+            var browser = forum.LoggedIn();
             Assert.Contains("欢迎你：admin", browser.Get("User_Msg.aspx"));
             admin = browser;
         }
@@ -430,7 +413,7 @@ static class Staff
         if (master.Browser == null)
         {
             var browser = forum.Member(out string name);
-            Appoint(forum, name, 2, forum.Post(browser, Community.Fresh("版主")));
+            Appoint(forum, name, 2, forum.Post(browser, Fresh("版主")));
             master = (browser, name);
         }
         return master;
@@ -444,6 +427,6 @@ static class Staff
     {
         forum.Sql($"Update Pellenex_Board Set Board_Master=Coalesce(NullIf(Board_Master,''),'|')||'{name}|' Where ID={board}");
         forum.Sql($"Update Pellenex_User Set User_Level='版主',User_GroupType=1,User_GroupID=(Select ID From Pellenex_Group Where Group_Name='版主') Where User_Name='{name}'");
-        Assert.Equal("操作成功", Community.Alert(Admin(forum).Post("Board_Manage.aspx?BoardID=2&Page=1", ("TopicID", topicOfBoard2), ("Action", "move"), ("MoveID", "2"))));
+        Assert.Equal("操作成功", Alert(Admin(forum).Post("Board_Manage.aspx?BoardID=2&Page=1", ("TopicID", topicOfBoard2), ("Action", "move"), ("MoveID", "2"))));
     }
 }

@@ -13,20 +13,19 @@ public class ModerationTests(Forum forum)
     [Fact]
     public void AuthorEditsThenDeletesOwnTopic()
     {
-        var (alice, a) = Member("ed");
-        var (bob, _) = Member("re");
+        var alice = forum.Member(out string a);
+        var bob = forum.Member(out _);
         string id = Post(alice, Fresh("topic"));
         Reply(bob, id, "a reply");
         string edited = Fresh("edited");
-        string form = Follow(alice, alice.Get(TopicUrl(id)), "Topic_Edit.aspx?Action=Edit&");
-        Assert.Equal("修改成功", Alert(Submit(alice, form, ("Topic_Title", edited), ("Topic_Content", "new body"))));
+        Assert.Equal("修改成功", Alert(alice.Submit(Link(alice.Get(TopicUrl(id)), "Topic_Edit.aspx?Action=Edit&"), ("Topic_Title", edited), ("Topic_Content", "new body"))));
         Assert.Equal($"{edited}|new body|{a}", forum.Scalar($"Select A.Topic_Title,B.Topic_Content,A.Topic_EditUser From Pellenex_Topic A Inner Join Pellenex_Content B On A.ID=B.ID Where A.ID={id}"));
         Assert.Contains("编辑过文章", bob.Get(TopicUrl(id)));
 
-        int[] counts = Counts(), purse = Purse(a), fine = Ints("Select Topic_DelCoin,Topic_DelPoint From Pellenex_Config");
-        form = Follow(alice, alice.Get(TopicUrl(id)), "Topic_Edit.aspx?Action=Del&");
+        int[] counts = Counts(), purse = Purse(a), fine = forum.Ints("Select Topic_DelCoin,Topic_DelPoint From Pellenex_Config");
+        string del = Link(alice.Get(TopicUrl(id)), "Topic_Edit.aspx?Action=Del&"), form = alice.Get(del);
         Assert.Matches("name=Topic_DelCoin[^>]*readonly", form);
-        Assert.Equal("删除成功", Alert(Submit(alice, form, ("DelReason", "no longer needed"))));
+        Assert.Equal("删除成功", Alert(alice.Submit(del, form, ("DelReason", "no longer needed"))));
         Assert.Equal("1|1", forum.Scalar($"Select T.Topic_IsDel,R.Reply_IsDel From Pellenex_Topic T, Pellenex_Reply1 R Where T.ID={id} And R.Reply_TopicID={id}"));
         Assert.Equal(counts.Select(n => n - 1), Counts());
         Assert.Equal(new[] { purse[0] + fine[0], purse[1] + fine[1] }, Purse(a));
@@ -37,8 +36,8 @@ public class ModerationTests(Forum forum)
     [Fact]
     public void OnlyTheAuthorMayEditOrDeleteATopicAndOnlyModeratorsMayManageIt()
     {
-        var (alice, _) = Member("ra");
-        var (bob, _) = Member("rb");
+        var alice = forum.Member(out _);
+        var bob = forum.Member(out _);
         string title = Fresh("rights"), id = Post(alice, title);
         string[] manage = { "Good", "DelGood", "Move", "MainTop", "Top", "DelTop", "Lock", "DelLock", "Hide", "DelHide" };
         foreach (string action in manage.Append("Edit").Append("Del"))
@@ -56,8 +55,8 @@ public class ModerationTests(Forum forum)
     public void AuthorsMayStillEditButNoLongerDeleteAfterTheirGroupsDays()
     {
         // 新手上路 may edit a topic for 10 days and a reply for 300, and delete either for 2
-        var (alice, _) = Member("da");
-        var (bob, _) = Member("db");
+        var alice = forum.Member(out _);
+        var bob = forum.Member(out _);
         string id = Post(alice, Fresh("old"));
         Reply(bob, id, "an old reply");
         string reply = ReplyID(id);
@@ -72,17 +71,17 @@ public class ModerationTests(Forum forum)
     [Fact]
     public void EditingAVoteTopicKeepsItsVotesUntilItsOptionsChange()
     {
-        var (alice, _) = Member("ev");
-        var (bob, _) = Member("eb");
+        var alice = forum.Member(out _);
+        var bob = forum.Member(out _);
         string id = Post(alice, Fresh("vote-edit"), "2", ("Topic_Type", "2"), ("Vote_Content", "Red\r\nGreen"));
-        Submit(bob, bob.Get(TopicUrl(id)), ("VoteNum", "0"));
+        bob.Submit(TopicUrl(id), ("VoteNum", "0"));
         string votes = $"Select V.Vote_Vote,V.Vote_User From Pellenex_Vote V, Pellenex_Topic T Where V.ID=T.Topic_VoteNum And T.ID={id}";
         string voted = forum.Scalar(votes);
-        Assert.Equal("修改成功", Alert(Submit(alice, alice.Get(Edit("Edit", id)), ("Topic_Title", Fresh("same-options")))));
+        Assert.Equal("修改成功", Alert(alice.Submit(Edit("Edit", id), ("Topic_Title", Fresh("same-options")))));
         Assert.Equal(voted, forum.Scalar(votes));
-        Submit(alice, alice.Get(Edit("Edit", id)), ("Vote_Content", "Red\r\nGreen\r\nBlue"));
+        alice.Submit(Edit("Edit", id), ("Vote_Content", "Red\r\nGreen\r\nBlue"));
         Assert.StartsWith("0|0|0|", forum.Scalar(votes));
-        Assert.Equal("投票成功", Alert(Submit(bob, bob.Get(TopicUrl(id)), ("VoteNum", "2"))));
+        Assert.Equal("投票成功", Alert(bob.Submit(TopicUrl(id), ("VoteNum", "2"))));
     }
 
     // ---- job 5: moderator actions
@@ -90,13 +89,13 @@ public class ModerationTests(Forum forum)
     [Fact]
     public void ModeratorMarksATopicGoodWithChosenCoinsAndPointsTellsTheAuthorAndUndoesIt()
     {
-        var (alice, a) = Member("gd");
+        var alice = forum.Member(out string a);
         string title = Fresh("good"), id = Post(alice, title);
-        var admin = Admin();
+        var admin = forum.LoggedIn();
         int[] purse = Purse(a);
-        string form = Follow(admin, admin.Get(TopicUrl(id)), "Topic_Edit.aspx?Action=Good&");
+        string good = Link(admin.Get(TopicUrl(id)), "Topic_Edit.aspx?Action=Good&"), form = admin.Get(good);
         Assert.DoesNotMatch("name=Topic_GoodCoin[^>]*readonly", form);
-        Assert.Equal("操作成功", Alert(Submit(admin, form, ("Topic_GoodCoin", "7"), ("Topic_GoodPoint", "3"), ("GoodReason", "well written"))));
+        Assert.Equal("操作成功", Alert(admin.Submit(good, form, ("Topic_GoodCoin", "7"), ("Topic_GoodPoint", "3"), ("GoodReason", "well written"))));
         Assert.Equal(new[] { purse[0] + 7, purse[1] + 3 }, Purse(a));
         Assert.Equal("1|1", forum.Scalar($"Select T.Topic_IsGood,U.User_GoodTopic From Pellenex_Topic T, Pellenex_User U Where T.ID={id} And U.User_Name='{a}'"));
         Assert.Contains("well written", Message(a, "[系统消息]你有文章被设为精华贴"));
@@ -111,36 +110,36 @@ public class ModerationTests(Forum forum)
     [Fact]
     public void ModeratorChoosesTheCoinsAndTheMessageButAnAuthorDeletingPaysTheForumsFine()
     {
-        var (carol, c) = Member("gc");
-        var (dave, d) = Member("gd");
-        var (erin, e) = Member("ge");
+        var carol = forum.Member(out string c);
+        var dave = forum.Member(out string d);
+        var erin = forum.Member(out string e);
         string good = Post(carol, Fresh("good")), del = Post(dave, Fresh("del")), own = Post(erin, Fresh("own"));
-        var admin = Admin();
-        int[] carols = Purse(c), daves = Purse(d), erins = Purse(e), fine = Ints("Select Topic_DelCoin,Topic_DelPoint From Pellenex_Config");
+        var admin = forum.LoggedIn();
+        int[] carols = Purse(c), daves = Purse(d), erins = Purse(e), fine = forum.Ints("Select Topic_DelCoin,Topic_DelPoint From Pellenex_Config");
 
-        Submit(admin, admin.Get(Edit("Good", good)), ("NoGoodCoin", "ON"), ("Topic_GoodPoint", "4"), ("IsMsg", null));
+        admin.Submit(Edit("Good", good), ("NoGoodCoin", "ON"), ("Topic_GoodPoint", "4"), ("IsMsg", null));
         Assert.Equal(new[] { carols[0], carols[1] + 4 }, Purse(c));
-        Submit(admin, admin.Get(Edit("Del", del)), ("Topic_DelCoin", "-6"), ("NoDelPoint", "ON"), ("IsMsg", null));
+        admin.Submit(Edit("Del", del), ("Topic_DelCoin", "-6"), ("NoDelPoint", "ON"), ("IsMsg", null));
         Assert.Equal(new[] { daves[0] - 6, daves[1] }, Purse(d));
         Assert.Empty(forum.Sql($"Select ID From Pellenex_Message Where Msg_To In ('{c}','{d}')"));
 
         // the author's fields are read-only; a changed amount is not taken either
-        Assert.Equal("删除成功", Alert(Submit(erin, erin.Get(Edit("Del", own)), ("Topic_DelCoin", "-50"), ("NoDelPoint", "ON"))));
+        Assert.Equal("删除成功", Alert(erin.Submit(Edit("Del", own), ("Topic_DelCoin", "-50"), ("NoDelPoint", "ON"))));
         Assert.Equal(new[] { erins[0] + fine[0], erins[1] + fine[1] }, Purse(e));
     }
 
     [Fact]
     public void ModeratorMovesATopicWithItsRepliesAndTellsTheAuthor()
     {
-        var (alice, a) = Member("mv");
-        var (bob, _) = Member("mr");
+        var alice = forum.Member(out string a);
+        var bob = forum.Member(out _);
         string id = Post(alice, Fresh("move"));
         Reply(bob, id, "moving reply");
-        var admin = Admin();
+        var admin = forum.LoggedIn();
         int before2 = Int("Select Board_TopicCount From Pellenex_Board Where ID=2"), before1 = Int("Select Board_TopicCount From Pellenex_Board Where ID=1");
-        string form = Follow(admin, admin.Get(TopicUrl(id)), "Topic_Edit.aspx?Action=Move&");
+        string move = Link(admin.Get(TopicUrl(id)), "Topic_Edit.aspx?Action=Move&"), form = admin.Get(move);
         Assert.Contains("<option value=1>", form);
-        string done = Submit(admin, form, ("Move_Board", "1"), ("MoveReason", "wrong board"));
+        string done = admin.Submit(move, form, ("Move_Board", "1"), ("MoveReason", "wrong board"));
         Assert.Equal("操作成功", Alert(done));
         Assert.Contains("Board.aspx?BoardID=2", done);
         Assert.Equal("1|1|1", forum.Scalar($"Select T.Topic_BoardID,C.Topic_BoardID,R.Reply_BoardID From Pellenex_Topic T, Pellenex_Content C, Pellenex_Reply1 R Where T.ID={id} And C.ID={id} And R.Reply_TopicID={id}"));
@@ -155,10 +154,10 @@ public class ModerationTests(Forum forum)
     [Fact]
     public void ModeratorTopsLocksAndHidesATopicAndUndoesEach()
     {
-        var (alice, _) = Member("tl");
-        var (bob, _) = Member("tr");
+        var alice = forum.Member(out _);
+        var bob = forum.Member(out _);
         string title = Fresh("top"), id = Post(alice, title);
-        var admin = Admin();
+        var admin = forum.LoggedIn();
         string Do(string action) => Alert(Follow(admin, admin.Get(TopicUrl(id)), $"Topic_Edit.aspx?Action={action}&"));
         string Board() => Icon(bob.Get("Board.aspx?BoardID=2"), title);
 
@@ -192,16 +191,15 @@ public class ModerationTests(Forum forum)
     [Fact]
     public void ReplyIsEditedHiddenShownAgainAndDeleted()
     {
-        var (alice, _) = Member("pa");
-        var (bob, b) = Member("pb");
+        var alice = forum.Member(out _);
+        var bob = forum.Member(out string b);
         string id = Post(alice, Fresh("replies"));
         Reply(bob, id, "first words");
         string reply = ReplyID(id);
-        string form = Follow(bob, bob.Get(TopicUrl(id)), $"Reply_Edit.aspx?Action=Edit&ID={reply}&");
-        Assert.Equal("修改成功", Alert(Submit(bob, form, ("Topic_Content", "second words"))));
+        Assert.Equal("修改成功", Alert(bob.Submit(Link(bob.Get(TopicUrl(id)), $"Reply_Edit.aspx?Action=Edit&ID={reply}&"), ("Topic_Content", "second words"))));
         Assert.Equal($"second words|{b}", forum.Scalar($"Select Reply_Content,Reply_EditUser From Pellenex_Reply1 Where ID={reply}"));
 
-        var admin = Admin();
+        var admin = forum.LoggedIn();
         Assert.Equal("操作成功", Alert(Follow(admin, admin.Get(TopicUrl(id)), $"Reply_Edit.aspx?Action=Hide&ID={reply}&")));
         string page = alice.Get(TopicUrl(id));
         Assert.Contains("贴子被屏蔽", page);
@@ -211,8 +209,7 @@ public class ModerationTests(Forum forum)
 
         int[] counts = Counts(), purse = Purse(b);
         int point = Int("Select Reply_DelPoint From Pellenex_Config");
-        form = Follow(admin, admin.Get(TopicUrl(id)), $"Reply_Edit.aspx?Action=Del&ID={reply}&");
-        Assert.Equal("删除成功", Alert(Submit(admin, form, ("Reply_DelCoin", "-3"), ("DelReason", "off topic"))));
+        Assert.Equal("删除成功", Alert(admin.Submit(Link(admin.Get(TopicUrl(id)), $"Reply_Edit.aspx?Action=Del&ID={reply}&"), ("Reply_DelCoin", "-3"), ("DelReason", "off topic"))));
         Assert.Empty(forum.Sql($"Select ID From Pellenex_Reply1 Where ID={reply}"));
         Assert.Equal("0", forum.Scalar($"Select Topic_Reply From Pellenex_Topic Where ID={id}"));
         Assert.Equal(new[] { counts[0], counts[1] - 1, counts[2], counts[3], counts[4] - 1 }, Counts());
@@ -223,8 +220,8 @@ public class ModerationTests(Forum forum)
     [Fact]
     public void OnlyTheRepliesAuthorMayEditOrDeleteItAndOnlyModeratorsMayHideIt()
     {
-        var (alice, _) = Member("qa");
-        var (bob, b) = Member("qb");
+        var alice = forum.Member(out _);
+        var bob = forum.Member(out string b);
         string id = Post(alice, Fresh("reply-rights"));
         Reply(bob, id, "bobs words");
         string reply = ReplyID(id);
@@ -235,10 +232,10 @@ public class ModerationTests(Forum forum)
         Assert.Equal("没有权限", Alert(bob.Get(ReplyEdit("DelHide", reply, id))));
         Assert.Equal("bobs words|0", forum.Scalar($"Select Reply_Content,Reply_IsHide From Pellenex_Reply1 Where ID={reply}"));
 
-        int[] purse = Purse(b), fine = Ints("Select Reply_DelCoin,Reply_DelPoint From Pellenex_Config");
+        int[] purse = Purse(b), fine = forum.Ints("Select Reply_DelCoin,Reply_DelPoint From Pellenex_Config");
         string form = bob.Get(ReplyEdit("Del", reply, id));
         Assert.Matches("name=Reply_DelCoin[^>]*readonly", form);
-        Assert.Equal("删除成功", Alert(Submit(bob, form, ("DelReason", "mine"))));
+        Assert.Equal("删除成功", Alert(bob.Submit(ReplyEdit("Del", reply, id), form, ("DelReason", "mine"))));
         Assert.Equal(new[] { purse[0] + fine[0], purse[1] + fine[1] }, Purse(b));
     }
 
@@ -247,32 +244,32 @@ public class ModerationTests(Forum forum)
     [Fact]
     public void MemberVotesOnceAndTheVoteListShowsWhoChoseWhat()
     {
-        var (alice, _) = Member("va");
-        var (bob, b) = Member("vb");
-        var (carol, _) = Member("vc");
+        var alice = forum.Member(out _);
+        var bob = forum.Member(out string b);
+        var carol = forum.Member(out _);
         string id = Post(alice, Fresh("vote"), "2", ("Topic_Type", "2"), ("Vote_Content", "Red\r\nGreen\r\nBlue"));
         string vote = forum.Scalar($"Select Topic_VoteNum From Pellenex_Topic Where ID={id}");
         string page = bob.Get(TopicUrl(id));
         Assert.Contains("type=radio value=2 name=VoteNum", page);
-        Assert.Equal("投票成功", Alert(Submit(bob, page, ("VoteNum", "1"))));
+        Assert.Equal("投票成功", Alert(bob.Submit(TopicUrl(id), page, ("VoteNum", "1"))));
         Assert.StartsWith("0|1|0|", forum.Scalar($"Select Vote_Vote From Pellenex_Vote Where ID={vote}"));
         Assert.Contains("1 (100%)", bob.Get(TopicUrl(id)));
         Assert.Matches($">{b}</td><td[^>]*>&nbsp;2&nbsp;</td>", Follow(alice, page, "Topic_VoteView.aspx?ID=", "'"));
 
-        Assert.Equal("你已经投过票了", Alert(Submit(bob, page, ("VoteNum", "2"))));
-        Assert.Equal("请选择你要投票的项目", Alert(Submit(carol, carol.Get(TopicUrl(id)), ("VoteNum", null))));
+        Assert.Equal("你已经投过票了", Alert(bob.Submit(TopicUrl(id), page, ("VoteNum", "2"))));
+        Assert.Equal("请选择你要投票的项目", Alert(carol.Submit(TopicUrl(id), ("VoteNum", null))));
         Assert.StartsWith("0|1|0|", forum.Scalar($"Select Vote_Vote From Pellenex_Vote Where ID={vote}"));
     }
 
     [Fact]
     public void MultipleChoiceVoteCountsEveryChosenOption()
     {
-        var (dave, _) = Member("vm");
-        var (erin, e) = Member("ve");
+        var dave = forum.Member(out _);
+        var erin = forum.Member(out string e);
         string id = Post(dave, Fresh("multi"), "2", ("Topic_Type", "2"), ("Vote_Content", "A\r\nB\r\nC"), ("Vote_Type", "1"));
         string page = erin.Get(TopicUrl(id));
         Assert.Contains("type=checkbox value=2 name=VoteNum", page);
-        Assert.Equal("投票成功", Alert(Submit(erin, page, ("VoteNum", "0"), ("VoteNum", "2"))));
+        Assert.Equal("投票成功", Alert(erin.Submit(TopicUrl(id), page, ("VoteNum", "0"), ("VoteNum", "2"))));
         string[] vote = forum.Scalar($"Select V.Vote_Vote,'#',V.Vote_User,'#',V.Vote_Select From Pellenex_Vote V, Pellenex_Topic T Where V.ID=T.Topic_VoteNum And T.ID={id}").Split("|#|");
         Assert.StartsWith("1|0|1|", vote[0]);
         Assert.Equal(new[] { e + "|", "1.3.|" }, vote[1..]);
@@ -283,8 +280,8 @@ public class ModerationTests(Forum forum)
     [Fact]
     public void MemberBuysAPaidTopicAndThenSeesItsContent()
     {
-        var (alice, a) = Member("ba");
-        var (bob, b) = Member("bb");
+        var alice = forum.Member(out string a);
+        var bob = forum.Member(out string b);
         string title = Fresh("paid"), id = Post(alice, title, "4", ("Topic_Type", "4"), ("Topic_Coin", "3"));
         string page = bob.Get(TopicUrl(id));
         Assert.DoesNotContain("body of " + title, page);
@@ -298,8 +295,8 @@ public class ModerationTests(Forum forum)
     [Fact]
     public void BuyingIsRefusedWithTooFewCoinsOrWhenNotLoggedIn()
     {
-        var (alice, a) = Member("bc");
-        var (bob, b) = Member("bd");
+        var alice = forum.Member(out string a);
+        var bob = forum.Member(out string b);
         string title = Fresh("dear"), id = Post(alice, title, "4", ("Topic_Type", "4"), ("Topic_Coin", "500"));
         int[] seller = Purse(a), buyer = Purse(b);
         string page = bob.Get(TopicUrl(id));
@@ -312,34 +309,15 @@ public class ModerationTests(Forum forum)
 
     // ---- helpers
 
-    static string Fresh(string prefix) => prefix + "-" + Guid.NewGuid().ToString("N")[..8];
-
-    /// <summary>A newly registered member (group 新手上路), logged in by registering.</summary>
-    (Browser, string) Member(string prefix)
-    {
-        string name = prefix + Guid.NewGuid().ToString("N")[..6];
-        var b = forum.Browser();
-        b.Post("User_Reg.aspx?Action=Save", ("UserName", name), ("UserPass", "secret1"), ("UserQuestion", "q"), ("UserAnswer", "a"),
-            ("UserSex", "男"), ("UserMail", name + "@example.org"), ("UserQQ", ""), ("UserWeb", ""));
-        return (b, name);
-    }
-
-    Browser Admin()
-    {
-        var b = forum.Browser();
-        b.Login("admin", "pellenex");
-        return b;
-    }
-
     /// <summary>Posts a topic on the default board from Topic_Add.aspx (with its extra section <paramref name="kind"/>); returns its ID.</summary>
     string Post(Browser b, string title, string kind = "", params (string, string)[] fields)
     {
-        Submit(b, b.Get("Topic_Add.aspx?BoardID=2" + (kind == "" ? "" : "&Action=" + kind)),
+        b.Submit("Topic_Add.aspx?BoardID=2" + (kind == "" ? "" : "&Action=" + kind),
             new[] { ("Topic_Title", title), ("Topic_Content", "body of " + title) }.Concat(fields).ToArray());
-        return forum.Scalar($"Select ID From Pellenex_Topic Where Topic_Title='{title}'");
+        return forum.TopicID(title);
     }
 
-    static string Reply(Browser b, string topic, string text) => Submit(b, b.Get($"Topic_Reply.aspx?BoardID=2&TopicID={topic}&Page=1"), ("Topic_Content", text));
+    static string Reply(Browser b, string topic, string text) => b.Submit($"Topic_Reply.aspx?BoardID=2&TopicID={topic}&Page=1", ("Topic_Content", text));
 
     string ReplyID(string topic) => forum.Scalar($"Select Max(ID) From Pellenex_Reply1 Where Reply_TopicID={topic}");
 
@@ -351,53 +329,19 @@ public class ModerationTests(Forum forum)
 
     int Int(string sql) => int.Parse(forum.Scalar(sql));
 
-    int[] Ints(string sql) => forum.Scalar(sql).Split('|').Select(int.Parse).ToArray();
-
-    int[] Purse(string name) => Ints($"Select User_Coin,User_Point From Pellenex_User Where User_Name='{name}'");
+    int[] Purse(string name) => forum.Ints($"Select User_Coin,User_Point From Pellenex_User Where User_Name='{name}'");
 
     /// <summary>Topics and replies of the forum, then the default board's topics, total topics and total replies.</summary>
-    int[] Counts() => Ints("Select C.Total_Topic,C.Total_Reply,B.Board_TopicCount,B.Board_TotalTopic,B.Board_TotalReply From Pellenex_Config C, Pellenex_Board B Where B.ID=2");
+    int[] Counts() => forum.Ints("Select C.Total_Topic,C.Total_Reply,B.Board_TopicCount,B.Board_TotalTopic,B.Board_TotalReply From Pellenex_Config C, Pellenex_Board B Where B.ID=2");
 
     string Message(string to, string title) => forum.Scalar($"Select Msg_Content From Pellenex_Message Where Msg_To='{to}' And Msg_Title='{title}'") ?? "";
-
-    static string Alert(string page) => Regex.Match(page, @"alert\('([^']*)'\)").Groups[1].Value;
 
     /// <summary>The status picture of the topic's row in a board's topic list.</summary>
     static string Icon(string board, string title) =>
         Regex.Match(board, $@"<img src=[^>]*/(\w+\.gif)></td><td>(?:(?!</tr>).)*?{Regex.Escape(title)}", RegexOptions.Singleline).Groups[1].Value;
 
-    /// <summary>Opens the first link of the page that starts with <paramref name="start"/>.</summary>
-    static string Follow(Browser b, string page, string start, string end = @"\s>""") =>
-        b.Get(WebUtility.HtmlDecode(Regex.Match(page, Regex.Escape(start) + $"[^{end}]*").Value));
+    /// <summary>The first link of the page that starts with <paramref name="start"/>.</summary>
+    static string Link(string page, string start, string end = @"\s>""") => WebUtility.HtmlDecode(Regex.Match(page, Regex.Escape(start) + $"[^{end}]*").Value);
 
-    /// <summary>Sends the page's form that holds the first given field, as a browser would: the fields as shown
-    /// (checked boxes, selected options, text), the given ones put in their place (a null value leaves one out).</summary>
-    static string Submit(Browser b, string page, params (string Name, string Value)[] set)
-    {
-        string form = Regex.Matches(page, "<form.*?</form>", RegexOptions.Singleline).Select(m => m.Value)
-            .First(f => Regex.IsMatch(f, $@"name=""?{set[0].Name}[\s>""]"));
-        var fields = new List<(string, string)>();
-        foreach (Match m in Regex.Matches(form, "<input([^>]*)>"))
-        {
-            var a = Attrs(m.Groups[1].Value);
-            string type = a.GetValueOrDefault("type", "text").ToLower();
-            if (a.ContainsKey("name") && !a.ContainsKey("disabled") && type is not ("submit" or "button") && (type is not ("checkbox" or "radio") || a.ContainsKey("checked")))
-                fields.Add((a["name"], a.GetValueOrDefault("value", "")));
-        }
-        foreach (Match m in Regex.Matches(form, "<textarea([^>]*)>(.*?)</textarea>", RegexOptions.Singleline))
-            fields.Add((Attrs(m.Groups[1].Value)["name"], WebUtility.HtmlDecode(m.Groups[2].Value).Replace("\r\n", "\n").Replace("\n", "\r\n")));
-        foreach (Match m in Regex.Matches(form, "<select([^>]*)>(.*?)</select>", RegexOptions.Singleline))
-        {
-            var options = Regex.Matches(m.Groups[2].Value, "<option([^>]*)>").Select(o => Attrs(o.Groups[1].Value)).ToList();
-            fields.AddRange(options.Where(o => o.ContainsKey("selected")).DefaultIfEmpty(options.FirstOrDefault())
-                .Where(o => o != null).Select(o => (Attrs(m.Groups[1].Value)["name"], o["value"])));
-        }
-        fields.RemoveAll(f => set.Any(s => s.Name == f.Item1));
-        fields.AddRange(set.Where(s => s.Value != null));
-        return b.Post(Attrs(Regex.Match(form, "<form([^>]*)>").Groups[1].Value)["action"], fields.ToArray());
-    }
-
-    static Dictionary<string, string> Attrs(string tag) =>
-        Regex.Matches(tag, @"(\w+)(?:=(""[^""]*""|'[^']*'|[^\s>]+))?").GroupBy(m => m.Groups[1].Value.ToLower())
-            .ToDictionary(g => g.Key, g => WebUtility.HtmlDecode(g.First().Groups[2].Value.Trim('"', '\'')));
+    static string Follow(Browser b, string page, string start, string end = @"\s>""") => b.Get(Link(page, start, end));
 }

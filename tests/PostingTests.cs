@@ -1,4 +1,3 @@
-using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -45,10 +44,10 @@ public class PostingTests(Forum forum, PostingBoards boards) : IClassFixture<Pos
     [Fact]
     public void BoardListsItsTopicsRulesAndMastersAndTheCategoryItsSubBoards()
     {
-        var (author, name) = Member(forum);
-        string title = Title();
-        Add(author, 2, 1, title);
-        string id = TopicId(forum, title);
+        var author = forum.Member(out string name);
+        string title = Fresh("t");
+        author.PostTopic(title);
+        string id = forum.TopicID(title);
         string board = forum.Browser().Get("Board.aspx?BoardID=2");
         Assert.Contains($"<a href=Topic.aspx?BoardID=2&TopicID={id} class=Normal_Link>{title}</a>", board);
         Assert.Contains(name, board);
@@ -60,13 +59,13 @@ public class PostingTests(Forum forum, PostingBoards boards) : IClassFixture<Pos
     [Fact]
     public void TopicShowsItsContentRepliesAndAuthorsAndCountsEachView()
     {
-        var (author, name) = Member(forum);
-        string title = Title();
-        Add(author, 2, 1, title, ("Topic_Content", "看图 [img]images/boy.gif[/img]"));
-        string id = TopicId(forum, title);
+        var author = forum.Member(out string name);
+        string title = Fresh("t");
+        author.PostTopic(title, 2, 1, ("Topic_Content", "看图 [img]images/boy.gif[/img]"));
+        string id = forum.TopicID(title);
         forum.Sql($"Update Pellenex_User Set User_Sign='签名{name}' Where User_Name='{name}'");
-        var (replier, replierName) = Member(forum);
-        replier.Post($"Topic_Reply.aspx?BoardID=2&TopicID={id}&Page=1", ("Action", "Save"), ("Topic_Content", "回复" + title));
+        var replier = forum.Member(out string replierName);
+        replier.PostReply(id, "回复" + title);
 
         int clicks = int.Parse(forum.Scalar($"Select Topic_Click From Pellenex_Topic Where ID={id}"));
         string page = forum.Browser().Get($"Topic.aspx?BoardID=2&TopicID={id}");
@@ -97,17 +96,17 @@ public class PostingTests(Forum forum, PostingBoards boards) : IClassFixture<Pos
         string title = null;
         for (int kind = 1; kind <= 6; kind++)
         {
-            var (b, name) = Member(forum);
+            var b = forum.Member(out string name);
             string form = b.Get($"Topic_Add.aspx?BoardID=2&Action={kind}");
             Assert.Contains($"<option value={kind}", form);
             Assert.Contains("name=" + kinds[kind - 1].field, form);
-            title = Title();
-            string page = Add(b, 2, kind, title, kinds[kind - 1].extra);
+            title = Fresh("t");
+            string page = b.PostTopic(title, 2, kind, kinds[kind - 1].extra);
             Assert.Contains("内容 " + title, page);
-            ids[kind] = TopicId(forum, title);
+            ids[kind] = forum.TopicID(title);
             Assert.Equal(kind.ToString(), forum.Scalar($"Select Topic_Mode From Pellenex_Topic Where ID={ids[kind]}"));
             Assert.Equal($"1|{Coins(forum, "Reg")[0] + Coins(forum, "Topic")[0]}|{Coins(forum, "Reg")[1] + Coins(forum, "Topic")[1]}",
-                forum.Scalar($"Select User_Topic, User_Coin, User_Point From Pellenex_User Where User_Name='{name}'"));
+                forum.User(name, "User_Topic, User_Coin, User_Point"));
             if (kind == 2) Assert.Contains("<input type=checkbox value=1 name=VoteNum> 绿", page);
         }
         string user(int kind) => "|" + forum.Scalar($"Select Topic_AddUserID From Pellenex_Topic Where ID={ids[kind]}") + "|";
@@ -127,21 +126,21 @@ public class PostingTests(Forum forum, PostingBoards boards) : IClassFixture<Pos
     [Fact]
     public void ReplyIsStoredInTheCurrentReplyTableWithItsCountsFromBothForms()
     {
-        var (author, authorName) = Member(forum);
-        string title = Title();
-        Add(author, 2, 1, title);
-        string id = TopicId(forum, title);
+        var author = forum.Member(out string authorName);
+        string title = Fresh("t");
+        author.PostTopic(title);
+        string id = forum.TopicID(title);
         string table = forum.Scalar($"Select Topic_Table From Pellenex_Topic Where ID={id}");
         string[] before = forum.Sql($"Select Board_TotalReply From Pellenex_Board Where ID<3 Union All Select Total_Reply From Pellenex_Config Union All Select Table_Count From Pellenex_Table Where Table_Order={table}");
-        var (replier, name) = Member(forum);
+        var replier = forum.Member(out string name);
 
         string form = replier.Get($"Topic_Reply.aspx?BoardID=2&TopicID={id}&Page=1");
         Assert.Contains($"action=\"Topic_Reply.aspx?BoardID=2&TopicID={id}&Page=1\"", form);
         Assert.Contains("name=Topic_Content", form);
-        Assert.Contains("第一条" + title, replier.Post($"Topic_Reply.aspx?BoardID=2&TopicID={id}&Page=1", ("Action", "Save"), ("Topic_Content", "第一条" + title)));
+        Assert.Contains("第一条" + title, replier.PostReply(id, "第一条" + title));
         string quick = author.Get($"Topic.aspx?BoardID=2&TopicID={id}");
         Assert.Contains($"<form method=post action=\"Topic_Reply.aspx?BoardID=2&TopicID={id}&Page=1\"><input type=hidden name=Action value=Save>", quick);
-        author.Post($"Topic_Reply.aspx?BoardID=2&TopicID={id}&Page=1", ("Action", "Save"), ("Topic_Content", "第二条" + title));
+        author.PostReply(id, "第二条" + title);
 
         Assert.Equal(new[] { $"第一条{title}|{name}|1", $"第二条{title}|{authorName}|2" },
             forum.Sql($"Select Reply_Content, Reply_User, Reply_Floor From Pellenex_Reply{table} Where Reply_TopicID={id} Order By ID"));
@@ -149,25 +148,25 @@ public class PostingTests(Forum forum, PostingBoards boards) : IClassFixture<Pos
         string[] after = forum.Sql($"Select Board_TotalReply From Pellenex_Board Where ID<3 Union All Select Total_Reply From Pellenex_Config Union All Select Table_Count From Pellenex_Table Where Table_Order={table}");
         Assert.Equal(before.Select(n => int.Parse(n) + 2), after.Select(int.Parse));
         Assert.Equal($"1|{Coins(forum, "Reg")[0] + Coins(forum, "Reply")[0]}|{Coins(forum, "Reg")[1] + Coins(forum, "Reply")[1]}",
-            forum.Scalar($"Select User_Reply, User_Coin, User_Point From Pellenex_User Where User_Name='{name}'"));
+            forum.User(name, "User_Reply, User_Coin, User_Point"));
     }
 
     [Fact]
     public void FileAttachedWhilePostingIsStoredLinkedToTheTopicAndDownloadedByMembersOnly()
     {
-        var (b, name) = Member(forum);
-        string answer = Upload(b, "BoardID=2&TopicID=0&ReplyID=0&Action=发表主题", "note.txt", Encoding.UTF8.GetBytes("附件内容"));
+        var b = forum.Member(out string name);
+        string answer = b.Upload("File_Upload.aspx?BoardID=2&TopicID=0&ReplyID=0&Action=发表主题", "note.txt", Encoding.UTF8.GetBytes("附件内容"));
         string link = Regex.Match(answer, @"\[file\](DownFile\.aspx\?BoardID=2&FileID=(\d+))\[/file\]").Groups[1].Value;
         Assert.Contains("上传成功", answer);
         string file = forum.Scalar($"Select Upload_FileName From Pellenex_Upload Where Upload_User='{name}'");
         Assert.StartsWith("upload_file/", file);
         Assert.Equal("附件内容", File.ReadAllText(Path.Combine(forum.Web, file)));
 
-        string title = Title();
-        string page = Add(b, 2, 1, title, ("Topic_Content", $"见附件 [file]{link}[/file]"));
+        string title = Fresh("t");
+        string page = b.PostTopic(title, 2, 1, ("Topic_Content", $"见附件 [file]{link}[/file]"));
         Assert.Contains($"<a href=\"{link}\" target=\"_blank\">", page);
-        Assert.Equal(TopicId(forum, title), forum.Scalar($"Select Upload_TopicID From Pellenex_Upload Where Upload_User='{name}'"));
-        Assert.Equal("附件内容", Member(forum).b.Get(link));
+        Assert.Equal(forum.TopicID(title), forum.Scalar($"Select Upload_TopicID From Pellenex_Upload Where Upload_User='{name}'"));
+        Assert.Equal("附件内容", forum.Member(out _).Get(link));
         Assert.Contains("你无权下载该附件", forum.Browser().Get(link));
     }
 
@@ -177,16 +176,16 @@ public class PostingTests(Forum forum, PostingBoards boards) : IClassFixture<Pos
     public void PostingRefusesGuestsPostsTooSoonGroupTopicsWithoutGroupsAndCoinsThatAreNoNumber()
     {
         Assert.Contains("alert('未登录')", forum.Browser().Get("Topic_Add.aspx?BoardID=2"));
-        var (b, name) = Member(forum);
-        Add(b, 2, 1, Title());
-        Assert.Contains("秒内论坛不连续重复发贴", Add(b, 2, 1, Title()));
+        var b = forum.Member(out string name);
+        b.PostTopic(Fresh("t"));
+        Assert.Contains("秒内论坛不连续重复发贴", b.PostTopic(Fresh("t")));
         string id = forum.Scalar($"Select ID From Pellenex_Topic Where Topic_AddUser='{name}'");
-        b.Post($"Topic_Reply.aspx?BoardID=2&TopicID={id}&Page=1", ("Action", "Save"), ("Topic_Content", "一"));
-        Assert.Contains("秒内论坛不连续重复回复", b.Post($"Topic_Reply.aspx?BoardID=2&TopicID={id}&Page=1", ("Action", "Save"), ("Topic_Content", "二")));
+        b.PostReply(id, "一");
+        Assert.Contains("秒内论坛不连续重复回复", b.PostReply(id, "二"));
 
-        var (c, other_) = Member(forum);
-        Assert.Contains("alert('请选择至少一个可查看用户组')", Add(c, 2, 3, Title()));
-        Assert.Contains("string was not in a correct format", Add(c, 2, 4, Title(), ("Topic_Coin", "七")));
+        var c = forum.Member(out string other_);
+        Assert.Contains("alert('请选择至少一个可查看用户组')", c.PostTopic(Fresh("t"), 2, 3));
+        Assert.Contains("string was not in a correct format", c.PostTopic(Fresh("t"), 2, 4, ("Topic_Coin", "七")));
         Assert.Equal(new[] { "1", "1", "0" }, forum.Sql($"Select Count(*) From Pellenex_Topic Where Topic_AddUser='{name}' Union All Select User_Reply From Pellenex_User Where User_Name='{name}' Union All Select Count(*) From Pellenex_Topic Where Topic_AddUser='{other_}'"));
     }
 
@@ -195,23 +194,22 @@ public class PostingTests(Forum forum, PostingBoards boards) : IClassFixture<Pos
     {
         string Post(int kind, params (string, string)[] extra)
         {
-            string title = Title();
-            Add(Member(forum).b, 2, kind, title, extra);
+            string title = Fresh("t");
+            forum.Member(out _).PostTopic(title, 2, kind, extra);
             return title;
         }
         string mine = Post(3, ("D2", "6")), theirs = Post(3, ("D2", "1"), ("D2", "7")), coin = Post(4, ("Topic_Coin", "5")), reply = Post(5);
-        string Url(string title) => $"Topic.aspx?BoardID=2&TopicID={TopicId(forum, title)}";
-        var (reader, _) = Member(forum);
+        string Url(string title) => $"Topic.aspx?BoardID=2&TopicID={forum.TopicID(title)}";
+        var reader = forum.Member(out _);
         Assert.Contains("内容 " + mine, reader.Get(Url(mine)));
         Assert.Contains("你没有查看该贴子内容的权限", reader.Get(Url(theirs)));
         string page = reader.Get(Url(coin));
-        Assert.Contains($"Topic_Buy.aspx?BoardID=2&TopicID={TopicId(forum, coin)}", page);
+        Assert.Contains($"Topic_Buy.aspx?BoardID=2&TopicID={forum.TopicID(coin)}", page);
         Assert.DoesNotContain("内容 " + coin, page);
         Assert.Contains("需要回复才可以看查看", reader.Get(Url(reply)));
-        Assert.Contains("内容 " + reply, reader.Post(Url(reply).Replace("Topic.aspx", "Topic_Reply.aspx") + "&Page=1", ("Action", "Save"), ("Topic_Content", "看看")));
+        Assert.Contains("内容 " + reply, reader.PostReply(forum.TopicID(reply), "看看"));
 
-        var admin = forum.Browser();
-        admin.Login("admin", "pellenex");
+        var admin = forum.LoggedIn();
         Assert.Contains("内容 " + theirs, admin.Get(Url(theirs)));
         Assert.Contains("内容 " + coin, admin.Get(Url(coin)));
     }
@@ -219,41 +217,40 @@ public class PostingTests(Forum forum, PostingBoards boards) : IClassFixture<Pos
     [Fact]
     public void HiddenTopicIsMaskedAndLockedTopicRefusesRepliesSaveToThoseWithTheRight()
     {
-        var (author, _) = Member(forum);
-        string title = Title();
-        Add(author, 2, 1, title);
-        string id = TopicId(forum, title);
+        var author = forum.Member(out _);
+        string title = Fresh("t");
+        author.PostTopic(title);
+        string id = forum.TopicID(title);
         forum.Sql($"Update Pellenex_Topic Set Topic_IsHide=1, Topic_IsLock=1 Where ID={id}");
 
-        var (member, _) = Member(forum);
+        var member = forum.Member(out _);
         string page = member.Get($"Topic.aspx?BoardID=2&TopicID={id}");
         Assert.Contains("贴子被屏蔽", page);
         Assert.DoesNotContain("内容 " + title, page);
         Assert.Contains("主题为锁定状态，不允许回复", page);
         Assert.DoesNotContain("快速回复", page);
-        Assert.Contains("主题为锁定状态，不允许回复", member.Post($"Topic_Reply.aspx?BoardID=2&TopicID={id}&Page=1", ("Action", "Save"), ("Topic_Content", "不行")));
+        Assert.Contains("主题为锁定状态，不允许回复", member.PostReply(id, "不行"));
 
-        var admin = forum.Browser();
-        admin.Login("admin", "pellenex");
+        var admin = forum.LoggedIn();
         page = admin.Get($"Topic.aspx?BoardID=2&TopicID={id}");
         Assert.Contains("内容 " + title, page);
         Assert.Contains("快速回复", page);
-        Assert.Contains("管理员回复", admin.Post($"Topic_Reply.aspx?BoardID=2&TopicID={id}&Page=1", ("Action", "Save"), ("Topic_Content", "管理员回复")));
+        Assert.Contains("管理员回复", admin.PostReply(id, "管理员回复"));
         Assert.Equal("1", forum.Scalar($"Select Topic_Reply From Pellenex_Topic Where ID={id}"));
     }
 
     [Fact]
     public void UploadIsRefusedByTypeSizeAndTheGroupsDailyNumber()
     {
-        var (b, name) = Member(forum);
-        const string query = "BoardID=2&TopicID=0&ReplyID=0&Action=发表主题";
-        string form = b.Get("File_Upload.aspx?" + query);
+        var b = forum.Member(out string name);
+        const string upload = "File_Upload.aspx?BoardID=2&TopicID=0&ReplyID=0&Action=发表主题";
+        string form = b.Get(upload);
         int size = int.Parse(Regex.Match(form, "id=\"FileSize\">(\\d+)<").Groups[1].Value), number = int.Parse(Regex.Match(form, "id=\"FileNum\">(\\d+)<").Groups[1].Value);
-        Assert.Contains("alert('不允放上传此类文件')", Upload(b, query, "run.exe", [1]));
-        Assert.Contains($"alert('文件大小超出限制{size}K')", Upload(b, query, "big.zip", new byte[size * 1024 + 1]));
+        Assert.Contains("alert('不允放上传此类文件')", b.Upload(upload, "run.exe", [1]));
+        Assert.Contains($"alert('文件大小超出限制{size}K')", b.Upload(upload, "big.zip", new byte[size * 1024 + 1]));
         for (int i = 0; i < number; i++)
-            Assert.Contains("上传成功", Upload(b, query, $"n{i}.txt", [1]));
-        Assert.Contains($"alert('你今天已经上传了{number}个文件,不能再上传了')", Upload(b, query, "last.txt", [1]));
+            Assert.Contains("上传成功", b.Upload(upload, $"n{i}.txt", [1]));
+        Assert.Contains($"alert('你今天已经上传了{number}个文件,不能再上传了')", b.Upload(upload, "last.txt", [1]));
         Assert.Equal(number.ToString(), forum.Scalar($"Select Count(*) From Pellenex_Upload Where Upload_User='{name}'"));
     }
 
@@ -263,8 +260,8 @@ public class PostingTests(Forum forum, PostingBoards boards) : IClassFixture<Pos
         var titles = new List<string>();
         for (int i = 0; i < 4; i++, Thread.Sleep(1100))
         {
-            titles.Add(Title());
-            Add(Member(other).b, 3, 1, titles[^1]);
+            titles.Add(Fresh("t"));
+            other.Member(out _).PostTopic(titles[^1], 3);
         }
         other.Sql($"Update Pellenex_Topic Set Topic_IsTop=1, Topic_Active=2 Where Topic_Title='{titles[0]}'");
         var guest = other.Browser();
@@ -276,9 +273,9 @@ public class PostingTests(Forum forum, PostingBoards boards) : IClassFixture<Pos
         Assert.Contains(titles[1], second);
         Assert.DoesNotContain(titles[0], second);
 
-        string id = TopicId(other, titles[3]);
+        string id = other.TopicID(titles[3]);
         for (int i = 1; i <= 3; i++)
-            Member(other).b.Post($"Topic_Reply.aspx?BoardID=3&TopicID={id}&Page=1", ("Action", "Save"), ("Topic_Content", "楼层" + i));
+            other.Member(out _).PostReply(id, "楼层" + i, 3);
         string page = guest.Get($"Topic.aspx?BoardID=3&TopicID={id}");
         Assert.Contains("楼层2", page);
         Assert.DoesNotContain("楼层3", page);
@@ -291,15 +288,14 @@ public class PostingTests(Forum forum, PostingBoards boards) : IClassFixture<Pos
     [Fact]
     public void LockedBoardTakesTopicsAndRepliesOnlyFromThoseWithTheRight()
     {
-        var (member, _) = Member(other);
+        var member = other.Member(out _);
         Assert.Contains("没有权限", member.Get("Topic_Add.aspx?BoardID=4"));
-        Assert.Contains("没有权限", Add(member, 4, 1, Title()));
-        var admin = other.Browser();
-        admin.Login("admin", "pellenex");
-        string title = Title();
-        Assert.Contains("内容 " + title, Add(admin, 4, 1, title));
-        string id = TopicId(other, title);
-        Assert.Contains("没有权限", member.Post($"Topic_Reply.aspx?BoardID=4&TopicID={id}&Page=1", ("Action", "Save"), ("Topic_Content", "不行")));
+        Assert.Contains("没有权限", member.PostTopic(Fresh("t"), 4));
+        var admin = other.LoggedIn();
+        string title = Fresh("t");
+        Assert.Contains("内容 " + title, admin.PostTopic(title, 4));
+        string id = other.TopicID(title);
+        Assert.Contains("没有权限", member.PostReply(id, "不行", 4));
         Assert.Equal("0", other.Scalar($"Select Count(*) From Pellenex_Topic Where Topic_BoardID=4 And Topic_AddUser<>'admin'"));
         Assert.Equal("0", other.Scalar($"Select Topic_Reply From Pellenex_Topic Where ID={id}"));
     }
@@ -308,7 +304,7 @@ public class PostingTests(Forum forum, PostingBoards boards) : IClassFixture<Pos
     public void BoardsHideFromGroupsLimitTheKindsAndHoldTopicsForApproval()
     {
         Assert.Contains("你无权访问该版面", other.Browser().Get("Board.aspx?BoardID=6"));
-        var (member, _) = Member(other);
+        var member = other.Member(out _);
         Assert.Contains("版面6", member.Get("Board.aspx?BoardID=6"));
         string form = member.Get("Topic_Add.aspx?BoardID=6");
         Assert.Contains("<option value=1 selected>", form);
@@ -317,50 +313,18 @@ public class PostingTests(Forum forum, PostingBoards boards) : IClassFixture<Pos
         Assert.Contains("没有权限", member.Get("Topic_Add.aspx?BoardID=6&Action=2"));
         Assert.Contains("没有权限", member.Get("Topic_Add.aspx?BoardID=6&Action=3"));
 
-        string title = Title();
-        Assert.Contains("内容 " + title, Add(member, 5, 1, title));
-        string id = TopicId(other, title);
+        string title = Fresh("t");
+        Assert.Contains("内容 " + title, member.PostTopic(title, 5));
+        string id = other.TopicID(title);
         Assert.Equal("0", other.Scalar($"Select Topic_IsConfirm From Pellenex_Topic Where ID={id}"));
         Assert.Contains(title, member.Get("Board.aspx?BoardID=5"));
-        var (reader, _) = Member(other);
+        var reader = other.Member(out _);
         Assert.DoesNotContain(title, reader.Get("Board.aspx?BoardID=5"));
         Assert.Contains("数据不存在", reader.Get($"Topic.aspx?BoardID=5&TopicID={id}"));
     }
 
     // ---- helpers ----
 
-    /// <summary>Registers a fresh member and goes on to the home page as the answer's script does.</summary>
-    static (Browser b, string name) Member(Forum f)
-    {
-        var b = f.Browser();
-        string name = "m" + Guid.NewGuid().ToString("N")[..8];
-        b.Post("User_Reg.aspx?Action=Save", ("UserName", name), ("UserPass", "secret1"), ("UserQuestion", "q"), ("UserAnswer", "a"),
-            ("UserSex", "男"), ("UserMail", name + "@example.org"), ("UserQQ", ""), ("UserWeb", ""));
-        b.Get("Index.aspx");
-        return (b, name);
-    }
-
-    static string Title() => "t" + Guid.NewGuid().ToString("N")[..8];
-
-    /// <summary>Posts the new-topic form; the content defaults to "内容 " + title.</summary>
-    static string Add(Browser b, int board, int kind, string title, params (string, string)[] extra) =>
-        b.Post($"Topic_Add.aspx?BoardID={board}", new[] { ("Action", "Save"), ("Topic_Title", title), ("Topic_Type", kind.ToString()) }
-            .Concat(extra.Any(e => e.Item1 == "Topic_Content") ? [] : new[] { ("Topic_Content", "内容 " + title) }).Concat(extra).ToArray());
-
-    static string TopicId(Forum f, string title) => f.Scalar($"Select ID From Pellenex_Topic Where Topic_Title='{title}'");
-
     /// <summary>The coins and points the forum's settings give for "Reg", "Topic" or "Reply".</summary>
-    static int[] Coins(Forum f, string what) => f.Scalar($"Select {what}_Coin, {what}_Point From Pellenex_Config").Split('|').Select(int.Parse).ToArray();
-
-    /// <summary>Sends a file with the Upload button of File_Upload.aspx, as the posted multipart form.</summary>
-    static string Upload(Browser b, string query, string file, byte[] data)
-    {
-        string form = b.Get("File_Upload.aspx?" + query);
-        var content = new MultipartFormDataContent();
-        foreach (Match m in Regex.Matches(form, "<input type=\"hidden\" name=\"([^\"]*)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
-            content.Add(new StringContent(WebUtility.HtmlDecode(m.Groups[2].Value)), m.Groups[1].Value);
-        content.Add(new ByteArrayContent(data), "UploadFile", file);
-        content.Add(new StringContent("上传"), "Upload");
-        return b.Post("File_Upload.aspx?" + query, content);
-    }
+    static int[] Coins(Forum f, string what) => f.Ints($"Select {what}_Coin, {what}_Point From Pellenex_Config");
 }
