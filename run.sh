@@ -22,7 +22,9 @@ export PELLENEX_RUN=$run
 sed -e "s#@PORT@#$port#; s#@FCGI@#$((port+1))#; s#@WEB@#$web#; s#@RUN@#$run#" "$here/host/nginx.conf" > "$run/nginx.conf"
 fastcgi-mono-server4 /applications=/:"$web",/service:"$here/stubs/Service" /socket=tcp:127.0.0.1:$((port+1)) > "$run/mono.log" 2>&1 &
 mono_pid=$!
-nginx -c "$run/nginx.conf" -p "$run" -g 'daemon off;' &
+# nginx's workers run as the user who starts this, so they can read a checkout closed to others
+user=""; [ "$(id -u)" != 0 ] || user="user $(id -un) $(id -gn);"
+nginx -c "$run/nginx.conf" -p "$run" -g "daemon off; $user" &
 nginx_pid=$!
 trap 'kill $nginx_pid $mono_pid 2>/dev/null; wait' INT TERM
 echo "Pellenex: http://127.0.0.1:$port/Index.aspx"

@@ -13,6 +13,7 @@ public class HomeTests(Forum forum)
             Assert.Contains(title, page);
         Assert.Contains(forum.Scalar("Select New_User From Pellenex_Config"), page);
         Assert.Contains("Powered by Pellenex", page);
+        Assert.Equal("utf-8", new HttpClient().GetAsync(forum.Url("Index.aspx")).Result.Content.Headers.ContentType.CharSet);
     }
 
     [Fact]
