@@ -115,16 +115,17 @@ public class AdminSettingsTests(Forum forum)
     public void BoardsAreAddedEditedMovedAndDeletedAndTheForumShowsIt()
     {
         var admin = forum.Admin();
-        string master = Fresh("m");
-        Member(master);
+        string master = Fresh("m"), other = Fresh("m");
+        var masters = new[] { Member(master), Member(other) };
         string cat = Fresh("分类"), first = Fresh("版面"), second = Fresh("版面");
         string catID = AddBoard(admin, "0", cat, ("Board_AllowTopic", "0"));
         string firstID = AddBoard(admin, catID, first, ("Board_TitleColor", "#FF0000"), ("Board_Content", "说明" + first), ("Board_Rule", "规则" + first),
-            ("Board_Master", master), ("Board_TopicPerPage", "15"), ("Board_ReplyPerPage", "8"));
+            ("Board_Master", master + "\r\n" + other), ("Board_TopicPerPage", "15"), ("Board_ReplyPerPage", "8"));
         string secondID = AddBoard(admin, catID, second);
-        Assert.Equal($"{catID}|1|{catID}|#FF0000|15|8||{master}|", forum.Scalar($"Select Board_FatherID,Board_Depth,Board_RootID,Board_TitleColor,Board_TopicPerPage,Board_ReplyPerPage,Board_Master From Pellenex_Board Where ID={firstID}"));
+        Assert.Equal($"{catID}|1|{catID}|#FF0000|15|8||{master}|{other}|", forum.Scalar($"Select Board_FatherID,Board_Depth,Board_RootID,Board_TitleColor,Board_TopicPerPage,Board_ReplyPerPage,Board_Master From Pellenex_Board Where ID={firstID}"));
         Assert.Equal("2", forum.Scalar($"Select Board_ChildNum From Pellenex_Board Where ID={catID}"));
         Assert.Equal("版主", forum.User(master, "User_Level"));
+        Assert.All(masters, m => Assert.DoesNotContain("没有权限", m.Get($"Board_Manage.aspx?BoardID={firstID}")));
 
         string home = forum.Browser().Get("Index.aspx");
         Assert.Contains("<font color=#FF0000>" + first + "</font>", home);

@@ -133,7 +133,7 @@ namespace Pellenex.Admin
             Model.Master = string.Empty;
             if (this.Board_Master.Text.Trim() != string.Empty)
             {
-                Model.Master = Filter.SafeCode((this.Board_Master.Text.Trim()).Replace("\n", "|"));
+                Model.Master = Filter.SafeCode((this.Board_Master.Text.Trim()).Replace("\r", "").Replace("\n", "|"));
             }
             if (this.Board_IsLock.SelectedValue == "1")
             {

@@ -48,7 +48,7 @@ namespace Pellenex.Admin
             }
             catch (Exception exception)
             {
-                Script.Alert(exception.ToString());
+                Script.Alert(exception.Message);
             }
             return str;
         }
@@ -143,7 +143,7 @@ namespace Pellenex.Admin
             }
             catch (Exception exception)
             {
-                Script.Alert(exception.ToString());
+                Script.Alert(exception.Message);
             }
             Script.Alert("操作成功");
         }

@@ -28,7 +28,7 @@ namespace Pellenex.BLL
 				Public.OnlineUpdate("正在查看以下用户资料："+"["+UserName+"]","User_Info.aspx?Name="+UserName,"0","0",db);
 				user=UserInfoDAL.ReadUser(UserName,db);
 			}
-			if(user.Name!=string.Empty)
+			if(!string.IsNullOrEmpty(user.Name))
 			{
 				StringBuilder str=new StringBuilder();
 				str.Append(Template.UserInfo);
