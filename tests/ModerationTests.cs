@@ -31,6 +31,8 @@ public class ModerationTests(Forum forum)
         Assert.Equal(new[] { purse[0] + fine[0], purse[1] + fine[1] }, Purse(a));
         Assert.Contains("no longer needed", Message(a, "[系统消息]你有主题被删除"));
         Assert.DoesNotContain(edited, bob.Get("Board.aspx?BoardID=2"));
+        foreach (string list in new[] { "Bbs_Topic.aspx?Action=New&BoardID=0", "User_Topic.aspx?Name=" + a, $"Bbs_SearchResult.aspx?KeyWord={edited}&SearchType=0&BoardID=0", "Rss.aspx" })
+            Assert.DoesNotMatch($@"TopicID={id}\D", bob.Get(list));
     }
 
     [Fact]

@@ -16,7 +16,7 @@ namespace Pellenex.DAL
             ArrayList list = new ArrayList();
             using (DataBase db = new DataBase())
             {
-                using (OleDbDataReader dr = db.ExecuteReader("Select Top 20 A.ID,A.Topic_BoardID,A.Topic_Title,A.Topic_AddUser,A.Topic_AddTime,B.Topic_Content From Pellenex_Topic A Inner Join Pellenex_Content B ON A.ID=B.ID Order By A.ID Desc"))
+                using (OleDbDataReader dr = db.ExecuteReader("Select Top 20 A.ID,A.Topic_BoardID,A.Topic_Title,A.Topic_AddUser,A.Topic_AddTime,B.Topic_Content From Pellenex_Topic A Inner Join Pellenex_Content B ON A.ID=B.ID Where A.Topic_IsDel=0 Order By A.ID Desc"))
                 {
                     while (dr.Read())
                     {

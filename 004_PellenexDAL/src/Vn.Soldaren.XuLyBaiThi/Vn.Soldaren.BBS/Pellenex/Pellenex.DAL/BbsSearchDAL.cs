@@ -65,6 +65,7 @@ namespace Pellenex.DAL
                     Script.Alert("参数错误");
                     break;
             }
+            p.Condition += " And Topic_IsDel=0";
             System.Collections.ArrayList TopicList = new System.Collections.ArrayList();
             using (OleDbDataReader read = p.ExecuteReader(db))
             {

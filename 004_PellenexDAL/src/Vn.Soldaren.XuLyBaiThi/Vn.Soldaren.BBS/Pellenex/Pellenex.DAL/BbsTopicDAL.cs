@@ -73,6 +73,7 @@ namespace Pellenex.DAL
                     Script.Alert("参数错误");
                     break ;
             }
+            p.Condition = p.Condition == "None" ? "Where Topic_IsDel=0" : p.Condition + " And Topic_IsDel=0";
             ArrayList TopicList = new ArrayList();
             using (OleDbDataReader read = p.ExecuteReader(db))
             {
