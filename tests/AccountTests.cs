@@ -137,7 +137,6 @@ public class AccountTests(Forum forum)
     [Fact]
     public void ProfileChangesAreSavedWithAGalleryAvatarAndBlankPasswordAndAnswerAreKept()
     {
-        forum.Sql("Insert Into Pellenex_UserFace (UserFace_URL,UserFace_Order) Select 'images/girl.gif',1 Where Not Exists (Select ID From Pellenex_UserFace)");
         string name = Fresh("m");
         var b = forum.Browser();
         Register(b, name);
@@ -213,6 +212,7 @@ public class AccountTests(Forum forum)
         Assert.Contains("用户资料: " + name, page);
         Assert.Contains(name + "@example.org", page);
         Assert.Contains("http://example.org/" + name, page);
+        Assert.Contains("数据不存在", forum.Browser().Get("User_Info.aspx?Name=" + Fresh("nobody")));
 
         forum.Sql("Insert Into Pellenex_Group (Group_Name,Group_Power,Group_Type,Group_Order,Group_Point,Group_Color) Values ('" + name + "','|1|2|5|x|0|0|0|0|0|0|',3,9,-999999999,'#000000')");
         forum.Sql($"Update Pellenex_User Set User_GroupID=(Select ID From Pellenex_Group Where Group_Name='{name}'),User_GroupType=3 Where User_Name='{name}'");

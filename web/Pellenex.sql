@@ -235,6 +235,10 @@ INSERT INTO Pellenex_Skin (ID, Skin_ModelID, Skin_Name, Skin_Path) VALUES (1, 1,
 
 INSERT INTO Pellenex_Table (ID, Table_Order, Table_Count) VALUES (1, 1, 0);
 
+-- A first avatar gallery and emoticons: blank placeholder images in images/face/ and images/emot/
+INSERT INTO Pellenex_UserFace (UserFace_URL, UserFace_Order) VALUES ('images/face/1.gif', 1), ('images/face/2.gif', 2), ('images/face/3.gif', 3);
+INSERT INTO Pellenex_Emot (Emot_URL, Emot_Order) VALUES ('images/emot/1.gif', 1), ('images/emot/2.gif', 2), ('images/emot/3.gif', 3);
+
 -- Groups. A member is in the first type-2 group whose Group_Point is ABOVE his points (UserLoginDAL),
 -- registration takes the type-2 group with the lowest Group_Point (UserRegDAL): Group_Point is the
 -- exclusive upper bound of a rank, and the last rank's is very high so the fallback to group 5 never fires.
