@@ -138,10 +138,12 @@ public class AdminSettingsTests(Forum forum)
         Assert.Contains($"value=\"{first}\" name=\"Board_Title\"", form);
         Assert.Contains(AllGroups, form);
         string renamed = Fresh("改名");
+        forum.Sql($"Update Pellenex_User Set User_Point=500 Where User_Name='{other}'");
         Assert.Equal("操作成功", Alert(admin.Submit($"admin/Admin_BoardAdd.aspx?ID={firstID}", form,
             new[] { ("Board_Title", renamed), ("Board_Master", ""), ("Board_IsLock", "1"), ("Submit1", "提交") }.Concat(Groups("D2", AllGroups.Split(','))).ToArray())));
         Assert.Equal("1", forum.Scalar($"Select Board_IsLock From Pellenex_Board Where ID={firstID}"));
         Assert.Equal("新手上路", forum.User(master, "User_Level"));
+        Assert.Equal("中级会员", forum.User(other, "User_Level"));
         Assert.Contains(renamed, forum.Browser().Get("Index.aspx"));
 
         string order(string id) => forum.Scalar($"Select Board_Order From Pellenex_Board Where ID={id}");
@@ -280,5 +282,24 @@ public class AdminSettingsTests(Forum forum)
         Assert.Equal("0", forum.Scalar($"Select Count(*) From Pellenex_Permision Where Permision_GroupID={id}"));
         admin.Get("admin/Admin_Group.aspx?ID=1");
         Assert.Equal("管理员", forum.Scalar("Select Group_Name From Pellenex_Group Where ID=1"));
+    }
+
+    [Fact]
+    public void NewMembersJoinTheLowestRankGroupWhateverItsName()
+    {
+        var admin = forum.Admin();
+        string group = Fresh("Starters "), member = Fresh("m");
+        Assert.Equal("操作成功", Alert(admin.Submit("admin/Admin_RegGroupAdd.aspx", ("Group_Name", group), ("Group_Point", "50"), ("Group_Color", "#00AA00"),
+            ("Rights", "1"), ("Upload_Num", "1"), ("Upload_Size", "100"), ("Button1", "提交"))));
+        string id = forum.Scalar($"Select ID From Pellenex_Group Where Group_Name='{group}'");
+        try
+        {
+            Assert.Equal("注册成功", Alert(forum.Browser().Register(member)));
+            Assert.Equal($"{group}|{id}|2", forum.User(member, "User_Level,User_GroupID,User_GroupType"));
+        }
+        finally
+        {
+            admin.Get($"admin/Admin_Group.aspx?ID={id}");
+        }
     }
 }

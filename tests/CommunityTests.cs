@@ -136,6 +136,14 @@ public class CommunityTests(Forum forum)
         var admin = Staff.Admin(forum);
         admin.Get("Board.aspx?BoardID=2");
         Assert.Matches("<td><a href=User_Info.aspx\\?Name=admin>admin</a></td><td>.*</td><td>[^<]*</td><td>127.0.0.1</td>", admin.Get("User_Online.aspx?BoardID=2"));
+
+        // the home page's list links each member to the profile, whatever the name
+        string obrien = Fresh("o'b");
+        Assert.Equal("注册成功", Alert(forum.Browser().Register(obrien)));
+        var other = forum.LoggedIn(obrien, "secret1");
+        string link = Regex.Match(other.Get("Index.aspx"), $"<a [^>]*target=_blank[^>]*>{obrien}</a>").Value;
+        Assert.Equal("User_Info.aspx?Name=" + obrien, Attr(link, "href"));
+        Assert.DoesNotContain("数据不存在", other.Get(Attr(link, "href")));
     }
 
     [Fact]
@@ -288,6 +296,11 @@ public class CommunityTests(Forum forum)
         Assert.Equal([int.Parse(counts[0]) + 1 + "", int.Parse(counts[1]) - 1 + ""], forum.Sql("Select Board_TopicCount From Pellenex_Board Where ID In (1,2) Order By ID"));
         Do("del", "0021 1010", a);
         Assert.Equal("1", forum.User(name, "User_TopicDel"));
+        string Totals() => string.Join(" ", forum.Sql("Select Board_TopicCount||'|'||Board_TotalTopic From Pellenex_Board Where ID In (1,2) Order By ID")) + " " + forum.Scalar("Select Total_Topic From Pellenex_Config");
+        string totals = Totals();
+        Do("del", "0021 1010", a); // the same request sent again
+        Assert.Equal("1", forum.User(name, "User_TopicDel"));
+        Assert.Equal(totals, Totals());
         Assert.DoesNotContain($"name=TopicID value={a}>", master.Get("Board_Manage.aspx?BoardID=2"));
         Assert.Equal("请选择要操作的记录", Alert(master.Post("Board_Manage.aspx?BoardID=2&Page=1", ("Action", "lock"), ("MoveID", "1"))));
     }
@@ -316,6 +329,10 @@ public class CommunityTests(Forum forum)
         Assert.Equal("操作成功", Alert(master.Post("Board_Confirm.aspx?BoardID=2&Page=1", ("TopicID", kept), ("Action", "confirm"))));
         Assert.Equal("操作成功", Alert(master.Post("Board_Confirm.aspx?BoardID=2&Page=1", ("TopicID", dropped), ("Action", "del"))));
         Assert.Equal(["1|0", "0|1"], forum.Sql($"Select Topic_IsConfirm||'|'||Topic_IsDel From Pellenex_Topic Where ID In ({kept},{dropped}) Order By ID"));
+        string Totals() => forum.Scalar("Select Board_TopicCount||'|'||Board_TotalTopic From Pellenex_Board Where ID=2") + " " + forum.Scalar("Select Total_Topic From Pellenex_Config");
+        string totals = Totals();
+        Assert.Equal("操作成功", Alert(master.Post("Board_Confirm.aspx?BoardID=2&Page=1", ("TopicID", dropped), ("Action", "del")))); // sent again
+        Assert.Equal(totals, Totals());
         string after = master.Get("Board_Confirm.aspx?BoardID=2");
         Assert.DoesNotContain($"value={kept}>", after);
         Assert.DoesNotContain($"value={dropped}>", after);

@@ -17,6 +17,16 @@ public class HomeTests(Forum forum)
     }
 
     [Fact]
+    public void AVisitorIsToldTheDatabaseCannotBeOpenedButNotTheErrorsDetails()
+    {
+        using var broken = new Forum(web => File.WriteAllText(Path.Combine(web, "web.config"),
+            File.ReadAllText(Path.Combine(web, "web.config")).Replace("~/App_Data/Pellenex.db", "~/App_Data/Missing.db")));
+        string page = broken.Browser().Get("Index.aspx");
+        Assert.Contains("数据库连接失败", page);
+        Assert.DoesNotContain("Missing.db", page);
+    }
+
+    [Fact]
     public void SetupReportsNoFaultOnAWritableInstall()
     {
         string page = forum.Browser().Get("Setup.aspx");

@@ -29,6 +29,9 @@ public class ModerationTests(Forum forum)
         Assert.Equal("1|1", forum.Scalar($"Select T.Topic_IsDel,R.Reply_IsDel From Pellenex_Topic T, Pellenex_Reply1 R Where T.ID={id} And R.Reply_TopicID={id}"));
         Assert.Equal(counts.Select(n => n - 1), Counts());
         Assert.Equal(new[] { purse[0] + fine[0], purse[1] + fine[1] }, Purse(a));
+        Assert.Equal("数据不存在", Alert(alice.Submit(del, form, ("DelReason", "no longer needed")))); // sent again
+        Assert.Equal(counts.Select(n => n - 1), Counts());
+        Assert.Equal(new[] { purse[0] + fine[0], purse[1] + fine[1] }, Purse(a));
         Assert.Contains("no longer needed", Message(a, "[系统消息]你有主题被删除"));
         Assert.DoesNotContain(edited, bob.Get("Board.aspx?BoardID=2"));
         foreach (string list in new[] { "Bbs_Topic.aspx?Action=New&BoardID=0", "User_Topic.aspx?Name=" + a, $"Bbs_SearchResult.aspx?KeyWord={edited}&SearchType=0&BoardID=0", "Rss.aspx" })

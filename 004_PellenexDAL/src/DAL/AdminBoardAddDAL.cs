@@ -122,7 +122,7 @@ namespace Pellenex.DAL
             string GroupName = string.Empty;
             string GroupID = string.Empty;
             string point = db.ExecuteScalar("Select User_Point From Pellenex_User Where User_Name='" + SqlText(UserName) + "'").ToString();
-            using (OleDbDataReader dr = db.ExecuteReader("Select Top 1 ID,Group_Name From Pellenex_Group Where Group_Point<" + point + " And Group_Type=2 Order By Group_Point"))
+            using (OleDbDataReader dr = db.ExecuteReader("Select Top 1 ID,Group_Name From Pellenex_Group Where Group_Point>" + point + " And Group_Type=2 Order By Group_Point"))
             {
                 if (dr.Read())
                 {

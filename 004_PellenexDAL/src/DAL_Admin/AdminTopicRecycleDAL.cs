@@ -202,6 +202,7 @@ namespace Pellenex.DAL
             db.ExecuteNonQuery("Delete From Pellenex_Topic Where Topic_IsDel=1");
             if (ids != string.Empty)
             {
+                db.ExecuteNonQuery("Delete From Pellenex_Content Where ID In (" + ids + ")");
                 db.ExecuteNonQuery("Delete From Pellenex_Upload Where Upload_TopicID In (" + ids + ")");
             }
         }

@@ -7,7 +7,7 @@ namespace Pellenex.DAL
 	{
 		public static Pellenex.Model.TopicInfo ReadTopicInfo(Pellenex.Model.TopicInfo topic,DataBase db)
 		{
-			OleDbDataReader dr=db.ExecuteReader("Select A.Topic_Title,A.Topic_AddUser,A.Topic_AddTime,A.Topic_VoteNum,A.Topic_Mode,A.Topic_Coin,A.Topic_TitleColor,A.Topic_AddUserID,A.Topic_Reply,A.Topic_Table,B.Topic_Content,B.Topic_State From Pellenex_Topic A Inner Join Pellenex_Content B ON A.ID=B.ID Where A.ID="+topic.ID.ToString());
+			OleDbDataReader dr=db.ExecuteReader("Select A.Topic_Title,A.Topic_AddUser,A.Topic_AddTime,A.Topic_VoteNum,A.Topic_Mode,A.Topic_Coin,A.Topic_TitleColor,A.Topic_AddUserID,A.Topic_Reply,A.Topic_Table,B.Topic_Content,B.Topic_State From Pellenex_Topic A Inner Join Pellenex_Content B ON A.ID=B.ID Where A.ID="+topic.ID.ToString()+" And A.Topic_IsDel=0");
 			try
 			{
 				if(dr.Read())
@@ -37,7 +37,7 @@ namespace Pellenex.DAL
 		
 		public static void EditTopic(Pellenex.Model.TopicInfo topic,Pellenex.Model.VoteInfo vote,DataBase db)
 		{
-			string TopicInfoSql="Update Pellenex_Topic Set Topic_Title='"+topic.Title+"',Topic_EditUser='"+topic.EditUser+"',Topic_EditTime='"+topic.EditTime+"'";
+			string TopicInfoSql="Update Pellenex_Topic Set Topic_Title=?,Topic_EditUser='"+topic.EditUser+"',Topic_EditTime='"+topic.EditTime+"'";
 			string TopicContentSql="";
 			if(topic.Mode==Pellenex.Enum.TopicMode.Vote)
 			{
@@ -55,13 +55,13 @@ namespace Pellenex.DAL
 				finally{dr.Close();}
 				if(vote.Type!=type || vote.Content.Trim()!=content.Trim())
 				{
-					db.ExecuteNonQuery("Update Pellenex_Vote Set Vote_Type="+vote.Type+",Vote_Content='"+vote.Content+"',Vote_Vote='"+vote.Vote+"',Vote_Click=0,Vote_User='',Vote_Select='' Where ID="+vote.ID);
+					db.ExecuteNonQuery("Update Pellenex_Vote Set Vote_Type="+vote.Type+",Vote_Content=?,Vote_Vote='"+vote.Vote+"',Vote_Click=0,Vote_User='',Vote_Select='' Where ID="+vote.ID,new OleDbParameter("@Content",vote.Content));
 				}
 			}
-			TopicContentSql="Update Pellenex_Content Set Topic_Content='"+topic.Content+"'";
+			TopicContentSql="Update Pellenex_Content Set Topic_Content=?";
 			if(topic.Mode==Pellenex.Enum.TopicMode.Right)
 			{
-				TopicContentSql=TopicContentSql+",Topic_State='"+topic.State+"'";
+				TopicContentSql=TopicContentSql+",Topic_State=?";
 			}
 			if(topic.Mode==Pellenex.Enum.TopicMode.Color)
 			{
@@ -74,8 +74,8 @@ namespace Pellenex.DAL
 			TopicInfoSql=TopicInfoSql+" Where ID="+topic.ID;
 			TopicContentSql=TopicContentSql+" Where ID="+topic.ID;
 
-			db.ExecuteNonQuery(TopicInfoSql);
-			db.ExecuteNonQuery(TopicContentSql);
+			db.ExecuteNonQuery(TopicInfoSql,new OleDbParameter("@Title",topic.Title));
+			db.ExecuteNonQuery(TopicContentSql,topic.Mode==Pellenex.Enum.TopicMode.Right?new OleDbParameter[]{new OleDbParameter("@Content",topic.Content),new OleDbParameter("@State",topic.State)}:new OleDbParameter[]{new OleDbParameter("@Content",topic.Content)});
 		}
 
 		public static void DelTopic(Pellenex.Model.TopicInfo topic,int TopicDelCoin,int TopicDelPoint,string BoardFatherPath,DataBase db)

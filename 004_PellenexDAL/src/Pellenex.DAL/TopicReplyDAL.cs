@@ -15,11 +15,11 @@ namespace Pellenex.DAL
 			//写入回帖
 			string sql="Insert Into Pellenex_Reply"+topic.Table+
 					" (Reply_Content,Reply_TopicID,Reply_User,Reply_UserID,Reply_BoardID,"+
-					"Reply_IP,Reply_AddTime,Reply_Floor,Reply_IsDel,Reply_IsHide) Values ('"+
-					reply.Content+"',"+reply.TopicID+",'"+reply.User+"'"+
-					","+reply.UserID+","+reply.BoardID+",'"+reply.IP+"','"+
+					"Reply_IP,Reply_AddTime,Reply_Floor,Reply_IsDel,Reply_IsHide) Values (?,"+
+					reply.TopicID+",?"+
+					","+reply.UserID+","+reply.BoardID+",?,'"+
 					reply.AddTime.ToString()+"',"+reply.Floor+",0,0)";
-			db.ExecuteNonQuery(sql);
+			db.ExecuteNonQuery(sql,new OleDbParameter("@Content",reply.Content),new OleDbParameter("@User",reply.User),new OleDbParameter("@IP",reply.IP));
 			if(topic.Mode==Pellenex.Enum.TopicMode.Reply && topic.ReplyUser.IndexOf("|"+reply.UserID+"|")<0)
 			{
 				if(topic.ReplyUser.Trim()==string.Empty)
@@ -50,7 +50,7 @@ namespace Pellenex.DAL
 			string[] boardarray=Pellenex.Function.StrDeal.MakeID(board.FatherPath+board.ID+"|").Split(',');
 			foreach(string boardid in boardarray)
 			{
-				db.ExecuteNonQuery("Update Pellenex_Board Set Board_TotalReply=Board_TotalReply+1,Board_ActiveTopicTitle='"+topic.Title+"',Board_ActiveUser='"+reply.User+"',Board_ActiveTime='"+reply.AddTime.ToString()+"',Board_ActiveTopicID="+reply.TopicID+",Board_ActiveBoardID="+board.ID+" Where ID="+boardid);
+				db.ExecuteNonQuery("Update Pellenex_Board Set Board_TotalReply=Board_TotalReply+1,Board_ActiveTopicTitle=?,Board_ActiveUser='"+reply.User+"',Board_ActiveTime='"+reply.AddTime.ToString()+"',Board_ActiveTopicID="+reply.TopicID+",Board_ActiveBoardID="+board.ID+" Where ID="+boardid,new OleDbParameter("@Title",topic.Title));
 			}
 			db.ExecuteNonQuery("Update Pellenex_Config Set Today_Reply=Today_Reply+1,Total_Reply=Total_Reply+1,Active_Time='"+DateTime.Now.ToString()+"'");
 			db.ExecuteNonQuery("Update Pellenex_User Set User_Reply=User_Reply+1,User_Coin=User_Coin+"+ReplyCoin+",User_Point=User_Point+"+ReplyPoint+" Where User_Name='"+reply.User+"'");

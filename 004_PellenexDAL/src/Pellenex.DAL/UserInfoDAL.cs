@@ -8,7 +8,7 @@ namespace Pellenex.DAL
         public static UserInfo ReadUser(string UserName, DataBase db)
         {
             UserInfo user = new UserInfo();
-            using (OleDbDataReader dataReader = db.ExecuteReader("Select User_Web,User_QQ,User_Ts,User_Topic,User_Reply,User_TopicDel,User_ReplyDel,User_GoodTopic,User_Level,User_Mail,User_Sex,User_Coin,User_Point,User_RegTime,User_LogTime,User_Sign From Pellenex_User Where User_Name='" + UserName + "'"))
+            using (OleDbDataReader dataReader = db.ExecuteReader("Select User_Web,User_QQ,User_Ts,User_Topic,User_Reply,User_TopicDel,User_ReplyDel,User_GoodTopic,User_Level,User_Mail,User_Sex,User_Coin,User_Point,User_RegTime,User_LogTime,User_Sign From Pellenex_User Where User_Name=?", new OleDbParameter("@UserName", UserName)))
             {
                 if (dataReader.Read())
                 {

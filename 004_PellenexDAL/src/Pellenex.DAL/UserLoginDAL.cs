@@ -11,7 +11,7 @@ namespace Pellenex.DAL
         public static bool Check(ref UserInfo user, string LoginCoin, string LoginPoint, DataBase db)
         {
             bool isLogin = false;
-            OleDbDataReader dataReader = db.ExecuteReader("Select A.ID,A.User_Sex,A.User_Level,A.User_Point,A.User_Topic,A.User_Reply,A.User_Coin,A.User_Pic,A.User_RegTime,A.User_IsLock,A.User_GroupID,A.User_GroupType,A.User_IsConfirm,B.Group_Power From Pellenex_User A Inner Join Pellenex_Group B On A.User_GroupID=B.ID Where A.User_Name='" + user.Name + "' And A.User_Pass='" + user.Pass + "'");
+            OleDbDataReader dataReader = db.ExecuteReader("Select A.ID,A.User_Sex,A.User_Level,A.User_Point,A.User_Topic,A.User_Reply,A.User_Coin,A.User_Pic,A.User_RegTime,A.User_IsLock,A.User_GroupID,A.User_GroupType,A.User_IsConfirm,B.Group_Power From Pellenex_User A Inner Join Pellenex_Group B On A.User_GroupID=B.ID Where A.User_Name=? And A.User_Pass=?", new OleDbParameter("@UserName", user.Name), new OleDbParameter("@UserPass", user.Pass));
             try
             {
                 if (dataReader.Read())

@@ -33,7 +33,7 @@ namespace Pellenex.DAL
         public static void ModifyUser(UserInfo user, DataBase db)
         {
             //修改基本资料
-            string strSql = "Update Pellenex_User Set User_Question='"+user.Question+"',User_Mail='"+user.Mail+"',User_Web='"+user.Web+"',User_QQ='"+user.QQ+"',User_Sex='"+user.Sex+"',User_Pic='"+user.Pic+"',User_PicWidth="+user.PicWidth.ToString()+",User_PicHeight="+user.PicHeight.ToString()+",User_Ts='"+user.Ts+"',User_Sign='"+user.Sign+"'";
+            string strSql = "Update Pellenex_User Set User_Question=?,User_Mail=?,User_Web=?,User_QQ=?,User_Sex=?,User_Pic=?,User_PicWidth="+user.PicWidth.ToString()+",User_PicHeight="+user.PicHeight.ToString()+",User_Ts=?,User_Sign=?";
 
             //用户输入新密码,设置用户密码，取中间16位小写
             if ( user.Pass.Trim() != string.Empty )
@@ -49,7 +49,8 @@ namespace Pellenex.DAL
             }
 
             strSql += " Where ID=" + user.ID;
-            db.ExecuteNonQuery(strSql);
+            db.ExecuteNonQuery(strSql, new OleDbParameter("@Question", user.Question), new OleDbParameter("@Mail", user.Mail), new OleDbParameter("@Web", user.Web), new OleDbParameter("@QQ", user.QQ),
+                new OleDbParameter("@Sex", user.Sex), new OleDbParameter("@Pic", user.Pic), new OleDbParameter("@Ts", user.Ts), new OleDbParameter("@Sign", user.Sign));
         }
     }
 }

@@ -25,13 +25,13 @@ namespace Pellenex.DAL
             switch (Action)
             {
                 case "Send":
-                    pager.Condition = "Where Msg_From='" + UserName + "' And Msg_IsFromDel=False";
+                    pager.Condition = "Where Msg_From='" + UserName.Replace("'", "''") + "' And Msg_IsFromDel=False";
                     break;
                 case "Recieve":
-                    pager.Condition = "Where Msg_To='" + UserName + "' And Msg_IsToDel=False";
+                    pager.Condition = "Where Msg_To='" + UserName.Replace("'", "''") + "' And Msg_IsToDel=False";
                     break;
                 default:
-                    pager.Condition = "Where Msg_To='" + UserName + "' And Msg_IsToDel=False";
+                    pager.Condition = "Where Msg_To='" + UserName.Replace("'", "''") + "' And Msg_IsToDel=False";
                     break;
             }
 
@@ -65,8 +65,8 @@ namespace Pellenex.DAL
                     foreach ( string msg in MsgSend )
                     {
                         intMsgID = Convert.ToInt32(msg);
-                        strSql = "Update Pellenex_Message Set Msg_IsFromDel=True Where Msg_From='" + UserName + "' And ID=" + intMsgID;
-                        db.ExecuteNonQuery(strSql);
+                        strSql = "Update Pellenex_Message Set Msg_IsFromDel=True Where Msg_From=? And ID=" + intMsgID;
+                        db.ExecuteNonQuery(strSql, new OleDbParameter("@UserName", UserName));
                     }
                     break;
                 case "Recieve":
@@ -76,8 +76,8 @@ namespace Pellenex.DAL
                     foreach ( string msg in MsgRecieve )
                     {
                         intMsgID = Convert.ToInt32(msg);
-                        strSql = "Update Pellenex_Message Set Msg_IsToDel=True Where Msg_To='" + UserName + "' And ID=" + intMsgID;
-                        db.ExecuteNonQuery(strSql);
+                        strSql = "Update Pellenex_Message Set Msg_IsToDel=True Where Msg_To=? And ID=" + intMsgID;
+                        db.ExecuteNonQuery(strSql, new OleDbParameter("@UserName", UserName));
                     }
                     break;
                 default:

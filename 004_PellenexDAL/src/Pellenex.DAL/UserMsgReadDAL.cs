@@ -13,14 +13,14 @@ namespace Pellenex.DAL
             switch ( Action )
             {
                 case "Recieve":
-                    str = "Select ID,Msg_Title,Msg_From,Msg_To,Msg_Content From Pellenex_Message Where ID=" + MsgID.ToString() + " And Msg_To='" + UserName + "'";
+                    str = "Select ID,Msg_Title,Msg_From,Msg_To,Msg_Content From Pellenex_Message Where ID=" + MsgID.ToString() + " And Msg_To=?";
                     break;
 				case "Send":
-                    str = "Select ID,Msg_Title,Msg_From,Msg_To,Msg_Content From Pellenex_Message Where ID=" + MsgID.ToString() + " And Msg_From='" + UserName + "'";
+                    str = "Select ID,Msg_Title,Msg_From,Msg_To,Msg_Content From Pellenex_Message Where ID=" + MsgID.ToString() + " And Msg_From=?";
                     break;
             }
 
-            using ( OleDbDataReader dataReader = db.ExecuteReader(str) )
+            using ( OleDbDataReader dataReader = db.ExecuteReader(str, new OleDbParameter("@UserName", UserName)) )
             {
                 if ( dataReader.Read() )
                 {

@@ -12,7 +12,7 @@ namespace Pellenex.DAL
 
             //插入数据库之前取出级别数据赋值
             string strLevel = ReadFirstLevel(db);
-            string [] strLevelArr = strLevel.Split(new char[]{'s'});
+            string [] strLevelArr = strLevel.Split(new char[]{','});
             user.GroupID = Convert.ToInt32(strLevelArr[0]);
             user.Level = strLevelArr[1];
             user.GroupType = Convert.ToInt32(strLevelArr[2]);
@@ -20,26 +20,28 @@ namespace Pellenex.DAL
             #region 注册
             string strSql = "Insert Into Pellenex_User (User_Name,User_Pass,User_Question,User_Answer,User_Mail,User_Sex,User_QQ,User_Web,User_Pic,User_Ts,User_LogIP,User_Level,User_LogTime,User_RegTime";
             strSql += ",User_PicWidth,User_PicHeight,User_Coin,User_Reply,User_Topic,User_Point,User_TopicDel,User_ReplyDel,User_Favorite,User_Friend,User_UploadTime,User_GoodTopic,User_UploadNum,User_IsLock,User_GroupID,User_GroupType,User_IsConfirm)";
-            strSql += " Values ('"+user.Name+"','"+user.Pass+"','"+user.Question+"','"+user.Answer+"','"+user.Mail+"','"+user.Sex+"','"+user.QQ+"','"+user.Web+"'";
-            strSql += ",'"+user.Pic+"','"+user.Ts+"','"+user.LogIP+"','"+user.Level+"','"+ DateTime.Now.ToString() +"','"+ DateTime.Now.ToString() +"'";
+            strSql += " Values (?,?,?,?,?,?,?,?";
+            strSql += ",?,?,?,?,'"+ DateTime.Now.ToString() +"','"+ DateTime.Now.ToString() +"'";
             strSql += ","+user.PicWidth+","+user.PicHeight+","+user.Coin+",0,0,"+user.Point+",0,0,'','','"+ DateTime.Now.ToString() +"',0,0,0,"+user.GroupID+","+user.GroupType+","+user.IsConfirm+")";
-            db.ExecuteNonQuery(strSql);
+            db.ExecuteNonQuery(strSql, new OleDbParameter("@Name", user.Name), new OleDbParameter("@Pass", user.Pass), new OleDbParameter("@Question", user.Question), new OleDbParameter("@Answer", user.Answer),
+                new OleDbParameter("@Mail", user.Mail), new OleDbParameter("@Sex", user.Sex), new OleDbParameter("@QQ", user.QQ), new OleDbParameter("@Web", user.Web),
+                new OleDbParameter("@Pic", user.Pic), new OleDbParameter("@Ts", user.Ts), new OleDbParameter("@LogIP", user.LogIP), new OleDbParameter("@Level", user.Level));
             #endregion
 
             #region 统计
             if ( user.Sex == "男" )
             {
-                strSql = "Update Pellenex_Config Set New_User='" + user.Name + "',User_Boy=User_Boy+1,Total_User=Total_User+1";
+                strSql = "Update Pellenex_Config Set New_User=?,User_Boy=User_Boy+1,Total_User=Total_User+1";
             }
             else
             {
-                strSql = "Update Pellenex_Config Set New_User='" + user.Name + "',User_Girl=User_Girl+1,Total_User=Total_User+1";
+                strSql = "Update Pellenex_Config Set New_User=?,User_Girl=User_Girl+1,Total_User=Total_User+1";
             }
-            db.ExecuteNonQuery(strSql);
+            db.ExecuteNonQuery(strSql, new OleDbParameter("@Name", user.Name));
             #endregion
 
             #region 返回UserID
-            intID = Convert.ToInt32(db.ExecuteScalar("Select ID From Pellenex_User Where User_Name='"+user.Name+"'"));
+            intID = Convert.ToInt32(db.ExecuteScalar("Select ID From Pellenex_User Where User_Name=?", new OleDbParameter("@Name", user.Name)));
             #endregion
 
             return intID;
@@ -49,7 +51,7 @@ namespace Pellenex.DAL
         public static bool CheckUser(string UserName, DataBase db)
         {
             bool blIs = false;
-            object objIs = db.ExecuteScalar("Select ID From Pellenex_User Where Lcase(User_Name)='"+UserName.ToLower()+"'");
+            object objIs = db.ExecuteScalar("Select ID From Pellenex_User Where Lcase(User_Name)=?", new OleDbParameter("@UserName", UserName.ToLower()));
             if ( objIs != null ) blIs = true;
             return blIs;
         }
@@ -70,7 +72,7 @@ namespace Pellenex.DAL
                     intType = dataReader[2].ToString();
                 }
             }
-            return intID + "s" + strName + "s" + intType;
+            return intID + "," + strName + "," + intType;
         }
     }
 }

@@ -19,7 +19,7 @@ namespace Pellenex.DAL
             pager.SizePerPage = SizePerPage;
             pager.StylePath = StylePath;
             pager.QueryString = "Name=" + UserName;
-            pager.Condition = "Where Topic_AddUser='" + UserName + "' And Topic_IsDel=0";
+            pager.Condition = "Where Topic_AddUser='" + UserName.Replace("'", "''") + "' And Topic_IsDel=0";
             #endregion
 
             ArrayList arrayList = new ArrayList();

@@ -52,7 +52,7 @@ namespace Pellenex.DAL
 						{
 							OnlineReg++;
 							OnlineUserCache=OnlineUserCache+dr[0].ToString()+"|"; 
-							sb.Append("<td width=20%><img src='"+ dr[2].ToString() +"'>&nbsp;<a href='User_Info.aspx?Name=" + dr[1].ToString() + "' target=_blank title='论坛位置：" + dr[3].ToString() + "\n活动时间：" + dr[4].ToString() + "'>" + dr[1].ToString() + "</a></td>");
+							sb.Append("<td width=20%><img src='"+ dr[2].ToString() +"'>&nbsp;<a href='User_Info.aspx?Name=" + dr[1].ToString().Replace("'", "&#39;") + "' target=_blank title='论坛位置：" + dr[3].ToString() + "\n活动时间：" + dr[4].ToString() + "'>" + dr[1].ToString() + "</a></td>");
 						}
 						if (OnlineUser % 5 == 0)
 						{

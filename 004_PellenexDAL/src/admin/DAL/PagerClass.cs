@@ -152,7 +152,7 @@ namespace Pellenex.DAL
 		public string GetPage(DataBase db)
 		{
 			int Count=0;
-			if(_condition!=string.Empty)
+			if(_condition!=string.Empty && _condition!="None")
 			{
 				Count=PublicDAL.GetNum("Select Count("+ _orderfield +") From "+ _tablename +" "+ _condition +"",db);
 			}

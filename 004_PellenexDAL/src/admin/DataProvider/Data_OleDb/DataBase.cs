@@ -12,14 +12,14 @@ namespace Pellenex.DAL
 		{
 			try
 			{
-				string ConnStr=string.Concat("Provider = Microsoft.Jet.OLEDB.4.0.1;Data Source = ",System.Web.HttpContext.Current.Server.MapPath(ConfigurationSettings.AppSettings["DataBase"]));
+				string ConnStr=string.Concat("Provider = Microsoft.Jet.OLEDB.4.0;Data Source = ",System.Web.HttpContext.Current.Server.MapPath(ConfigurationSettings.AppSettings["DataBase"]));
 				Conn = new OleDbConnection(ConnStr);
 				Conn.Open();
 			
 			}
-			catch(Exception err)
+			catch(Exception)
 			{
-				System.Web.HttpContext.Current .Response.Write("数据库连接失败,请检查web.config文件或者admin/web.config文件里的数据库连接字符串是否正确"+err.ToString());
+				System.Web.HttpContext.Current .Response.Write("数据库连接失败,请检查web.config文件或者admin/web.config文件里的数据库连接字符串是否正确");
 				System.Web.HttpContext.Current .Response.End ();
 			}			
 		}

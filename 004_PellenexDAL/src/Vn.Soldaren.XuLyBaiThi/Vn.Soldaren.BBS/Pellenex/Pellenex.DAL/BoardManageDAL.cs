@@ -75,7 +75,7 @@ namespace Pellenex.DAL
             int TopicCount = 0;
             int ReplyCount = 0;
             string TopicUser = string.Empty;
-            using (OleDbDataReader read = db.ExecuteReader("Select Topic_Reply,Topic_AddUserID From Pellenex_Topic Where ID In (" + DelID + ")"))
+            using (OleDbDataReader read = db.ExecuteReader("Select Topic_Reply,Topic_AddUserID From Pellenex_Topic Where ID In (" + DelID + ") And Topic_IsDel=0"))
             {
                 while (read.Read())
                 {
@@ -91,7 +91,7 @@ namespace Pellenex.DAL
                     }
                 }
             }
-            foreach (string UserID in TopicUser.Split(','))
+            foreach (string UserID in TopicUser.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 db.ExecuteNonQuery("Update Pellenex_User Set User_TopicDel=User_TopicDel+1 Where ID=" + UserID);
             }
