@@ -215,6 +215,19 @@ public class PostingTests(Forum forum, PostingBoards boards) : IClassFixture<Pos
     }
 
     [Fact]
+    public void PostedHtmlKeepsItsMarkupButNoScriptAndImageTagsKeepQuotesInTheirAttributes()
+    {
+        string title = Fresh("t");
+        string page = forum.Member(out _).PostTopic(title, 2, 1, ("Topic_Content", "<b>粗体</b> <a href=\"http://example.org/\">链接</a> " +
+            "<font color=red onclick=\"this.color=blue\">点我变蓝</font> <a href=\"javascript:history.back()\">返回</a> [img]images/boy.gif?alt=\"男孩\"[/img]"));
+        Assert.Contains("<b>粗体</b> <a href=\"http://example.org/\">链接</a>", page);
+        Assert.DoesNotContain("<font color=red onclick=", page);
+        Assert.DoesNotContain("<a href=\"javascript:history", page);
+        Assert.Contains("点我变蓝", page);
+        Assert.Contains("<img src=\"images/boy.gif?alt=&quot;男孩&quot;\"", page);
+    }
+
+    [Fact]
     public void HiddenTopicIsMaskedAndLockedTopicRefusesRepliesSaveToThoseWithTheRight()
     {
         var author = forum.Member(out _);

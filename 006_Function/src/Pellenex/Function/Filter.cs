@@ -49,6 +49,9 @@ namespace Pellenex.Function
 				{
 					regex(ref outputStr,str,"<span>" + str.Substring(0,1) + "</span>" + str.Substring(1));  
 				}
+				//事件属性(onclick=...)与脚本协议(javascript:、vbscript:)同样拆开
+				regex(ref outputStr,@"([\s/""])(o)(n\w+[\s]*=)","$1<span>$2</span>$3");
+				regex(ref outputStr,@"(s)(cript[\s]*[:&])","<span>$1</span>$2");
 				outputStr = KillJapan(outputStr);
 			}
 			return outputStr;
