@@ -114,7 +114,7 @@ public class AdminLookTests(Forum forum)
         Assert.Equal(TemplateFields(admin.Get("admin/Admin_ModelAdd.aspx?ID=" + model)).Skip(1), TemplateFields(admin.Get("admin/Admin_ModelAdd.aspx?ID=" + imported)).Skip(1));
 
         string count = forum.Scalar("Select Count(*) From Pellenex_Model");
-        Assert.Contains($"none_{id}", Alert(admin.PostBack("admin/Admin_ModelTransfer.aspx", page, ("Path_In", $"../none_{id}"), ("Submit1", "导入"))));
+        Assert.Contains($"none's_{id}", Alert(admin.PostBack("admin/Admin_ModelTransfer.aspx", page, ("Path_In", $"../none's_{id}"), ("Submit1", "导入"))));
         Assert.Equal(count, forum.Scalar("Select Count(*) From Pellenex_Model"));
     }
 

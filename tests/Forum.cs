@@ -293,8 +293,8 @@ public static class Helpers
     /// <summary>A name no other test uses: the prefix and eight hex digits.</summary>
     public static string Fresh(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8];
 
-    /// <summary>The message of a Script.Alert answer: <c>&lt;script&gt;alert('message');...</c></summary>
-    public static string Alert(string page) => Regex.Match(page, @"alert\('([^']*)'\)").Groups[1].Value;
+    /// <summary>The message of a Script.Alert answer: <c>&lt;script&gt;alert('message');...</c>, its escapes (\u0027...) read back.</summary>
+    public static string Alert(string page) => Regex.Unescape(Regex.Match(page, @"alert\('([^']*)'\)").Groups[1].Value);
 
     /// <summary>The attributes of a tag, quoted or not, by lower-case name (one without a value maps to "").</summary>
     public static Dictionary<string, string> Attrs(string tag) =>

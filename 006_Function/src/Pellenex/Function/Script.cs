@@ -10,7 +10,7 @@ namespace Pellenex.Function
 		/// <param name="Msg">提示语句</param>
 		public static void Alert(string Msg)
 		{
-			HttpContext.Current.Response.Write("<script>alert('" + Msg + "');history.back(-1)</script>");
+			HttpContext.Current.Response.Write("<script>alert('" + HttpUtility.JavaScriptStringEncode(Msg) + "');history.back(-1)</script>");
 			HttpContext.Current.Response.End();
 		}
 
@@ -21,7 +21,7 @@ namespace Pellenex.Function
 		/// <param name="URL">打开的连接</param>
 		public static void Alert(string Msg,string URL)
 		{
-			HttpContext.Current.Response.Write("<script>alert('" + Msg + "');window.location.href='" + URL + "'</script>");
+			HttpContext.Current.Response.Write("<script>alert('" + HttpUtility.JavaScriptStringEncode(Msg) + "');window.location.href='" + HttpUtility.JavaScriptStringEncode(URL) + "'</script>");
 			HttpContext.Current.Response.End();
 		}
 
