@@ -17,7 +17,7 @@ namespace Pellenex.Function
 			if(ResIDs.Trim() != string.Empty)
 			{
 				if(ResIDs.Substring(0,1) == "|") ResIDs = ResIDs.Substring(1);
-				if(ResIDs.Substring(ResIDs.Length - 1,1) == "|") ResIDs = ResIDs.Substring(0,ResIDs.Length - 1);
+				if(ResIDs.EndsWith("|")) ResIDs = ResIDs.Substring(0,ResIDs.Length - 1);
 				ResIDs = ResIDs.Replace("|",",");
 			}
 			return ResIDs;
