@@ -76,7 +76,7 @@ namespace Pellenex.Enum
         public const string DelHideTopic = "解除屏蔽";
         public const string LockTopic = "锁定主题";
         public const string DelLockTopic = "解锁主题";
-        public const string EditTopic = "编辑回复";
+        public const string EditTopic = "编辑主题";
         public const string EditReply = "编辑回复";
         public const string DeleteTopic = "删除主题";
         public const string DeleteReply = "删除回复";
@@ -87,7 +87,7 @@ namespace Pellenex.Enum
         public const string DeleteReason = "删除原因";
         public const string GoodReason = "加精原因";
         public const string AddCoin = "加金币";
-        public const string AddPoint = "加金币";
+        public const string AddPoint = "加积分";
         public const string DeleteContent = "被删除的内容为";
         #endregion
        
