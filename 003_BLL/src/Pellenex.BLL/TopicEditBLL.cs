@@ -807,7 +807,7 @@ namespace Pellenex.BLL
                                     if (Type2 == "Edit")
                                     {
                                         //检查用户是否有权限此编辑贴子
-                                        if ((DateTime.Now.Year * 365 + DateTime.Now.Month * 30 + DateTime.Now.Day - ((topic.AddTime.Year * 365) + (topic.AddTime.Month * 30) + topic.AddTime.Day)) <= board.TopicEditDay)
+                                        if ((DateTime.Now.Date - topic.AddTime.Date).Days <= board.TopicEditDay)
                                         {
                                             Result = true;
                                         }
@@ -816,7 +816,7 @@ namespace Pellenex.BLL
                                     if (Type2 == "Del")
                                     {
                                         //检查用户是否有权限此删除贴子
-                                        if ((DateTime.Now.Year * 365 + DateTime.Now.Month * 30 + DateTime.Now.Day - ((topic.AddTime.Year * 365) + (topic.AddTime.Month * 30) + topic.AddTime.Day)) <= board.TopicDelDay)
+                                        if ((DateTime.Now.Date - topic.AddTime.Date).Days <= board.TopicDelDay)
                                         {
                                             Result = true;
                                         }

@@ -144,7 +144,7 @@ namespace Pellenex.BLL
 
                             if (!tempBoardInfo.IsLock)
                             {
-                                if (tempBoardInfo.ActiveTime.Day == DateTime.Now.Day)
+                                if (tempBoardInfo.ActiveTime.Date == DateTime.Now.Date)
                                 {
                                     Piture = Forum.StylePath + "/board_new.gif";
                                 }

@@ -310,14 +310,14 @@ namespace Pellenex.BLL
 								{
 									if (Type2=="Edit")
 									{
-										if(((DateTime.Now.Year*365+DateTime.Now.Month*30+DateTime.Now.Day)-(reply.AddTime.Year*365+reply.AddTime.Month*30+reply.AddTime.Day))<=Convert.ToInt32(BoardPower.ReplyEditDay))
+										if((DateTime.Now.Date-reply.AddTime.Date).Days<=Convert.ToInt32(BoardPower.ReplyEditDay))
 										{
 											result=true;
 										}	
 									}
 									if (Type2=="Del")
 									{
-										if(((DateTime.Now.Year*365+DateTime.Now.Month*30+DateTime.Now.Day)-(reply.AddTime.Year*365+reply.AddTime.Month*30+reply.AddTime.Day))<=Convert.ToInt32(BoardPower.ReplyDelDay))
+										if((DateTime.Now.Date-reply.AddTime.Date).Days<=Convert.ToInt32(BoardPower.ReplyDelDay))
 										{
 											result=true;
 										}

@@ -57,7 +57,7 @@ namespace Pellenex.BLL
 			}
 			//检查新注册用户是否能回复
 			DateTime reg=Convert.ToDateTime(Session.RegTime);
-			if((DateTime.Now.Year*365+DateTime.Now.Month*30+DateTime.Now.Day)*24*60+DateTime.Now.Hour*60+DateTime.Now.Minute-((reg.Year*365+reg.Month*30+reg.Day)*24*60+reg.Hour*60+reg.Minute)<Forum.ReplyTime)
+			if((DateTime.Now-reg).TotalMinutes<Forum.ReplyTime)
 			{
 				Err.Deal(Forum.ReplyTime+"分钟内新注册用户不允许回复");
 			}
