@@ -302,6 +302,8 @@ namespace Pellenex.BLL
 
             BoardInfo OriBoardInfo = Public.ReadBoardInfo(BoardID.ToString());
             BoardInfo AimBoardInfo = Public.ReadBoardInfo(MoveID.ToString());
+            if (AimBoardInfo == null)
+                Err.Deal("参数错误");
             using (DataBase DataBase = new DataBase())
             {
                 Public.InsertLog(mLogInfo, DataBase);
