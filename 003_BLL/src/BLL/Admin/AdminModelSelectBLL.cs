@@ -25,11 +25,13 @@ namespace Pellenex.BLL
 
         public void UpdateModelAndSkin(string ModelID, string SkinID)
         {
-            DataBase db = new DataBase();
-            AdminModelSelectDAL select = new AdminModelSelectDAL();
-            string StylePath = select.ReadStylePath(SkinID, db);
-            select.UpdateModelAndSkin(ModelID, SkinID, StylePath, db);
-            db.Dispose();
+            string StylePath;
+            using (DataBase db = new DataBase())
+            {
+                AdminModelSelectDAL select = new AdminModelSelectDAL();
+                StylePath = select.ReadStylePath(SkinID, db);
+                select.UpdateModelAndSkin(ModelID, SkinID, StylePath, db);
+            }
             Forum.ModelID = ModelID;
             Forum.SkinID = SkinID;
             Forum.StylePath = StylePath;

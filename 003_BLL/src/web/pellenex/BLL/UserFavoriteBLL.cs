@@ -152,6 +152,7 @@ namespace Pellenex.BLL
 				DataBase db=new DataBase();
 				if(!UserFavoriteDAL.CheckTopic(ID,db))
 				{
+					db.Dispose();
 					Script.Alert("数据不存在");
 				}
 				//读取用户收藏
@@ -164,6 +165,7 @@ namespace Pellenex.BLL
 					{
 						if(itemUF==ID.ToString())
 						{
+							db.Dispose();
 							Script.Alert("你已经收藏了此贴子");
 						}
 					}
