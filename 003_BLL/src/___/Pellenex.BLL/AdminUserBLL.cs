@@ -145,7 +145,10 @@ namespace Pellenex.BLL
 					IUser user=(IUser)lib.CreateInstance("PellenexUserClass.OutUserClass");
 					user.outDel(arrUserName);
 				}
-				catch{}
+				catch
+				{
+					Script.Alert("删除成功，但整合接口调用失败",HttpContext.Current.Request.RawUrl);
+				}
 			}
 			Script.Alert("删除成功",HttpContext.Current.Request.RawUrl);
 		}

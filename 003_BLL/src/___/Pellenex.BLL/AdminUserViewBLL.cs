@@ -46,7 +46,10 @@ namespace Pellenex.BLL
 					IUser user2=(IUser)lib.CreateInstance("PellenexUserClass.OutUserClass");
 					user2.outModify(user);
 				}
-				catch{}
+				catch
+				{
+					Script.Alert("操作成功，但整合接口调用失败");
+				}
 			}
 			Script.Alert("操作成功");
 		}

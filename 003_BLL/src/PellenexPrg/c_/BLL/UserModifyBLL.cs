@@ -83,7 +83,10 @@ namespace Pellenex.BLL
                     Pellenex.Interface.IUser newUser = (Pellenex.Interface.IUser)myAssembly.CreateInstance("PellenexUserClass.OutUserClass");
                     newUser.outModify(user);
                 }
-                catch { }
+                catch
+                {
+                    Script.Alert("资料已修改，但整合接口调用失败", "User_Modify.aspx");
+                }
             }
             Script.Alert("修改成功", "User_Modify.aspx");
         }

@@ -94,7 +94,10 @@ namespace Pellenex.BLL
                             Pellenex.Interface.IUser newUser = (Pellenex.Interface.IUser)myAssembly.CreateInstance("PellenexUserClass.OutUserClass");
                             newUser.outAdd(user);
                         }
-                        catch { }
+                        catch
+                        {
+                            Script.Alert("注册成功，但整合接口调用失败", "Index.aspx");
+                        }
                     }
                     Script.Alert("注册成功", "Index.aspx");
                 }
