@@ -18,6 +18,11 @@ namespace Pellenex.BLL
     public sealed class Forum
     {        
         /// <summary>
+        /// 读出再改写缓存值(计数、在线名单)时加的锁
+        /// </summary>
+        internal static readonly object CacheLock = new object();
+
+        /// <summary>
         /// 取得最新注册会员
         /// </summary>
         /// <returns></returns>

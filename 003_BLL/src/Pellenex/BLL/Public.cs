@@ -222,9 +222,12 @@ namespace Pellenex.BLL
                 UserOrder = Session.UserOrder;
                 UserID = Session.ID;
                 UserName = Session.Name;
-                if (Forum.OnlineUserCache.IndexOf("|" + Session.ID + "|") < 0)
+                lock (Forum.CacheLock)
                 {
-                    Forum.OnlineUserCache += Session.ID + "|";
+                    if (Forum.OnlineUserCache.IndexOf("|" + Session.ID + "|") < 0)
+                    {
+                        Forum.OnlineUserCache += Session.ID + "|";
+                    }
                 }
             }
             PublicDAL.OnlineUpdate(BoardID, TopicID, UserName, UserID, PicUrl, ip, Possition, URL, UserOrder, UserCode,db);
@@ -580,6 +583,7 @@ namespace Pellenex.BLL
             }
             Hashtable bc = (Hashtable)HttpRuntime.Cache["Board_List"];
             BoardInfo Bd = (BoardInfo)bc[BoardID];
+            lock (bc)
             if (Bd.Depth > 0)
             {
                 string[] reboard = StrDeal.MakeID(Bd.FatherPath + BoardID + "|").Split(',');

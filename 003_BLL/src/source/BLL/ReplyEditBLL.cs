@@ -138,7 +138,6 @@ namespace Pellenex.BLL
 			{
 				log.PointNum=Convert.ToInt32(Forum.ReplyDelPoint);
 			}			
-			Forum.TotalReply --;//回复总数减一	
 			log.Type="删除回复";
 			log.Title="删除回复";
 			log.Content=reply.Content;
@@ -178,6 +177,10 @@ namespace Pellenex.BLL
 					dataBase.Dispose();
 				}
 			}			
+			lock(Forum.CacheLock)
+			{
+				Forum.TotalReply --;//回复总数减一
+			}
 			Script.Alert("删除成功","Topic.aspx?BoardID="+reply.BoardID.ToString()+"&TopicID="+reply.TopicID.ToString()+"&Page="+CurrentPage.ToString());
         }
 

@@ -60,15 +60,18 @@ namespace Pellenex.BLL
             }
             else
             {
-                if (user.Sex == "男")
+                lock (Forum.CacheLock)
                 {
-                    Forum.UserBoy = (Convert.ToInt32(Forum.UserBoy) + 1).ToString();
+                    if (user.Sex == "男")
+                    {
+                        Forum.UserBoy = (Convert.ToInt32(Forum.UserBoy) + 1).ToString();
+                    }
+                    else
+                    {
+                        Forum.UserGirl = (Convert.ToInt32(Forum.UserGirl) + 1).ToString();
+                    }
+                    Forum.TotalUser = (Convert.ToInt32(Forum.TotalUser) + 1).ToString();
                 }
-                else
-                {
-                    Forum.UserGirl = (Convert.ToInt32(Forum.UserGirl) + 1).ToString();
-                }
-                Forum.TotalUser = (Convert.ToInt32(Forum.TotalUser) + 1).ToString();
                 Forum.NewUser = Filter.ReCode(user.Name);
                 if (user.IsConfirm == 0)
                 {

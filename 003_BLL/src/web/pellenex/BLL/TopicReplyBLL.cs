@@ -82,11 +82,14 @@ namespace Pellenex.BLL
 			reply.UserID=Convert.ToInt32(Session.ID);
 			reply.IP=HttpContext.Current.Request.ServerVariables["REMOTE_ADDR"];
 			TableInfo table=Forum.Table;
-			if(topic.Table==table.Order)
+			lock(Forum.CacheLock)
 			{
-				//回复数增加
-				table.Count++;
-				Forum.Table=table;
+				if(topic.Table==table.Order)
+				{
+					//回复数增加
+					table.Count++;
+					Forum.Table=table;
+				}
 			}
 
 			using(DataBase db=new DataBase())
@@ -105,8 +108,11 @@ namespace Pellenex.BLL
 				}
 			}
 			//增加全局回复数
-			Forum.TotalReply++;
-			Forum.TodayReply++;
+			lock(Forum.CacheLock)
+			{
+				Forum.TotalReply++;
+				Forum.TodayReply++;
+			}
 			//增加发贴人的论坛币，点券。
 			Session.Coin=(Convert.ToInt32(Session.Coin)+Convert.ToInt32(Forum.ReplyCoin)).ToString();
 			Session.Point=(Convert.ToInt32(Session.Point)+Convert.ToInt32(Forum.ReplyPoint)).ToString();
