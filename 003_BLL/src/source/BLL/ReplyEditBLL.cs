@@ -138,7 +138,6 @@ namespace Pellenex.BLL
 			{
 				log.PointNum=Convert.ToInt32(Forum.ReplyDelPoint);
 			}			
-			Forum.TotalReply --;//回复总数减一	
 			log.Type="删除回复";
 			log.Title="删除回复";
 			log.Content=reply.Content;
@@ -178,6 +177,10 @@ namespace Pellenex.BLL
 					dataBase.Dispose();
 				}
 			}			
+			lock(Forum.CacheLock)
+			{
+				Forum.TotalReply --;//回复总数减一
+			}
 			Script.Alert("删除成功","Topic.aspx?BoardID="+reply.BoardID.ToString()+"&TopicID="+reply.TopicID.ToString()+"&Page="+CurrentPage.ToString());
         }
 
@@ -310,14 +313,14 @@ namespace Pellenex.BLL
 								{
 									if (Type2=="Edit")
 									{
-										if(((DateTime.Now.Year*365+DateTime.Now.Month*30+DateTime.Now.Day)-(reply.AddTime.Year*365+reply.AddTime.Month*30+reply.AddTime.Day))<=Convert.ToInt32(BoardPower.ReplyEditDay))
+										if((DateTime.Now.Date-reply.AddTime.Date).Days<=Convert.ToInt32(BoardPower.ReplyEditDay))
 										{
 											result=true;
 										}	
 									}
 									if (Type2=="Del")
 									{
-										if(((DateTime.Now.Year*365+DateTime.Now.Month*30+DateTime.Now.Day)-(reply.AddTime.Year*365+reply.AddTime.Month*30+reply.AddTime.Day))<=Convert.ToInt32(BoardPower.ReplyDelDay))
+										if((DateTime.Now.Date-reply.AddTime.Date).Days<=Convert.ToInt32(BoardPower.ReplyDelDay))
 										{
 											result=true;
 										}

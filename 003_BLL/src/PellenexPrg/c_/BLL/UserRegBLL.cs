@@ -60,15 +60,18 @@ namespace Pellenex.BLL
             }
             else
             {
-                if (user.Sex == "男")
+                lock (Forum.CacheLock)
                 {
-                    Forum.UserBoy = (Convert.ToInt32(Forum.UserBoy) + 1).ToString();
+                    if (user.Sex == "男")
+                    {
+                        Forum.UserBoy = (Convert.ToInt32(Forum.UserBoy) + 1).ToString();
+                    }
+                    else
+                    {
+                        Forum.UserGirl = (Convert.ToInt32(Forum.UserGirl) + 1).ToString();
+                    }
+                    Forum.TotalUser = (Convert.ToInt32(Forum.TotalUser) + 1).ToString();
                 }
-                else
-                {
-                    Forum.UserGirl = (Convert.ToInt32(Forum.UserGirl) + 1).ToString();
-                }
-                Forum.TotalUser = (Convert.ToInt32(Forum.TotalUser) + 1).ToString();
                 Forum.NewUser = Filter.ReCode(user.Name);
                 if (user.IsConfirm == 0)
                 {
@@ -94,7 +97,10 @@ namespace Pellenex.BLL
                             Pellenex.Interface.IUser newUser = (Pellenex.Interface.IUser)myAssembly.CreateInstance("PellenexUserClass.OutUserClass");
                             newUser.outAdd(user);
                         }
-                        catch { }
+                        catch
+                        {
+                            Script.Alert("注册成功，但整合接口调用失败", "Index.aspx");
+                        }
                     }
                     Script.Alert("注册成功", "Index.aspx");
                 }

@@ -57,7 +57,7 @@ namespace Pellenex.BLL
 			}
 			//检查新注册用户是否能回复
 			DateTime reg=Convert.ToDateTime(Session.RegTime);
-			if((DateTime.Now.Year*365+DateTime.Now.Month*30+DateTime.Now.Day)*24*60+DateTime.Now.Hour*60+DateTime.Now.Minute-((reg.Year*365+reg.Month*30+reg.Day)*24*60+reg.Hour*60+reg.Minute)<Forum.ReplyTime)
+			if((DateTime.Now-reg).TotalMinutes<Forum.ReplyTime)
 			{
 				Err.Deal(Forum.ReplyTime+"分钟内新注册用户不允许回复");
 			}
@@ -82,11 +82,14 @@ namespace Pellenex.BLL
 			reply.UserID=Convert.ToInt32(Session.ID);
 			reply.IP=HttpContext.Current.Request.ServerVariables["REMOTE_ADDR"];
 			TableInfo table=Forum.Table;
-			if(topic.Table==table.Order)
+			lock(Forum.CacheLock)
 			{
-				//回复数增加
-				table.Count++;
-				Forum.Table=table;
+				if(topic.Table==table.Order)
+				{
+					//回复数增加
+					table.Count++;
+					Forum.Table=table;
+				}
 			}
 
 			using(DataBase db=new DataBase())
@@ -105,8 +108,11 @@ namespace Pellenex.BLL
 				}
 			}
 			//增加全局回复数
-			Forum.TotalReply++;
-			Forum.TodayReply++;
+			lock(Forum.CacheLock)
+			{
+				Forum.TotalReply++;
+				Forum.TodayReply++;
+			}
 			//增加发贴人的论坛币，点券。
 			Session.Coin=(Convert.ToInt32(Session.Coin)+Convert.ToInt32(Forum.ReplyCoin)).ToString();
 			Session.Point=(Convert.ToInt32(Session.Point)+Convert.ToInt32(Forum.ReplyPoint)).ToString();
