@@ -177,6 +177,14 @@ public class AdminSettingsTests(Forum forum)
         string page = admin.Submit("admin/Admin_BoardAdd.aspx", ("BigBoard_List", "1"), ("Board_Title", title), ("Board_Master", nobody), ("D2", "5"), ("Submit1", "提交"));
         Assert.Equal(nobody + "数据不存在", Alert(page));
         Assert.Equal("0", forum.Scalar($"Select Count(*) From Pellenex_Board Where Board_Title='{title}'"));
+
+        forum.Member(out string master);
+        string id = AddBoard(admin, "1", title, ("Board_Master", master));
+        string edit = $"admin/Admin_BoardAdd.aspx?ID={id}";
+        Assert.Equal(nobody + "数据不存在", Alert(admin.Submit(edit, admin.Get(edit), ("Board_Master", nobody), ("Submit1", "提交"))));
+        Assert.Equal("版主", forum.User(master, "User_Level"));
+        Assert.Equal($"|{master}|", forum.Scalar($"Select Board_Master From Pellenex_Board Where ID={id}"));
+        admin.Get($"admin/Admin_Board.aspx?Action=Del&ID={id}");
     }
 
     [Fact]

@@ -64,14 +64,6 @@ namespace Pellenex.BLL
             }
             else
             {
-                if (TempMaster.Trim() != string.Empty)
-                {
-                    string[] p = TempMaster.Trim().Split('|');
-                    for (int i = 0; i < p.Length; i++)
-                    {
-                        add.UpdateUserToUnknow(p[i].Trim(),db);
-                    }
-                }
                 if (board.Master != string.Empty)
                 {
                     string[] p = board.Master.Trim().Split('|');
@@ -83,6 +75,18 @@ namespace Pellenex.BLL
                             Script.Alert(p[i].Trim() + "数据不存在");
                         }
                     }
+                }
+                if (TempMaster.Trim() != string.Empty)
+                {
+                    string[] p = TempMaster.Trim().Split('|');
+                    for (int i = 0; i < p.Length; i++)
+                    {
+                        add.UpdateUserToUnknow(p[i].Trim(),db);
+                    }
+                }
+                if (board.Master != string.Empty)
+                {
+                    string[] p = board.Master.Trim().Split('|');
                     for (int i = 0; i < p.Length; i++)
                     {
                         add.UpdateUserToMaster(p[i].Trim(),db);
