@@ -188,6 +188,24 @@ public class AdminSettingsTests(Forum forum)
     }
 
     [Fact]
+    public void BannedAddressesAreRefusedAndOtherAddressesLetIn()
+    {
+        var admin = forum.Admin();
+        string Ban(string list) => Alert(admin.Submit("admin/Admin_Config.aspx", ("Forbidden_IP", list), ("Submit1", "保存设置")));
+        try
+        {
+            Assert.Equal("操作成功", Ban("127.0.0.10\r\n10.127.0.1"));
+            Assert.DoesNotContain("被锁定，禁止访问论坛", forum.Browser().Get("Index.aspx"));
+            Ban("127.0.0.1\r\n10.0.0.1");
+            Assert.Contains("被锁定，禁止访问论坛", forum.Browser().Get("Index.aspx"));
+        }
+        finally
+        {
+            Ban("");
+        }
+    }
+
+    [Fact]
     public void GroupsOfABoardAreAddedRemovedAndGivenTheirOwnRights()
     {
         var admin = forum.Admin();

@@ -56,7 +56,7 @@ namespace Pellenex.BLL
             //检查用户IP是否被禁止
             string str_IP = HttpContext.Current.Request.ServerVariables["REMOTE_ADDR"].ToString();
             string ForbiddenIP = Forum.ForbiddenIP;
-            if (ForbiddenIP.IndexOf(str_IP) > -1)
+            if (Array.IndexOf(ForbiddenIP.Replace("\r", "").Replace(" ", "").Split('|'), str_IP) > -1)
             {
                 Err.Deal("你的IP被锁定，禁止访问论坛,如果你是管理，请登录后进入后台管理");
             }
