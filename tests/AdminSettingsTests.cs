@@ -1,4 +1,5 @@
 using System.Net;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Pellenex.Tests;
@@ -209,10 +210,11 @@ public class AdminSettingsTests(Forum forum)
     public void GroupsOfABoardAreAddedRemovedAndGivenTheirOwnRights()
     {
         var admin = forum.Admin();
-        string title = Fresh("版面");
+        string title = Fresh("问&答");
         string id = AddBoard(admin, "1", title);
         string right = $"admin/Admin_BoardRight.aspx?ID={id}&Name={Uri.EscapeDataString(title)}";
         string list = admin.Get(right);
+        Assert.Contains(WebUtility.HtmlEncode(title), admin.Get(WebUtility.HtmlDecode(Regex.Match(list, "<a href='([^']*)'>修改</a>").Groups[1].Value).Insert(0, "admin/")));
         Assert.Contains("访客", list);
         Assert.Contains("新手上路", list);
         string guestRight = forum.Scalar($"Select ID From Pellenex_Permision Where Permision_BoardID={id} And Permision_GroupID=5");

@@ -15,13 +15,14 @@ namespace Pellenex.BLL
             bool f2 = false;
             bool f3 = false;
             System.Collections.ArrayList list = null;
+            boardname = System.Web.HttpUtility.UrlEncode(boardname);
             using (DataBase db = new DataBase())
             {
                  list = new AdminBoardRightDAL().ReadGroupList(BoardID, db);
             }
             foreach (PermisionInfo permision in list)
             {
-                string gname = permision.GroupName;
+                string gname = System.Web.HttpUtility.HtmlEncode(permision.GroupName);
                 if (permision.Type == 2)
                 {
                     gname = gname + "&nbsp;(<font color=red>采用了自定义权限</font>)";
@@ -30,19 +31,19 @@ namespace Pellenex.BLL
                 {
                     if (f1 == false) { str = str + "[ <font color=red><strong>系统用户组</strong></font> ]<br><br>"; }
                     f1 = true;
-                    str = str + "&nbsp;&nbsp;&nbsp+ " + gname + "&nbsp;&nbsp;<a href='Admin_BoardRightEdit.aspx?ID=" + permision.ID + "&BoardName=" + boardname + "&GroupName=" + permision.GroupName + "'>修改</a>&nbsp;&nbsp;<a href='Admin_BoardRight.aspx?DelID=" + permision.ID + "&ID=" + BoardID + "&Name=" + boardname + "'>删除</a><br><br>";
+                    str = str + "&nbsp;&nbsp;&nbsp+ " + gname + "&nbsp;&nbsp;<a href='Admin_BoardRightEdit.aspx?ID=" + permision.ID + "&BoardName=" + boardname + "&GroupName=" + System.Web.HttpUtility.UrlEncode(permision.GroupName) + "'>修改</a>&nbsp;&nbsp;<a href='Admin_BoardRight.aspx?DelID=" + permision.ID + "&ID=" + BoardID + "&Name=" + boardname + "'>删除</a><br><br>";
                 }
                 if (permision.GroupType == 2)
                 {
                     if (f2 == false) { str = str + "[ <font color=blue><strong>注册用户组</strong></font> ]<br><br>"; }
                     f2 = true;
-                    str = str + "&nbsp;&nbsp;&nbsp+ " + gname + "&nbsp;&nbsp;<a href='Admin_BoardRightEdit.aspx?ID=" + permision.ID + "&BoardName=" + boardname + "&GroupName=" + permision.GroupName + "'>修改</a>&nbsp;&nbsp;<a href='Admin_BoardRight.aspx?DelID=" + permision.ID + "&ID=" + BoardID + "&Name=" + boardname + "'>删除</a><br><br>";
+                    str = str + "&nbsp;&nbsp;&nbsp+ " + gname + "&nbsp;&nbsp;<a href='Admin_BoardRightEdit.aspx?ID=" + permision.ID + "&BoardName=" + boardname + "&GroupName=" + System.Web.HttpUtility.UrlEncode(permision.GroupName) + "'>修改</a>&nbsp;&nbsp;<a href='Admin_BoardRight.aspx?DelID=" + permision.ID + "&ID=" + BoardID + "&Name=" + boardname + "'>删除</a><br><br>";
                 }
                 if (permision.GroupType == 3)
                 {
                     if (f3 == false) { str = str + "[ <font color=black><strong>特殊用户组</strong></font> ]<br><br>"; }
                     f3 = true;
-                    str = str + "&nbsp;&nbsp;&nbsp+ " + gname + "&nbsp;&nbsp;<a href='Admin_BoardRightEdit.aspx?ID=" + permision.ID + "&BoardName=" + boardname + "&GroupName=" + permision.GroupName + "'>修改</a>&nbsp;&nbsp;<a href='Admin_BoardRight.aspx?DelID=" + permision.ID + "&ID=" + BoardID + "&Name=" + boardname + "'>删除</a><br><br>";
+                    str = str + "&nbsp;&nbsp;&nbsp+ " + gname + "&nbsp;&nbsp;<a href='Admin_BoardRightEdit.aspx?ID=" + permision.ID + "&BoardName=" + boardname + "&GroupName=" + System.Web.HttpUtility.UrlEncode(permision.GroupName) + "'>修改</a>&nbsp;&nbsp;<a href='Admin_BoardRight.aspx?DelID=" + permision.ID + "&ID=" + BoardID + "&Name=" + boardname + "'>删除</a><br><br>";
                 }
             }
             return str;
@@ -62,7 +63,7 @@ namespace Pellenex.BLL
             {
                 new AdminBoardRightDAL().Del(ID, db);
             }
-            Script.Alert("删除成功", "Admin_BoardRight.aspx?ID=" + BoardID + "&Name=" + BoardName);
+            Script.Alert("删除成功", "Admin_BoardRight.aspx?ID=" + BoardID + "&Name=" + System.Web.HttpUtility.UrlEncode(BoardName));
         }
 
         public void Add(int GroupID, int BoardID, string BoardName)
@@ -77,7 +78,7 @@ namespace Pellenex.BLL
                 Script.Alert("该用户组已经存在");
                 return;
             }
-            System.Web.HttpContext.Current.Response.Redirect("Admin_BoardRight.aspx?ID=" + BoardID + "&Name=" + BoardName);
+            System.Web.HttpContext.Current.Response.Redirect("Admin_BoardRight.aspx?ID=" + BoardID + "&Name=" + System.Web.HttpUtility.UrlEncode(BoardName));
         }
     }
 }
