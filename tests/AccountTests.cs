@@ -123,6 +123,34 @@ public class AccountTests(Forum forum)
     }
 
     [Fact]
+    public void LoginGoesBackToThePageOfThisSiteItCameFromButNotToAnotherSite()
+    {
+        string name = Fresh("m");
+        Register(forum.Browser(), name);
+        var b = forum.Browser();
+        var raw = new HttpClient(new HttpClientHandler { CookieContainer = b.Cookies, AllowAutoRedirect = false });
+        string from = forum.Url("Bbs_SearchResult.aspx?KeyWord=\"pellenex\"&SearchType=1&BoardID=0");
+        var show = new HttpRequestMessage(HttpMethod.Get, forum.Url("User_Login.aspx"));
+        show.Headers.TryAddWithoutValidation("Referer", from);
+        string form = raw.SendAsync(show).Result.Content.ReadAsStringAsync().Result;
+        Assert.Equal(from, Attr(Regex.Match(form, "<input[^>]*name=URL[^>]*>").Value, "value"));
+
+        string GoesTo(string url)
+        {
+            for (int i = 0; ; i++)
+            {
+                b.Get("User_Login.aspx");
+                var answer = raw.PostAsync(forum.Url("User_Login.aspx?Action=Login"), new FormUrlEncodedContent(new Dictionary<string, string>
+                    { ["UserName"] = name, ["UserPass"] = "pellenex", ["UserCode"] = b.Captcha(), ["UserCookies"] = "", ["URL"] = url })).Result;
+                if (answer.Headers.Location != null || i == 15) return new Uri(new Uri(forum.Url("")), answer.Headers.Location).AbsoluteUri;
+            }
+        }
+        Assert.Equal(new Uri(from).AbsoluteUri, GoesTo(from));
+        Assert.Equal(forum.Url("Board.aspx?BoardID=2"), GoesTo("Board.aspx?BoardID=2"));
+        Assert.Equal(forum.Url("Index.aspx"), GoesTo("http://example.org/Board.aspx?BoardID=2"));
+    }
+
+    [Fact]
     public void LogoutEndsTheSessionAndTheRememberedLogin()
     {
         string name = Fresh("m");

@@ -22,7 +22,7 @@ namespace Pellenex.BLL
             str.Replace("{$Pellenex_Top}", Public.ReplaceTop(Template.Top));
             str.Replace("{$Style_Path}", Forum.StylePath);
             str.Replace("{$Pellenex_Foot}", Template.Foot);
-            str.Replace("{$URL}", FromURL);
+            str.Replace("{$URL}", HttpUtility.HtmlAttributeEncode(FromURL));
             HttpContext.Current.Response.Write(str.ToString());
         }
         public static void Check(Model.UserInfo user, string UserCode, string UserCookies, string URL)
@@ -138,8 +138,10 @@ namespace Pellenex.BLL
                     HttpContext.Current.Response.Cookies["Pellenex"]["UserPass"] = user.Pass;
                     HttpContext.Current.Response.Cookies["Pellenex"]["UserCode"] = Session.UserCode;
                     HttpContext.Current.Response.Cookies["Pellenex"]["IPUserCode"] = Session.IPUserCode;
-                    //判断从外部链接登陆
-                    if (URL.ToLower().IndexOf("user_login.aspx") > -1 || URL.ToLower().IndexOf("user_reg.aspx") > -1 || URL.ToLower().IndexOf("topic_reply.aspx") > -1 || URL.ToLower().IndexOf("error.aspx") > -1)
+                    //判断从外部链接登陆，或者链接指向本论坛以外的地址
+                    Uri to;
+                    if (URL.ToLower().IndexOf("user_login.aspx") > -1 || URL.ToLower().IndexOf("user_reg.aspx") > -1 || URL.ToLower().IndexOf("topic_reply.aspx") > -1 || URL.ToLower().IndexOf("error.aspx") > -1
+                        || !Uri.TryCreate(HttpContext.Current.Request.Url, URL, out to) || to.Authority != HttpContext.Current.Request.Url.Authority)
                     {
                         URL = "Index.aspx";
                     }
