@@ -136,6 +136,11 @@ public class CommunityTests(Forum forum)
         var admin = Staff.Admin(forum);
         admin.Get("Board.aspx?BoardID=2");
         Assert.Matches("<td><a href=User_Info.aspx\\?Name=admin>admin</a></td><td>.*</td><td>[^<]*</td><td>127.0.0.1</td>", admin.Get("User_Online.aspx?BoardID=2"));
+
+        string spaced = Fresh("Mary Ann ");
+        forum.Member(spaced).Get("Board.aspx?BoardID=2");
+        string link = Regex.Match(admin.Get("User_Online.aspx?BoardID=2"), $"<a href=[^>]*>{spaced}</a>").Value;
+        Assert.Contains(spaced, admin.Get(Attr(link, "href")));
     }
 
     [Fact]

@@ -39,7 +39,7 @@ namespace Pellenex.BLL
                 }
                 else
                 {
-                    str.Replace("{$User_Name}", ("<a href=User_Info.aspx?Name=" + onlineUser.Name + ">" + Filter.ReCode(onlineUser.Name) + "</a>"));
+                    str.Replace("{$User_Name}", ("<a href=User_Info.aspx?Name=" + HttpUtility.UrlEncode(onlineUser.Name) + ">" + Filter.ReCode(onlineUser.Name) + "</a>"));
                 }
                 str.Replace("{$User_Possition}", onlineUser.Possition);
                 str.Replace("{$User_Link}", onlineUser.Link);
