@@ -250,6 +250,8 @@ public class CommunityTests(Forum forum)
         Assert.Equal(name, item["author"].InnerText);
         Assert.Equal("内容 " + title, item["description"].InnerText);
         Assert.EndsWith($"/Topic.aspx?BoardID=2&TopicID={id}", item["link"].InnerText);
+        rss.Load(new MemoryStream(forum.Browser().Bytes("Rss.aspx?lang=zh&from=news/today")));
+        Assert.Equal(forum.Url("Topic.aspx?BoardID=2&TopicID=" + id), rss.SelectSingleNode("/rss/channel/item/link").InnerText);
     }
 
     [Fact]

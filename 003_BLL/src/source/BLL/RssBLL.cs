@@ -20,8 +20,8 @@ namespace Pellenex.BLL
 		public static void Display()
 		{
 			string homepage;
-			homepage = HttpContext.Current.Request.Url.ToString();
-			homepage = homepage.Substring(0, homepage.LastIndexOf("/"));
+			homepage = HttpContext.Current.Request.Url.GetLeftPart(System.UriPartial.Path);
+			homepage = System.Security.SecurityElement.Escape(homepage.Substring(0, homepage.LastIndexOf("/")));
 			HttpContext.Current.Response.ContentType = "application/xml";
 			HttpContext.Current.Response.ContentEncoding = Encoding.GetEncoding("gb2312");
 			StringBuilder content=new StringBuilder();
