@@ -269,6 +269,10 @@ public class CommunityTests(Forum forum)
         Assert.Equal(2, lines.Length);
         Assert.Matches($"^document.write\\(\"<a href=Topic.aspx\\?BoardID=2&TopicID={plain} target=_blank>最新[0-9a-f]+</a>\\([^)]+\\)<br>\"\\);$", lines[0]);
         Assert.Equal("参数错误", site.Get("Bbs_Quote.aspx?BoardID=2&Num=1"));
+        string path = Fresh("目录 C:\\");
+        string newest = forum.Post(forum.Member(out _), path);
+        Assert.Equal($"document.write(\"<a href=http://example.com/my%20bbs/Topic.aspx?BoardID=2&TopicID={newest} target=_blank>{path.Replace("\\", "\\\\")}</a><br>\");\n",
+            site.Get("Bbs_Quote.aspx?BoardID=0&Num=1&Length=50&Type=0&IsUser=0&IsTime=0&Target=_blank&List=&BbsPath=" + Uri.EscapeDataString("http://example.com/my bbs")));
     }
 
     [Fact]

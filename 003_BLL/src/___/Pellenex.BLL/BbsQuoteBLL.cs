@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Web;
 using Pellenex.DAL;
 using Pellenex.Model;
 using Pellenex.Function;
@@ -40,15 +41,15 @@ namespace Pellenex.BLL
                 {
                     BbsPath += "/";
                 }
-                outstr += "document.write(\"" + List.Replace("\"", "") + "<a href=" + BbsPath + "Topic.aspx?BoardID=" + topic.BoardID + "&TopicID=" + topic.ID + " target=" + Target + ">";
+                outstr += "document.write(\"" + HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlAttributeEncode(List.Replace("\"", ""))) + "<a href=" + Uri.EscapeUriString(BbsPath) + "Topic.aspx?BoardID=" + topic.BoardID + "&TopicID=" + topic.ID + " target=" + HttpUtility.UrlEncode(Target) + ">";
                 if (topic.Title.Length > Length)
                 {
                     topic.Title = topic.Title.Substring(0, Length);
                 }
-                outstr += topic.Title + "</a>";
+                outstr += HttpUtility.JavaScriptStringEncode(topic.Title) + "</a>";
                 if (IsUser == 1)
                 {
-                    outstr += "&nbsp;-" + Filter.ReCode(topic.AddUser);
+                    outstr += "&nbsp;-" + HttpUtility.JavaScriptStringEncode(Filter.ReCode(topic.AddUser));
                 }
                 if (IsTime == 1)
                 {
