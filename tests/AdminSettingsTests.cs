@@ -1,4 +1,5 @@
 using System.Net;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Pellenex.Tests;
@@ -179,16 +180,43 @@ public class AdminSettingsTests(Forum forum)
         string page = admin.Submit("admin/Admin_BoardAdd.aspx", ("BigBoard_List", "1"), ("Board_Title", title), ("Board_Master", nobody), ("D2", "5"), ("Submit1", "提交"));
         Assert.Equal(nobody + "数据不存在", Alert(page));
         Assert.Equal("0", forum.Scalar($"Select Count(*) From Pellenex_Board Where Board_Title='{title}'"));
+
+        forum.Member(out string master);
+        string id = AddBoard(admin, "1", title, ("Board_Master", master));
+        string edit = $"admin/Admin_BoardAdd.aspx?ID={id}";
+        Assert.Equal(nobody + "数据不存在", Alert(admin.Submit(edit, admin.Get(edit), ("Board_Master", nobody), ("Submit1", "提交"))));
+        Assert.Equal("版主", forum.User(master, "User_Level"));
+        Assert.Equal($"|{master}|", forum.Scalar($"Select Board_Master From Pellenex_Board Where ID={id}"));
+        admin.Get($"admin/Admin_Board.aspx?Action=Del&ID={id}");
+    }
+
+    [Fact]
+    public void BannedAddressesAreRefusedAndOtherAddressesLetIn()
+    {
+        var admin = forum.Admin();
+        string Ban(string list) => Alert(admin.Submit("admin/Admin_Config.aspx", ("Forbidden_IP", list), ("Submit1", "保存设置")));
+        try
+        {
+            Assert.Equal("操作成功", Ban("127.0.0.10\r\n10.127.0.1"));
+            Assert.DoesNotContain("被锁定，禁止访问论坛", forum.Browser().Get("Index.aspx"));
+            Ban("127.0.0.1\r\n10.0.0.1");
+            Assert.Contains("被锁定，禁止访问论坛", forum.Browser().Get("Index.aspx"));
+        }
+        finally
+        {
+            Ban("");
+        }
     }
 
     [Fact]
     public void GroupsOfABoardAreAddedRemovedAndGivenTheirOwnRights()
     {
         var admin = forum.Admin();
-        string title = Fresh("版面");
+        string title = Fresh("问&答");
         string id = AddBoard(admin, "1", title);
         string right = $"admin/Admin_BoardRight.aspx?ID={id}&Name={Uri.EscapeDataString(title)}";
         string list = admin.Get(right);
+        Assert.Contains(WebUtility.HtmlEncode(title), admin.Get(WebUtility.HtmlDecode(Regex.Match(list, "<a href='([^']*)'>修改</a>").Groups[1].Value).Insert(0, "admin/")));
         Assert.Contains("访客", list);
         Assert.Contains("新手上路", list);
         string guestRight = forum.Scalar($"Select ID From Pellenex_Permision Where Permision_BoardID={id} And Permision_GroupID=5");

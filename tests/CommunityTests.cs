@@ -137,12 +137,17 @@ public class CommunityTests(Forum forum)
         admin.Get("Board.aspx?BoardID=2");
         Assert.Matches("<td><a href=User_Info.aspx\\?Name=admin>admin</a></td><td>.*</td><td>[^<]*</td><td>127.0.0.1</td>", admin.Get("User_Online.aspx?BoardID=2"));
 
+        string spaced = Fresh("Mary Ann ");
+        forum.Member(spaced).Get("Board.aspx?BoardID=2");
+        string link = Regex.Match(admin.Get("User_Online.aspx?BoardID=2"), $"<a href=[^>]*>{spaced}</a>").Value;
+        Assert.Contains(spaced, admin.Get(Attr(link, "href")));
+
         // the home page's list links each member to the profile, whatever the name
         string obrien = Fresh("o'b");
         Assert.Equal("注册成功", Alert(forum.Browser().Register(obrien)));
         var other = forum.LoggedIn(obrien, "secret1");
-        string link = Regex.Match(other.Get("Index.aspx"), $"<a [^>]*target=_blank[^>]*>{obrien}</a>").Value;
-        Assert.Equal("User_Info.aspx?Name=" + obrien, Attr(link, "href"));
+        link = Regex.Match(other.Get("Index.aspx"), $"<a [^>]*target=_blank[^>]*>{obrien}</a>").Value;
+        Assert.Equal("User_Info.aspx?Name=" + obrien, Uri.UnescapeDataString(Attr(link, "href")));
         Assert.DoesNotContain("数据不存在", other.Get(Attr(link, "href")));
     }
 
@@ -253,6 +258,8 @@ public class CommunityTests(Forum forum)
         Assert.Equal(name, item["author"].InnerText);
         Assert.Equal("内容 " + title, item["description"].InnerText);
         Assert.EndsWith($"/Topic.aspx?BoardID=2&TopicID={id}", item["link"].InnerText);
+        rss.Load(new MemoryStream(forum.Browser().Bytes("Rss.aspx?lang=zh&from=news/today")));
+        Assert.Equal(forum.Url("Topic.aspx?BoardID=2&TopicID=" + id), rss.SelectSingleNode("/rss/channel/item/link").InnerText);
     }
 
     [Fact]
@@ -270,6 +277,10 @@ public class CommunityTests(Forum forum)
         Assert.Equal(2, lines.Length);
         Assert.Matches($"^document.write\\(\"<a href=Topic.aspx\\?BoardID=2&TopicID={plain} target=_blank>最新[0-9a-f]+</a>\\([^)]+\\)<br>\"\\);$", lines[0]);
         Assert.Equal("参数错误", site.Get("Bbs_Quote.aspx?BoardID=2&Num=1"));
+        string path = Fresh("目录 C:\\");
+        string newest = forum.Post(forum.Member(out _), path);
+        Assert.Equal($"document.write(\"<a href=http://example.com/my%20bbs/Topic.aspx?BoardID=2&TopicID={newest} target=_blank>{path.Replace("\\", "\\\\")}</a><br>\");\n",
+            site.Get("Bbs_Quote.aspx?BoardID=0&Num=1&Length=50&Type=0&IsUser=0&IsTime=0&Target=_blank&List=&BbsPath=" + Uri.EscapeDataString("http://example.com/my bbs")));
     }
 
     [Fact]
