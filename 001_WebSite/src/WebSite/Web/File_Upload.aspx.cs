@@ -153,11 +153,11 @@ namespace Pellenex
             //把上传文件的位置和统计返回到前台
             if (FileClass == "图片文件")
             {
-                Response.Write("<script>alert('上传成功');if(!window.parent.Editor_Composition.focus()){window.parent.Editor_Composition.focus();};window.parent.Editor_Composition.document.selection.createRange().pasteHTML('[img]" + FileAllPath + FilePath + "[/img]');window.location='File_Upload.aspx?BoardID=" + BoardID.ToString() + "&TopicID=" + TopicID.ToString() + "&ReplyID=" + ReplyID.ToString() + "&Action=" + Action + "'</script>");
+                Response.Write("<script>alert('上传成功');if(!window.parent.Editor_Composition.focus()){window.parent.Editor_Composition.focus();};window.parent.Editor_Composition.document.selection.createRange().pasteHTML('[img]" + FileAllPath + FilePath + "[/img]');window.location='File_Upload.aspx?BoardID=" + BoardID.ToString() + "&TopicID=" + TopicID.ToString() + "&ReplyID=" + ReplyID.ToString() + "&Action=" + HttpUtility.JavaScriptStringEncode(Action) + "'</script>");
             }
             else
             {
-                Response.Write("<script>alert('上传成功');if(!window.parent.Editor_Composition.focus()){window.parent.Editor_Composition.focus();};window.parent.Editor_Composition.document.selection.createRange().pasteHTML('[file]DownFile.aspx?BoardID=" + BoardID + "&FileID=" + FileID + "[/file]');window.location='File_Upload.aspx?BoardID=" + BoardID.ToString() + "&TopicID=" + TopicID.ToString() + "&ReplyID=" + ReplyID.ToString() + "&Action=" + Action + "'</script>");
+                Response.Write("<script>alert('上传成功');if(!window.parent.Editor_Composition.focus()){window.parent.Editor_Composition.focus();};window.parent.Editor_Composition.document.selection.createRange().pasteHTML('[file]DownFile.aspx?BoardID=" + BoardID + "&FileID=" + FileID + "[/file]');window.location='File_Upload.aspx?BoardID=" + BoardID.ToString() + "&TopicID=" + TopicID.ToString() + "&ReplyID=" + ReplyID.ToString() + "&Action=" + HttpUtility.JavaScriptStringEncode(Action) + "'</script>");
             }
             Response.End();
         }
