@@ -71,7 +71,7 @@ namespace Pellenex
 			{    
 				Script.Alert("请选择要上传的文件");
 			}
-			TypePostFix=FilePath.Substring(FilePath.LastIndexOf("."));
+			TypePostFix=FilePath.LastIndexOf(".")<0 ? "." : FilePath.Substring(FilePath.LastIndexOf("."));
 			//判断扩展名
 			if(FilePostFix.IndexOf(TypePostFix.ToLower())<0 || TypePostFix=="." )
 			{   

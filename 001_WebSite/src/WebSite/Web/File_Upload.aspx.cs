@@ -119,7 +119,7 @@ namespace Pellenex
             {
                 Script.Alert("请选择要上传的文件");
             }
-            TypePostFix = FilePath.Substring(FilePath.LastIndexOf("."));//取得要上传的文件的扩展名
+            TypePostFix = FilePath.LastIndexOf(".") < 0 ? "." : FilePath.Substring(FilePath.LastIndexOf("."));//取得要上传的文件的扩展名
             if (FilePostFix.IndexOf(TypePostFix.ToLower()) < 0 || TypePostFix==".")//检查要上传文件的后缀名是否在允许范围之内
             {
                 Script.Alert("不允放上传此类文件");
