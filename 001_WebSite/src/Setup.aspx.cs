@@ -22,7 +22,7 @@ namespace Pellenex
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			string ConnStr ;
-			ConnStr = "Provider = Microsoft.Jet.OLEDB.4.0.1;Data Source = " + HttpContext.Current.Server.MapPath(System.Configuration.ConfigurationSettings.AppSettings["DataBase"]) ;
+			ConnStr = "Provider = Microsoft.Jet.OLEDB.4.0;Data Source = " + HttpContext.Current.Server.MapPath(System.Configuration.ConfigurationSettings.AppSettings["DataBase"]) ;
 			OleDbConnection conn = new OleDbConnection(ConnStr) ;
 			try
 			{
@@ -49,6 +49,7 @@ namespace Pellenex
 				Response.Write("<font color=red><b>发现错误:<b></font><br><br>") ;
 				Response.Write("描述:数据库文件" + System.Configuration.ConfigurationSettings.AppSettings["DataBase"] + "没有更新权限<br><br>") ;
 				Response.Write("解决方法:在数据库文件上右键 --> 属性 --> 安全 --> 添加 Everyone 用户完全控制权限") ;
+				conn.Close() ;
 				Response.End() ;
 			}
 			conn.Close() ;
