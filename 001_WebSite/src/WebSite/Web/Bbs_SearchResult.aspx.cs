@@ -31,11 +31,25 @@ namespace Pellenex
             int MaxTitleLength = 20;
             if (Request.QueryString["BoardID"] != null)
             {
-                BoardID = Convert.ToInt32(Request.QueryString["BoardID"]);
+                try
+                {
+                    BoardID = Convert.ToInt32(Request.QueryString["BoardID"]);
+                }
+                catch
+                {
+                    Err.Deal("参数错误");
+                }
             }
             if (Request.QueryString["Page"] != null)
             {
-                PageNo = Convert.ToInt32(Request.QueryString["Page"]);
+                try
+                {
+                    PageNo = Convert.ToInt32(Request.QueryString["Page"]);
+                }
+                catch
+                {
+                    Err.Deal("参数错误");
+                }
             }
             BbsSearchBLL.ReturnSearch(KeyWord, SearchType, BoardID, PageNo, MaxCharLength, MaxTitleLength);
         }

@@ -40,7 +40,14 @@ namespace Pellenex
             int MaxTitleLength = 20;
             if (Request.QueryString["Page"] != null)
             {
-                NowPage = Convert.ToInt32(Request.QueryString["Page"]);
+                try
+                {
+                    NowPage = Convert.ToInt32(Request.QueryString["Page"]);
+                }
+                catch
+                {
+                    Err.Deal("参数错误");
+                }
             }
             if (NowPage.ToString() == string.Empty || NowPage < 0 || NowPage == 0)
             {

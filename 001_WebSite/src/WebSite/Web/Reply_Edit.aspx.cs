@@ -67,13 +67,20 @@ namespace Pellenex
                     {
                         Err.Deal("参数错误");
                     }
-                    if(Request.Form["NoDelCoin"]!="ON")
+                    try
                     {
-                        ShowLogInfo.CoinNum=Convert.ToInt32(Request.Form["Reply_DelCoin"]);//获取扣金币数量
+                        if(Request.Form["NoDelCoin"]!="ON")
+                        {
+                            ShowLogInfo.CoinNum=Convert.ToInt32(Request.Form["Reply_DelCoin"]);//获取扣金币数量
+                        }
+                        if(Request.Form["NoDelPoint"]!="ON")
+                        {
+                            ShowLogInfo.PointNum=Convert.ToInt32(Request.Form["Reply_DelPoint"]);//获取扣引力数量
+                        }
                     }
-                    if(Request.Form["NoDelPoint"]!="ON")
+                    catch
                     {
-                        ShowLogInfo.PointNum=Convert.ToInt32(Request.Form["Reply_DelPoint"]);//获取扣引力数量
+                        Err.Deal("参数错误");
                     }
                     bool IsMsg=false;
                     if(Request.Form["IsMsg"]=="ON")
