@@ -91,7 +91,7 @@ namespace Pellenex.Admin
                 Model.Power = "|0|";
             }
             Model.GroupID = Convert.ToInt32(this.GroupID.Text);
-            string Temp = "x|" + Request.Form["Upload_Num"] + "|" + Request.Form["Upload_Size"];
+            string Temp = "x|" + Convert.ToInt32(Request.Form["Upload_Num"]) + "|" + Convert.ToInt32(Request.Form["Upload_Size"]);
             if (this.Edit_Day1.Value.Trim() != string.Empty)
             {
                 Temp += "|" + Convert.ToInt32(Edit_Day1.Value);
