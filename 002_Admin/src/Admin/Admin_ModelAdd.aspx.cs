@@ -156,6 +156,10 @@ namespace Pellenex.Admin
 
 		private void Button1_Click(object sender, System.EventArgs e)
 		{
+			if (!Page.IsValid)
+			{
+				return;
+			}
 			ModelInfo info=new ModelInfo();
 			if (ModelID.Text!=string.Empty)
 			{

@@ -208,6 +208,10 @@ namespace Pellenex.Admin
 
 		private void Submit1_ServerClick(object sender, System.EventArgs e)
 		{
+			if (!Page.IsValid)
+			{
+				return;
+			}
             ForumInfo p_Formconfig = new ForumInfo();
 			p_Formconfig.BbsName= Filter.SafeCode(Bbs_Name.Text);
 			p_Formconfig.BbsRule= Filter.HtmlCode(Bbs_Rule.Text);
