@@ -120,7 +120,7 @@ public class AdminContentTests(Forum forum)
         string view = "admin/Admin_UserView.aspx?ID=" + forum.UserID(name);
         Assert.Contains(name, a.Get(view));
         string ip = forum.User(name, "User_LogIP");
-        Assert.Equal("操作成功", Alert(a.Submit(view, ("User_Level", "4"), ("User_Ts", "老会员"), ("User_Pass", "newpass"), ("User_Coin", "777"),
+        Assert.Equal("操作成功", Alert(a.Submit(view, ("User_Level", "4"), ("User_Ts", "老会员"), ("User_Pass", "new'pass"), ("User_Coin", "777"),
             ("User_Point", "1234"), ("User_Mail", "new@example.com"), ("User_QQ", "54321"), ("Submit1", "修改"))));
         string info = forum.Browser().Get("User_Info.aspx?Name=" + name);
         foreach (string shown in new[] { "论坛贵宾", "老会员", "777 / 1234", "new@example.com", "54321" }) Assert.Contains(shown, info);
@@ -129,7 +129,7 @@ public class AdminContentTests(Forum forum)
         Assert.Contains("密码错误", forum.Browser().Login(name, "secret1"));
         a.Submit(view, ("User_Coin", "5"), ("Submit1", "修改"));
         Assert.Equal("5", forum.User(name, "User_Coin"));
-        Assert.DoesNotContain("密码错误", forum.Browser().Login(name, "newpass"));
+        Assert.DoesNotContain("密码错误", forum.Browser().Login(name, "new'pass"));
     }
 
     [Fact]

@@ -121,11 +121,11 @@ namespace Pellenex.Admin
             user.ID = Convert.ToInt32(this.UserID.Text);
             if (this.User_Pass.Text.Trim() != string.Empty)
             {
-                user.Pass = FormsAuthentication.HashPasswordForStoringInConfigFile(this.User_Pass.Text.Trim(), "md5").Substring(8, 0x10).ToLower();
+                user.Pass = FormsAuthentication.HashPasswordForStoringInConfigFile(Filter.SafeCode(this.User_Pass.Text.Trim()), "md5").Substring(8, 0x10).ToLower();
             }
             if (this.User_Answer.Text.Trim() != string.Empty)
             {
-                user.Answer = FormsAuthentication.HashPasswordForStoringInConfigFile(this.User_Answer.Text.Trim(), "md5").Substring(8, 0x10).ToLower();
+                user.Answer = FormsAuthentication.HashPasswordForStoringInConfigFile(Filter.SafeCode(this.User_Answer.Text.Trim()), "md5").Substring(8, 0x10).ToLower();
             }
             user.Pic = Filter.SafeCode(this.User_Pic.Text);
             user.PicWidth = Convert.ToInt32(this.User_PicWidth.Text);
