@@ -119,7 +119,7 @@ namespace Pellenex
             {
                 Script.Alert("请选择要上传的文件");
             }
-            TypePostFix = FilePath.Substring(FilePath.LastIndexOf("."));//取得要上传的文件的扩展名
+            TypePostFix = FilePath.LastIndexOf(".") < 0 ? "." : FilePath.Substring(FilePath.LastIndexOf("."));//取得要上传的文件的扩展名
             if (FilePostFix.IndexOf(TypePostFix.ToLower()) < 0 || TypePostFix==".")//检查要上传文件的后缀名是否在允许范围之内
             {
                 Script.Alert("不允放上传此类文件");
@@ -153,11 +153,11 @@ namespace Pellenex
             //把上传文件的位置和统计返回到前台
             if (FileClass == "图片文件")
             {
-                Response.Write("<script>alert('上传成功');if(!window.parent.Editor_Composition.focus()){window.parent.Editor_Composition.focus();};window.parent.Editor_Composition.document.selection.createRange().pasteHTML('[img]" + FileAllPath + FilePath + "[/img]');window.location='File_Upload.aspx?BoardID=" + BoardID.ToString() + "&TopicID=" + TopicID.ToString() + "&ReplyID=" + ReplyID.ToString() + "&Action=" + Action + "'</script>");
+                Response.Write("<script>alert('上传成功');if(!window.parent.Editor_Composition.focus()){window.parent.Editor_Composition.focus();};window.parent.Editor_Composition.document.selection.createRange().pasteHTML('[img]" + FileAllPath + FilePath + "[/img]');window.location='File_Upload.aspx?BoardID=" + BoardID.ToString() + "&TopicID=" + TopicID.ToString() + "&ReplyID=" + ReplyID.ToString() + "&Action=" + HttpUtility.JavaScriptStringEncode(Action) + "'</script>");
             }
             else
             {
-                Response.Write("<script>alert('上传成功');if(!window.parent.Editor_Composition.focus()){window.parent.Editor_Composition.focus();};window.parent.Editor_Composition.document.selection.createRange().pasteHTML('[file]DownFile.aspx?BoardID=" + BoardID + "&FileID=" + FileID + "[/file]');window.location='File_Upload.aspx?BoardID=" + BoardID.ToString() + "&TopicID=" + TopicID.ToString() + "&ReplyID=" + ReplyID.ToString() + "&Action=" + Action + "'</script>");
+                Response.Write("<script>alert('上传成功');if(!window.parent.Editor_Composition.focus()){window.parent.Editor_Composition.focus();};window.parent.Editor_Composition.document.selection.createRange().pasteHTML('[file]DownFile.aspx?BoardID=" + BoardID + "&FileID=" + FileID + "[/file]');window.location='File_Upload.aspx?BoardID=" + BoardID.ToString() + "&TopicID=" + TopicID.ToString() + "&ReplyID=" + ReplyID.ToString() + "&Action=" + HttpUtility.JavaScriptStringEncode(Action) + "'</script>");
             }
             Response.End();
         }
