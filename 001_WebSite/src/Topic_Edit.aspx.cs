@@ -180,13 +180,20 @@ namespace Pellenex
 				{
 					IsMsg = true ;
 				}
-				if (Request.Form["NoDelCoin"] != "ON") 
+				try
 				{
-					DelCoin = Convert.ToInt32(Request.Form["Topic_DelCoin"]) ;
+					if (Request.Form["NoDelCoin"] != "ON") 
+					{
+						DelCoin = Convert.ToInt32(Request.Form["Topic_DelCoin"]) ;
+					}
+					if (Request.Form["NoDelPoint"] != "ON") 
+					{
+						DelPoint = Convert.ToInt32(Request.Form["Topic_DelPoint"]) ;
+					}
 				}
-				if (Request.Form["NoDelPoint"] != "ON") 
+				catch
 				{
-					DelPoint = Convert.ToInt32(Request.Form["Topic_DelPoint"]) ;
+					Err.Deal("参数错误") ;
 				}
 				string DelReason = Filter.SafeCode(Request.Form["DelReason"]) ;
 				TopicEditBLL.DelTopic (Topic,CurrentPage,DelCoin,DelPoint,DelReason,IsMsg);

@@ -82,8 +82,7 @@ namespace Pellenex.BLL
 
             //检查新注册用户
             DateTime registertime = Convert.ToDateTime(Session.RegTime);
-            if ((((DateTime.Now.Year* 365 + DateTime.Now.Month * 30 + DateTime.Now.Day)*24 + DateTime.Now.Hour)*60 + DateTime.Now.Minute)
-                -(((registertime.Year * 365 + registertime.Month * 30 + registertime.Day)*24 + registertime.Hour)*60+registertime.Minute) < Forum.TopicTime)
+            if ((DateTime.Now - registertime).TotalMinutes < Forum.TopicTime)
             {
                 Err.Deal(Forum.TopicTime + "分钟内新注册用户不允许发贴");
             }
