@@ -23,6 +23,7 @@ namespace Pellenex.BLL
             foreach (PermisionInfo permision in list)
             {
                 string gname = System.Web.HttpUtility.HtmlEncode(permision.GroupName);
+                string gurl = System.Web.HttpUtility.UrlEncode(permision.GroupName);
                 if (permision.Type == 2)
                 {
                     gname = gname + "&nbsp;(<font color=red>采用了自定义权限</font>)";
@@ -31,19 +32,19 @@ namespace Pellenex.BLL
                 {
                     if (f1 == false) { str = str + "[ <font color=red><strong>系统用户组</strong></font> ]<br><br>"; }
                     f1 = true;
-                    str = str + "&nbsp;&nbsp;&nbsp+ " + gname + "&nbsp;&nbsp;<a href='Admin_BoardRightEdit.aspx?ID=" + permision.ID + "&BoardName=" + boardname + "&GroupName=" + System.Web.HttpUtility.UrlEncode(permision.GroupName) + "'>修改</a>&nbsp;&nbsp;<a href='Admin_BoardRight.aspx?DelID=" + permision.ID + "&ID=" + BoardID + "&Name=" + boardname + "'>删除</a><br><br>";
+                    str = str + "&nbsp;&nbsp;&nbsp+ " + gname + "&nbsp;&nbsp;<a href='Admin_BoardRightEdit.aspx?ID=" + permision.ID + "&BoardName=" + boardname + "&GroupName=" + gurl + "'>修改</a>&nbsp;&nbsp;<a href='Admin_BoardRight.aspx?DelID=" + permision.ID + "&ID=" + BoardID + "&Name=" + boardname + "'>删除</a><br><br>";
                 }
                 if (permision.GroupType == 2)
                 {
                     if (f2 == false) { str = str + "[ <font color=blue><strong>注册用户组</strong></font> ]<br><br>"; }
                     f2 = true;
-                    str = str + "&nbsp;&nbsp;&nbsp+ " + gname + "&nbsp;&nbsp;<a href='Admin_BoardRightEdit.aspx?ID=" + permision.ID + "&BoardName=" + boardname + "&GroupName=" + System.Web.HttpUtility.UrlEncode(permision.GroupName) + "'>修改</a>&nbsp;&nbsp;<a href='Admin_BoardRight.aspx?DelID=" + permision.ID + "&ID=" + BoardID + "&Name=" + boardname + "'>删除</a><br><br>";
+                    str = str + "&nbsp;&nbsp;&nbsp+ " + gname + "&nbsp;&nbsp;<a href='Admin_BoardRightEdit.aspx?ID=" + permision.ID + "&BoardName=" + boardname + "&GroupName=" + gurl + "'>修改</a>&nbsp;&nbsp;<a href='Admin_BoardRight.aspx?DelID=" + permision.ID + "&ID=" + BoardID + "&Name=" + boardname + "'>删除</a><br><br>";
                 }
                 if (permision.GroupType == 3)
                 {
                     if (f3 == false) { str = str + "[ <font color=black><strong>特殊用户组</strong></font> ]<br><br>"; }
                     f3 = true;
-                    str = str + "&nbsp;&nbsp;&nbsp+ " + gname + "&nbsp;&nbsp;<a href='Admin_BoardRightEdit.aspx?ID=" + permision.ID + "&BoardName=" + boardname + "&GroupName=" + System.Web.HttpUtility.UrlEncode(permision.GroupName) + "'>修改</a>&nbsp;&nbsp;<a href='Admin_BoardRight.aspx?DelID=" + permision.ID + "&ID=" + BoardID + "&Name=" + boardname + "'>删除</a><br><br>";
+                    str = str + "&nbsp;&nbsp;&nbsp+ " + gname + "&nbsp;&nbsp;<a href='Admin_BoardRightEdit.aspx?ID=" + permision.ID + "&BoardName=" + boardname + "&GroupName=" + gurl + "'>修改</a>&nbsp;&nbsp;<a href='Admin_BoardRight.aspx?DelID=" + permision.ID + "&ID=" + BoardID + "&Name=" + boardname + "'>删除</a><br><br>";
                 }
             }
             return str;

@@ -9,13 +9,16 @@ namespace Pellenex.Function
 	/// </summary>
 	public sealed class UBBCode
 	{
+		//标签内容是相对地址或http、https、ftp地址
+		private const string Address = @"(?=\s*(?:https?:|ftp:|(?:[^:&\[]|&(?:quot|amp);)*[/?\[]))";
+
 		public static string UBB(string Str)
 		{
 			string outputStr = string.Empty + Str;
 			//标签内容放入属性: 引号编码; 只有相对地址和http、https、ftp地址转为连接
 			outputStr = Regex.Replace(outputStr, @"\[(img|file)\](.+?)\[/\1\]", m => m.Value.Replace("\"", "&quot;"), RegexOptions.IgnoreCase);
-			outputStr = Regex.Replace(outputStr, @"\[img\](?=\s*(?:https?:|ftp:|(?:[^:&\[]|&(?:quot|amp);)*[/?\[]))(.+?)\[/img\]", "<a href=\"$1\" target=\"_blank\"><img src=\"$1\" border=\"0\" alt=\"" + Language.NewWindow + "\"></a>", RegexOptions.IgnoreCase);
-			outputStr = Regex.Replace(outputStr, @"\[file\](?=\s*(?:https?:|ftp:|(?:[^:&\[]|&(?:quot|amp);)*[/?\[]))(.+?)\[/file\]", "<a href=\"$1\" target=\"_blank\">" + Language.DownLoad + "</a>", RegexOptions.IgnoreCase);
+			outputStr = Regex.Replace(outputStr, @"\[img\]" + Address + @"(.+?)\[/img\]", "<a href=\"$1\" target=\"_blank\"><img src=\"$1\" border=\"0\" alt=\"" + Language.NewWindow + "\"></a>", RegexOptions.IgnoreCase);
+			outputStr = Regex.Replace(outputStr, @"\[file\]" + Address + @"(.+?)\[/file\]", "<a href=\"$1\" target=\"_blank\">" + Language.DownLoad + "</a>", RegexOptions.IgnoreCase);
 			return outputStr;
 		}
 	}
