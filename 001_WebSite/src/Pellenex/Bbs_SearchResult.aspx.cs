@@ -27,8 +27,8 @@ namespace Pellenex
             }
             int BoardID = 0;
             int PageNo = 1;
-            int MaxCharLength = 20;
-            int MaxTitleLength = 20;
+            int PageSize = 20;
+            int SizePerPage = 20;
             if (Request.QueryString["BoardID"] != null)
             {
                 try
@@ -51,7 +51,7 @@ namespace Pellenex
                     Err.Deal("参数错误");
                 }
             }
-            BbsSearchBLL.ReturnSearch(KeyWord, SearchType, BoardID, PageNo, MaxCharLength, MaxTitleLength);
+            BbsSearchBLL.ReturnSearch(KeyWord, SearchType, BoardID, PageNo, PageSize, SizePerPage);
         }
 
         protected override void OnInit(EventArgs e)

@@ -36,8 +36,8 @@ namespace Pellenex
             }
 
             int NowPage = 0;
-            int MaxCharLength = 20;
-            int MaxTitleLength = 20;
+            int PageSize = 20;
+            int SizePerPage = 20;
             if (Request.QueryString["Page"] != null)
             {
                 try
@@ -53,7 +53,7 @@ namespace Pellenex
             {
                 NowPage = 1;
             }
-            BbsTopicBLL.Display(Action, BoardID, NowPage, MaxCharLength, MaxTitleLength);
+            BbsTopicBLL.Display(Action, BoardID, NowPage, PageSize, SizePerPage);
         }
         #region Web 窗体设计器生成的代码
         override protected void OnInit(EventArgs e)

@@ -15,8 +15,8 @@ namespace Pellenex
             Public.CheckIP();
             string Action = string.Empty;
             int NowPage = 1;
-            int MaxCharLength = 20;
-            int MaxTitleLength = 20;
+            int PageSize = 20;
+            int SizePerPage = 20;
             if (Request.QueryString["Page"] != null)
             {
                 try
@@ -40,7 +40,7 @@ namespace Pellenex
             {
                 Err.Deal("参数错误");
             }
-            BbsUserBLL.Display(Action, NowPage, MaxCharLength, MaxTitleLength);
+            BbsUserBLL.Display(Action, NowPage, PageSize, SizePerPage);
         }
 
         #region Web 窗体设计器生成的代码

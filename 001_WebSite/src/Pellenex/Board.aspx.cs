@@ -14,7 +14,7 @@ namespace Pellenex
         {
             int BoardID = 0;
             int PageNo = 1;
-            int MaxCharLength = 10;
+            int SizePerPage = 10;
             try
             {
                 BoardID = Convert.ToInt32(Request.QueryString["BoardID"]);
@@ -38,7 +38,7 @@ namespace Pellenex
                     PageNo = 1;
                 }
             }
-            BoardBLL.Display(BoardID, PageNo, MaxCharLength);
+            BoardBLL.Display(BoardID, PageNo, SizePerPage);
         }
 
         #region Web 窗体设计器生成的代码

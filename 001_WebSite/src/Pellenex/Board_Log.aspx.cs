@@ -16,8 +16,8 @@ namespace Pellenex
             Public.CheckLogin();
 
             int PageNo = 1;
-            int MaxCharLength = 20;
-            int MaxTitleLength = 20;
+            int PageSize = 20;
+            int SizePerPage = 20;
             int BoardID = 0;
             try
             {
@@ -42,7 +42,7 @@ namespace Pellenex
             {
                 PageNo = 1;
             }
-            BoardLogBLL.Display(PageNo, MaxCharLength, MaxTitleLength, BoardID);
+            BoardLogBLL.Display(PageNo, PageSize, SizePerPage, BoardID);
         }
 
         #region Web 窗体设计器生成的代码

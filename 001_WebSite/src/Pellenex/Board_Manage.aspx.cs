@@ -17,8 +17,8 @@ namespace Pellenex
         {
             Public.CheckState();
             int NowPage = 0;
-            int MaxCharLength = 20;
-            int MaxTitleLength = 20;
+            int PageSize = 20;
+            int SizePerPage = 20;
             int BoardID = 0;
             if (Request.QueryString["Page"] != null)
             {
@@ -94,7 +94,7 @@ namespace Pellenex
             {
                 NowPage = 1;
             }
-            BoardManageBLL.Display(NowPage, MaxCharLength, MaxTitleLength, BoardID);
+            BoardManageBLL.Display(NowPage, PageSize, SizePerPage, BoardID);
         }
 
         #region Web 窗体设计器生成的代码

@@ -84,7 +84,7 @@ namespace Pellenex
             
             UserInfo UserRecord = FaceUploadBLL.ReadUserInfo();
 			int Coin=UserRecord.Coin;//用户有多少金币
-			string PicID=UserRecord.Pic;//用户原来的头像文件名
+			string OldPic=UserRecord.Pic;//用户原来的头像文件名
 			//如果用户金币小于所需，则不能上传文件，直接退出
 			if(Coin<UploadCoinNum)
 			{
@@ -107,9 +107,9 @@ namespace Pellenex
 			try
 			{
 				//如果我原来的文件是上传文件，则删除
-				if(PicID.StartsWith("upload_face"))
+				if(OldPic.StartsWith("upload_face"))
 				{
-					File.Delete(Server.MapPath(PicID));
+					File.Delete(Server.MapPath(OldPic));
 				}
 			}
 			catch

@@ -65,9 +65,9 @@ namespace Pellenex
                 Script.Alert("论坛当前关闭上传功能");
             }
             int UploadNum = 0;
-            DateTime NextUploadTime = DateTime.Now;
+            DateTime UploadTime = DateTime.Now;
             //取出当前用户已经上传的个数，和当前日期，如果是新的一天就更新上传个数为0
-            FileUploadBLL.ReadUserUploadState(ref UploadNum, ref NextUploadTime);
+            FileUploadBLL.ReadUserUploadState(ref UploadNum, ref UploadTime);
             string FilePostFix;//保存允许上传的类型
             string FilePath;//保存文件名
             string TypePostFix;//保存要上传文件的扩展名

@@ -8,6 +8,7 @@ using System.Web.UI.HtmlControls;
 using Pellenex.BLL;
 using Pellenex.Function;
 using Pellenex.Model;
+using Pellenex.Enum;
 namespace Pellenex
 {
     public class Reply_Edit : System.Web.UI.Page
@@ -32,7 +33,7 @@ namespace Pellenex
             }
             if(EditType=="Edit")//编辑操作：
             {
-                if(!ReplyEditBLL.CheckRight(ref ShowReplyInfo,29,16,"Edit"))
+                if(!ReplyEditBLL.CheckRight(ref ShowReplyInfo,Power.EditTopic,Power.EditSelfReply,"Edit"))
                 {
                     Script.Alert("没有权限");
                 }
@@ -48,7 +49,7 @@ namespace Pellenex
             }
             if(EditType=="Del")//删除操作
             {
-                if(!ReplyEditBLL.CheckRight(ref ShowReplyInfo,30,18,"Del"))
+                if(!ReplyEditBLL.CheckRight(ref ShowReplyInfo,Power.DelTopic,Power.DelSelfReply,"Del"))
                 {
                     Script.Alert("没有权限");
                 }
@@ -92,7 +93,7 @@ namespace Pellenex
             }
             if(EditType=="Hide")//屏蔽回复
             {
-                if(!ReplyEditBLL.CheckRight(ref ShowReplyInfo,27))
+                if(!ReplyEditBLL.CheckRight(ref ShowReplyInfo,Power.HideTopic))
                 {
                     Script.Alert("没有权限");
                 }
@@ -100,7 +101,7 @@ namespace Pellenex
             }
             if(EditType=="DelHide")//取消屏蔽操作
             {
-                if(!ReplyEditBLL.CheckRight(ref ShowReplyInfo,28))
+                if(!ReplyEditBLL.CheckRight(ref ShowReplyInfo,Power.DelHideTopic))
                 {
                     Script.Alert("没有权限");
                 }

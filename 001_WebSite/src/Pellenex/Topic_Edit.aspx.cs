@@ -103,7 +103,7 @@ namespace Pellenex
 
 		private void EditTopic(TopicInfo Topic,int CurrentPage)
 		{
-			if (TopicEditBLL.CheckEditRight(ref Topic,29,15,"Edit") == false) 
+			if (TopicEditBLL.CheckEditRight(ref Topic,Power.EditTopic,Power.EditSelfTopic,"Edit") == false) 
 			{
 				Script.Alert("没有权限") ;
 			}
@@ -163,7 +163,7 @@ namespace Pellenex
 		}
 		private void DelTopic(TopicInfo Topic,int CurrentPage)
 		{
-			if (TopicEditBLL.CheckEditRight(ref Topic,30,17,"Del") == false) 
+			if (TopicEditBLL.CheckEditRight(ref Topic,Power.DelTopic,Power.DelSelfTopic,"Del") == false) 
 			{
 				Script.Alert("没有权限") ;
 			}
@@ -206,7 +206,7 @@ namespace Pellenex
 		private void GoodTopic(TopicInfo Topic,int CurrentPage)
 		{
 			//管理权限判断
-			if (TopicEditBLL.CheckEditRight(ref Topic,22) == false) 
+			if (TopicEditBLL.CheckEditRight(ref Topic,Power.GoodTopic) == false) 
 			{
 				Script.Alert("没有权限") ;
 			}
@@ -242,7 +242,7 @@ namespace Pellenex
 		private void DelGoodTopic(TopicInfo Topic,int CurrentPage)
 		{
 			//管理权限判断
-			if (TopicEditBLL.CheckEditRight(ref Topic,23) == false) 
+			if (TopicEditBLL.CheckEditRight(ref Topic,Power.DelGoodTopic) == false) 
 			{
 				Script.Alert("没有权限") ;
 			}
@@ -251,7 +251,7 @@ namespace Pellenex
 		private void MoveTopic(TopicInfo Topic,int CurrentPage)
 		{
 			//管理权限判断
-			if (TopicEditBLL.CheckEditRight(ref Topic,24) == false) 
+			if (TopicEditBLL.CheckEditRight(ref Topic,Power.MoveTopic) == false) 
 			{
 				Script.Alert("没有权限") ;
 			}
@@ -288,7 +288,7 @@ namespace Pellenex
 		private void MainTopTopic(TopicInfo Topic,int CurrentPage)
 		{
 			//管理权限判断
-			if (TopicEditBLL.CheckEditRight(ref Topic,19)== false) 
+			if (TopicEditBLL.CheckEditRight(ref Topic,Power.MainTopTopic)== false) 
 			{
 				Script.Alert("没有权限") ;
 			}
@@ -297,7 +297,7 @@ namespace Pellenex
 		private void TopTopic(TopicInfo Topic,int CurrentPage)
 		{
 			//管理权限判断
-			if (TopicEditBLL.CheckEditRight(ref Topic,20) == false) 
+			if (TopicEditBLL.CheckEditRight(ref Topic,Power.TopTopic) == false) 
 			{
 				Script.Alert("没有权限") ;
 			}
@@ -306,7 +306,7 @@ namespace Pellenex
 		private void DelTopTopic(TopicInfo Topic,int CurrentPage)
 		{
 			//管理权限判断
-			if (TopicEditBLL.CheckEditRight(ref Topic,21) == false) 
+			if (TopicEditBLL.CheckEditRight(ref Topic,Power.DelTopTopic) == false) 
 			{
 				Script.Alert("没有权限") ;
 			}
@@ -315,7 +315,7 @@ namespace Pellenex
 		private void LockTopic(TopicInfo Topic,int CurrentPage)
 		{
 			//管理权限判断
-			if (TopicEditBLL.CheckEditRight(ref Topic,25) == false) 
+			if (TopicEditBLL.CheckEditRight(ref Topic,Power.LockTopic) == false) 
 			{
 				Script.Alert("没有权限") ;
 			}
@@ -324,7 +324,7 @@ namespace Pellenex
 		private void DelLockTopic(TopicInfo Topic,int CurrentPage)
 		{
 			//管理权限判断
-			if (TopicEditBLL.CheckEditRight(ref Topic,26) == false) 
+			if (TopicEditBLL.CheckEditRight(ref Topic,Power.DelLockTopic) == false) 
 			{
 				Script.Alert("没有权限") ;
 			}
@@ -333,7 +333,7 @@ namespace Pellenex
 		private void HideTopic(TopicInfo Topic,int CurrentPage)
 		{
 			//管理权限判断
-			if (TopicEditBLL.CheckEditRight(ref Topic,27) == false) 
+			if (TopicEditBLL.CheckEditRight(ref Topic,Power.HideTopic) == false) 
 			{
 				Script.Alert("没有权限") ;
 			}
@@ -342,7 +342,7 @@ namespace Pellenex
 		private void DelHideTopic(TopicInfo Topic,int CurrentPage)
 		{
 			//管理权限判断
-			if (TopicEditBLL.CheckEditRight(ref Topic,28) == false) 
+			if (TopicEditBLL.CheckEditRight(ref Topic,Power.DelHideTopic) == false) 
 			{
 				Script.Alert("没有权限") ;
 			}

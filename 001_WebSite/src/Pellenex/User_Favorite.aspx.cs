@@ -53,12 +53,12 @@ namespace Pellenex
 			}
 			int CurrentPage = 1;	//当前默认显示的页面
 			int PageSize = 20;		//每页显示的用户数量
-			int TopicLen = 20;		//话题内容显示的长度
+			int SizePerPage = 20;	//分页显示按钮数
 			if (Request.QueryString["Page"] != null) 
 			{
 				CurrentPage = Convert.ToInt32(Request.QueryString["Page"]) ;
 			}
-			UserFavoriteBLL.Display(CurrentPage,PageSize,TopicLen);
+			UserFavoriteBLL.Display(CurrentPage,PageSize,SizePerPage);
 		}
 
 		#region Web 窗体设计器生成的代码

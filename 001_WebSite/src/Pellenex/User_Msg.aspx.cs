@@ -29,7 +29,7 @@ namespace Pellenex
 			}
 			int Msg_Page=1;
 			int Page_Size=20;
-			int Table_Width=20;
+			int Size_Per_Page=20;
 			if (Request.QueryString["Page"]!=null)
 			{
 				Msg_Page=Convert.ToInt32(Request.QueryString["Page"]);
@@ -46,7 +46,7 @@ namespace Pellenex
 			}
 			else
 			{
-				UserMsgBLL.Display(User_Action,Msg_Page,Page_Size,Table_Width);
+				UserMsgBLL.Display(User_Action,Msg_Page,Page_Size,Size_Per_Page);
 			}
 		}
 

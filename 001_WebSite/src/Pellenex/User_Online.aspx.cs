@@ -18,7 +18,7 @@ namespace Pellenex
 		{
 			Public.CheckIP();
 			int OnlinePageSize=20;
-			int OnlineTableWidth=20;
+			int OnlineSizePerPage=20;
 			int OnlinePage=0;
 			int BoardID=0;			
 			try
@@ -34,7 +34,7 @@ namespace Pellenex
 			{
 				OnlinePage=1;
 			}
-			UserOnlineBLL.Display(BoardID,OnlinePage,OnlinePageSize,OnlineTableWidth);
+			UserOnlineBLL.Display(BoardID,OnlinePage,OnlinePageSize,OnlineSizePerPage);
 		}
 		#region Web 窗体设计器生成的代码
 		override protected void OnInit(EventArgs e)

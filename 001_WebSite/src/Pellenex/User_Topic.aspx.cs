@@ -18,7 +18,7 @@ namespace Pellenex
 		{
 			Public.CheckState();
 			int User_Page = 0;
-			int Table_Width = 20;
+			int Size_Per_Page = 20;
 			int Page_Size = 20;			
 			if(Request.QueryString["Page"]!=null)
 			{
@@ -47,7 +47,7 @@ namespace Pellenex
 			{ 
 				User_Page=1; 
 			}
-			UserTopicBLL.Display(User_Page,Page_Size,Table_Width,User_Name);
+			UserTopicBLL.Display(User_Page,Page_Size,Size_Per_Page,User_Name);
 		}
 		#region Web 窗体设计器生成的代码
 		override protected void OnInit(EventArgs e)
