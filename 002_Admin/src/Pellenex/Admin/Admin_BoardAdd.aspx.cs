@@ -57,7 +57,7 @@ namespace Pellenex.Admin
                         this.BoardID.Text = Model.ID.ToString();
                         this.BigBoardID.Text = Model.FatherID.ToString();
                         this.Temp_GroupID.Text = this.GroupID;
-                        this.Board_Title.Text = Filter.ReCode(Model.Title).ToString();
+                        this.Board_Title.Text = Filter.ReCode(Model.Title);
                         this.BigBoard_List.SelectedValue = Model.FatherID.ToString();
                         this.Board_ChildOrderType.SelectedValue = Model.ChildOrderType.ToString();
                         this.Board_ChildLineNum.Text = Model.ChildLineNum.ToString();
@@ -144,12 +144,12 @@ namespace Pellenex.Admin
                 Model.ID = Convert.ToInt32(this.BoardID.Text);
                 _OldMaster = Filter.SafeCode(this.Temp_Master.Text.Trim());
             }
-            string _UserName = string.Empty;
+            string _NewGroupID = string.Empty;
             if (Request.Form["D2"] != null && Request.Form["D2"].Trim() != string.Empty)
             {
-                _UserName = Request.Form["D2"];
+                _NewGroupID = Request.Form["D2"];
             }
-            Model.State = StrDeal.PrepareID(_UserName);
+            Model.State = StrDeal.PrepareID(_NewGroupID);
             if (this.BoardID.Text.Trim() != string.Empty)
             {
                 FatherID = Convert.ToInt32(this.BigBoardID.Text);
@@ -157,7 +157,7 @@ namespace Pellenex.Admin
             }
 
             AdminBoardAddBLL BoardAdd = new AdminBoardAddBLL();
-            BoardAdd.Add(Model, _OldMaster, _UserName,FatherID,_GroupID);
+            BoardAdd.Add(Model, _OldMaster, _NewGroupID,FatherID,_GroupID);
         }
 	
 	

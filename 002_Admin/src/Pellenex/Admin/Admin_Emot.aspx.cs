@@ -83,7 +83,7 @@ namespace Pellenex.Admin
 					//设置默认值
 					int p_Page = 1;
 					int p_PageSize = 30;
-					int p_BodyLength = 20;
+					int p_SizePerPage = 20;
 					string p_Lead = string.Empty;
 					//验证参数输入值
 					if (Request.QueryString["Page"] != null)
@@ -91,7 +91,7 @@ namespace Pellenex.Admin
 						p_Page = Convert.ToInt32(Request.QueryString["Page"]);
 					}
 	
-					using (DataTable p_DataTable = p_AdminEmot.ReadEmotList(p_Page,p_PageSize,p_BodyLength,ref p_Lead))
+					using (DataTable p_DataTable = p_AdminEmot.ReadEmotList(p_Page,p_PageSize,p_SizePerPage,ref p_Lead))
 					{
 						Emot_List.DataSource = p_DataTable.DefaultView;
 						Emot_List.DataBind();
@@ -103,9 +103,9 @@ namespace Pellenex.Admin
 
 		private void Submit1_ServerClick(object sender, System.EventArgs e)
 		{
-            string FormUploadID = Request.Form["DelID"];
+            string FormDelID = Request.Form["DelID"];
 			//验证提交值
-			if (FormUploadID == null || FormUploadID == string.Empty)
+			if (FormDelID == null || FormDelID == string.Empty)
 			{
 				Script.Alert("请选择要操作的记录");
 				return;
@@ -113,7 +113,7 @@ namespace Pellenex.Admin
 			else
 			{
 				AdminEmotBLL p_AdminEmot = new AdminEmotBLL();
-				p_AdminEmot.DelEmot(FormUploadID);
+				p_AdminEmot.DelEmot(FormDelID);
 			}
 		}
 	}

@@ -98,10 +98,10 @@ namespace Pellenex.Admin
 		private void Submit2_ServerClick(object sender, System.EventArgs e)
 		{
 			//获取提交值
-			string p_Form = Emot_Folder.Text.Trim();
-			string p_BaseDir = Server.MapPath("../" + p_Form);
+			string p_Folder = Emot_Folder.Text.Trim();
+			string p_BaseDir = Server.MapPath("../" + p_Folder);
 			string[] p_FileList = System.IO.Directory.GetFiles(p_BaseDir);
-			new AdminEmotAddBLL().FolderAdd(p_FileList,p_Form);
+			new AdminEmotAddBLL().FolderAdd(p_FileList,p_Folder);
 		}
 	}
 }

@@ -46,13 +46,13 @@ namespace Pellenex.Admin
 					Right=Power[0];
 					try
 					{
-						string[] Rights=Power[1].Split('|');
-						Upload_Num.Value=Rights[1];
-						Upload_Size.Value=Rights[2];
-						Edit_Day1.Value=Rights[3];
-						Edit_Day2.Value=Rights[4];
-						Del_Day1.Value=Rights[5];
-						Del_Day2.Value=Rights[6];
+						string[] Limits=Power[1].Split('|');
+						Upload_Num.Value=Limits[1];
+						Upload_Size.Value=Limits[2];
+						Edit_Day1.Value=Limits[3];
+						Edit_Day2.Value=Limits[4];
+						Del_Day1.Value=Limits[5];
+						Del_Day2.Value=Limits[6];
 					}
 					catch
 					{

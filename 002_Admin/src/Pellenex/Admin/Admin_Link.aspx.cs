@@ -25,13 +25,13 @@ namespace Pellenex.Admin
 			{
 				int PageNum=1;
 				int PageSize=50;
-				int pagesize=20;
+				int SizePerPage=20;
 				string Page_Lead_Html=string.Empty;
 				if (Request.QueryString["Page"]!=null)
 				{
 					PageNum=Convert.ToInt32(Request.QueryString["Page"]);
 				}
-				using (DataTable dt=new AdminLinkBLL().ReadLinkList(PageNum,PageSize,pagesize,ref Page_Lead_Html))
+				using (DataTable dt=new AdminLinkBLL().ReadLinkList(PageNum,PageSize,SizePerPage,ref Page_Lead_Html))
 				{
 					Link_List.DataSource=dt.DefaultView;
 					Link_List.DataBind();

@@ -26,7 +26,7 @@ namespace Pellenex.Admin
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			Public.CheckCookies();
-			if (Pellenex.BLL.Session.Level!="管理员" && !Public.CheckPower(Pellenex.BLL.Session.Power,100))
+			if (Pellenex.BLL.Session.Level!="管理员" && !Public.CheckPower(Pellenex.BLL.Session.Power,Pellenex.Enum.Power.BackGround))
 			{
 				Script.Alert("没有权限","../Index.aspx");
 			}
@@ -76,7 +76,7 @@ namespace Pellenex.Admin
 			UserInfo info=new AdminLoginBLL().CheckAdmin(UserName,PassWord);
 			if (info.ID!=0)
 			{
-				if (info.Level!="管理员" && !Public.CheckPower(info.Power,100))
+				if (info.Level!="管理员" && !Public.CheckPower(info.Power,Pellenex.Enum.Power.BackGround))
 				{
 					Script.Alert("没有权限","../Index.aspx");
 				}

@@ -33,18 +33,18 @@ namespace Pellenex.Admin
             if (!base.IsPostBack)
             {
                 AdminModelSelectBLL bll = new AdminModelSelectBLL();
-                DataTable table = bll.ReadModelList();
-                this.Model_List.DataSource = table.DefaultView;
+                DataTable modelTable = bll.ReadModelList();
+                this.Model_List.DataSource = modelTable.DefaultView;
                 this.Model_List.DataTextField = "Model_Name";
                 this.Model_List.DataValueField = "ID";
                 this.Model_List.DataBind();
-                table.Dispose();
-                DataTable table2 = bll.ReadSkinList(Forum.ModelID);
-                this.Skin_List.DataSource = table2.DefaultView;
+                modelTable.Dispose();
+                DataTable skinTable = bll.ReadSkinList(Forum.ModelID);
+                this.Skin_List.DataSource = skinTable.DefaultView;
                 this.Skin_List.DataTextField = "Skin_Name";
                 this.Skin_List.DataValueField = "ID";
                 this.Skin_List.DataBind();
-                table2.Dispose();
+                skinTable.Dispose();
                 try
                 {
                     this.Model_List.SelectedValue = Forum.ModelID;

@@ -33,16 +33,16 @@ namespace Pellenex.Admin
 
         private string ReadModel(string FileName)
         {
-            string str = string.Empty;
-            string str2 = this.Path_In.Text;
-            if (!str2.EndsWith("/"))
+            string content = string.Empty;
+            string path = this.Path_In.Text;
+            if (!path.EndsWith("/"))
             {
-                str2 = str2 + "/";
+                path = path + "/";
             }
             try
             {
-                StreamReader reader = File.OpenText(base.Server.MapPath(str2 + FileName + ".txt"));
-                str = Filter.ModelCode(reader.ReadToEnd());
+                StreamReader reader = File.OpenText(base.Server.MapPath(path + FileName + ".txt"));
+                content = Filter.ModelCode(reader.ReadToEnd());
                 reader.Close();
                 reader = null;
             }
@@ -50,7 +50,7 @@ namespace Pellenex.Admin
             {
                 Script.Alert(exception.Message);
             }
-            return str;
+            return content;
         }
 
         private void Page_Load(object sender, EventArgs e)
@@ -150,18 +150,18 @@ namespace Pellenex.Admin
 
         private void WriteModel(string FileName, string Value)
         {
-            string str = this.Path_Out.Text;
-            if (!str.EndsWith("/"))
+            string path = this.Path_Out.Text;
+            if (!path.EndsWith("/"))
             {
-                str = str + "/";
+                path = path + "/";
             }
             try
             {
-                if (!Directory.Exists(base.Server.MapPath(str)))
+                if (!Directory.Exists(base.Server.MapPath(path)))
                 {
-                    Directory.CreateDirectory(base.Server.MapPath(str));
+                    Directory.CreateDirectory(base.Server.MapPath(path));
                 }
-                StreamWriter writer = File.CreateText(base.Server.MapPath(str + FileName + ".txt"));
+                StreamWriter writer = File.CreateText(base.Server.MapPath(path + FileName + ".txt"));
                 writer.Write(Filter.ReCode(Value));
                 writer.Close();
                 writer = null;

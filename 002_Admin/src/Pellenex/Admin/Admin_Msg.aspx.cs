@@ -46,14 +46,14 @@ namespace Pellenex.Admin
             Public.CheckAdminLogin();
             if (!base.IsPostBack)
             {
-                int pCount = 1;
+                int currentPage = 1;
                 string leadText = string.Empty;
                 if (base.Request.QueryString["Page"] != null)
                 {
-                    pCount = Convert.ToInt32(base.Request.QueryString["Page"]);
+                    currentPage = Convert.ToInt32(base.Request.QueryString["Page"]);
                 }
                 AdminMsgBLL bll = new AdminMsgBLL();
-                DataTable dtable = bll.ReadMsgList(pCount, out leadText);
+                DataTable dtable = bll.ReadMsgList(currentPage, out leadText);
                 this.Msg_List.DataSource = dtable.DefaultView;
                 this.Msg_List.DataBind();
                 dtable.Dispose();

@@ -52,41 +52,41 @@ namespace Pellenex.Admin
             {
                 info.Power = "|0|";
             }
-            string str = "x|" + base.Request.Form["Upload_Num"] + "|" + base.Request.Form["Upload_Size"];
+            string limits = "x|" + base.Request.Form["Upload_Num"] + "|" + base.Request.Form["Upload_Size"];
             if (this.Edit_Day1.Value.Trim() != string.Empty)
             {
-                str = str + "|" + Convert.ToInt32(this.Edit_Day1.Value);
+                limits = limits + "|" + Convert.ToInt32(this.Edit_Day1.Value);
             }
             else
             {
-                str = str + "|10";
+                limits = limits + "|10";
             }
             if (this.Edit_Day2.Value.Trim() != string.Empty)
             {
-                str = str + "|" + Convert.ToInt32(this.Edit_Day2.Value);
+                limits = limits + "|" + Convert.ToInt32(this.Edit_Day2.Value);
             }
             else
             {
-                str = str + "|300";
+                limits = limits + "|300";
             }
             if (this.Del_Day1.Value.Trim() != string.Empty)
             {
-                str = str + "|" + Convert.ToInt32(this.Del_Day1.Value);
+                limits = limits + "|" + Convert.ToInt32(this.Del_Day1.Value);
             }
             else
             {
-                str = str + "|2";
+                limits = limits + "|2";
             }
             if (this.Del_Day2.Value.Trim() != string.Empty)
             {
-                str = str + "|" + Convert.ToInt32(this.Del_Day2.Value);
+                limits = limits + "|" + Convert.ToInt32(this.Del_Day2.Value);
             }
             else
             {
-                str = str + "|2";
+                limits = limits + "|2";
             }
-            str = str + "|";
-            info.Power = info.Power + str;
+            limits = limits + "|";
+            info.Power = info.Power + limits;
             info.Type = 2;
             if (this.GroupID.Text.Trim() != string.Empty)
             {
@@ -107,17 +107,17 @@ namespace Pellenex.Admin
                 this.Group_Name.Text = Filter.ReCode(info.Name);
                 this.Group_Point.Text = info.Point.ToString();
                 this.Group_Color.Text = info.Color;
-                string[] strArray = info.Power.Split(new char[] { 'x' });
-                this.Right = strArray[0];
+                string[] power = info.Power.Split(new char[] { 'x' });
+                this.Right = power[0];
                 try
                 {
-                    string[] strArray2 = strArray[1].Split(new char[] { '|' });
-                    this.Upload_Num.Value = strArray2[1];
-                    this.Upload_Size.Value = strArray2[2];
-                    this.Edit_Day1.Value = strArray2[3];
-                    this.Edit_Day2.Value = strArray2[4];
-                    this.Del_Day1.Value = strArray2[5];
-                    this.Del_Day2.Value = strArray2[6];
+                    string[] limits = power[1].Split(new char[] { '|' });
+                    this.Upload_Num.Value = limits[1];
+                    this.Upload_Size.Value = limits[2];
+                    this.Edit_Day1.Value = limits[3];
+                    this.Edit_Day2.Value = limits[4];
+                    this.Del_Day1.Value = limits[5];
+                    this.Del_Day2.Value = limits[6];
                 }
                 catch
                 {

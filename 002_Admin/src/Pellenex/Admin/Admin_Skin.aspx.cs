@@ -43,8 +43,8 @@ namespace Pellenex.Admin
             }
             else
             {
-                AdminSkinBLL bll2 = new AdminSkinBLL();
-                this.Skin_List.Text = bll2.ReadSkinList();
+                AdminSkinBLL bll = new AdminSkinBLL();
+                this.Skin_List.Text = bll.ReadSkinList();
             }
         }
     }

@@ -61,7 +61,7 @@ namespace Pellenex.Admin
             Public.CheckAdminLogin();
             if (!base.IsPostBack)
             {
-                int pCount = 1;
+                int currentPage = 1;
                 string leadText = string.Empty;
                 string keywords = string.Empty;
                 string boardid = string.Empty;
@@ -69,11 +69,11 @@ namespace Pellenex.Admin
                 string IsConfirm = "-1";
                 if (base.Request.QueryString["Page"] != null)
                 {
-                    pCount = Convert.ToInt32(base.Request.QueryString["Page"]);
+                    currentPage = Convert.ToInt32(base.Request.QueryString["Page"]);
                 }
-                if ((pCount.ToString() == string.Empty) || (pCount < 0))
+                if ((currentPage.ToString() == string.Empty) || (currentPage < 0))
                 {
-                    pCount = 1;
+                    currentPage = 1;
                 }
                 if (base.Request["Topic_Title"] != null)
                 {
@@ -92,7 +92,7 @@ namespace Pellenex.Admin
                     IsConfirm = base.Request["Topic_IsConfirm"];
                 }
                 AdminTopicBLL bll = new AdminTopicBLL();
-                DataTable topiclist = bll.ReadTopicList(pCount, keywords, addUser, boardid, IsConfirm, out leadText);
+                DataTable topiclist = bll.ReadTopicList(currentPage, keywords, addUser, boardid, IsConfirm, out leadText);
                 this.Topic_List.DataSource = topiclist.DefaultView;
                 this.Topic_List.DataBind();
                 topiclist.Dispose();

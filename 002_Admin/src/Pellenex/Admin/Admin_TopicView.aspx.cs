@@ -41,16 +41,16 @@ namespace Pellenex.Admin
             Public.CheckAdminLogin();
             if (!base.IsPostBack)
             {
-                int iD = 0;
+                int topicID = 0;
                 try
                 {
-                    iD = Convert.ToInt32(base.Request.QueryString["TopicID"]);
+                    topicID = Convert.ToInt32(base.Request.QueryString["TopicID"]);
                 }
                 catch
                 {
                     Script.Alert("参数错误");
                 }
-                TopicInfo info = new AdminTopicViewBLL().ReadTopicInfo(iD);
+                TopicInfo info = new AdminTopicViewBLL().ReadTopicInfo(topicID);
                 if (info.ID != 0)
                 {
                     this.TID.Text = info.ID.ToString();

@@ -50,7 +50,7 @@ namespace Pellenex.Admin
                 {
                     page = Convert.ToInt32(base.Request.QueryString["Page"]);
                 }
-                string nameSort = string.Empty;
+                string userName = string.Empty;
                 string type = string.Empty;
                 string sex = string.Empty;
                 string isLock = string.Empty;
@@ -68,7 +68,7 @@ namespace Pellenex.Admin
                 }
                 if (base.Request["User_Name"] != null)
                 {
-                    nameSort = Filter.SafeCode(base.Request["User_Name"]);
+                    userName = Filter.SafeCode(base.Request["User_Name"]);
                 }
                 if (base.Request["UserType"] != null)
                 {
@@ -94,7 +94,7 @@ namespace Pellenex.Admin
                 {
                     isConfrim = base.Request["UserConfirm"];
                 }
-                using (DataTable table = new AdminUserBLL().ReadUserList(page, nameSort, type, sex, isLock, order, groupId, isConfrim, out pageLead))
+                using (DataTable table = new AdminUserBLL().ReadUserList(page, userName, type, sex, isLock, order, groupId, isConfrim, out pageLead))
                 {
                     this.User_List.DataSource = table.DefaultView;
                     this.User_List.DataBind();

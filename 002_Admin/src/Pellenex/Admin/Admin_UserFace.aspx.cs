@@ -65,14 +65,14 @@ namespace Pellenex.Admin
                 else
                 {
                     int page = 1;
-                    int col = 10;
-                    int pageSize = 20;
+                    int pageSize = 10;
+                    int sizePerPage = 20;
                     string pageLead = string.Empty;
                     if (base.Request.QueryString["Page"] != null)
                     {
                         page = Convert.ToInt32(base.Request.QueryString["Page"]);
                     }
-                    using (DataTable table = new AdminUserFaceBLL().ReadFaceList(page, col, pageSize, ref pageLead))
+                    using (DataTable table = new AdminUserFaceBLL().ReadFaceList(page, pageSize, sizePerPage, ref pageLead))
                     {
                         this.UserFace_List.DataSource = table.DefaultView;
                         this.UserFace_List.DataBind();
@@ -84,14 +84,14 @@ namespace Pellenex.Admin
 
         private void Submit1_ServerClick(object sender, EventArgs e)
         {
-            string dreID = base.Request.Form["DelID"];
-            if ((dreID == null) || (dreID == string.Empty))
+            string delID = base.Request.Form["DelID"];
+            if ((delID == null) || (delID == string.Empty))
             {
                 Script.Alert("请选择要操作的记录");
             }
             else
             {
-                new AdminUserFaceBLL().DelUserFace(dreID);
+                new AdminUserFaceBLL().DelUserFace(delID);
             }
         }
     }

@@ -68,10 +68,10 @@ namespace Pellenex.Admin
 
         private void Submit2_ServerClick(object sender, EventArgs e)
         {
-            string text = this.Emot_Folder.Text.Trim();
-            string path = base.Server.MapPath("../" + text);
+            string folder = this.Emot_Folder.Text.Trim();
+            string path = base.Server.MapPath("../" + folder);
             string[] files = Directory.GetFiles(path);
-            new AdminUserFaceAddBLL().FolderAdd(files, text);
+            new AdminUserFaceAddBLL().FolderAdd(files, folder);
         }
     }
 }

@@ -55,17 +55,17 @@ namespace Pellenex.Admin
             Public.CheckAdminLogin();
             if (!base.IsPostBack)
             {
-                int iD = 0;
+                int userID = 0;
                 try
                 {
-                    iD = Convert.ToInt32(base.Request.QueryString["ID"]);
+                    userID = Convert.ToInt32(base.Request.QueryString["ID"]);
                 }
                 catch
                 {
                     Script.Alert("参数错误");
                 }
                 AdminUserViewBLL bll = new AdminUserViewBLL();
-                UserInfo info = bll.ReadUserInfo(iD);
+                UserInfo info = bll.ReadUserInfo(userID);
                 this.User_Level.DataSource = bll.ReadGroup();
                 this.User_Level.DataTextField = "Group_Name";
                 this.User_Level.DataValueField = "ID";
@@ -121,11 +121,11 @@ namespace Pellenex.Admin
             user.ID = Convert.ToInt32(this.UserID.Text);
             if (this.User_Pass.Text.Trim() != string.Empty)
             {
-                user.Pass = FormsAuthentication.HashPasswordForStoringInConfigFile(Filter.SafeCode(this.User_Pass.Text.Trim()), "md5").Substring(8, 0x10).ToLower();
+                user.Pass = FormsAuthentication.HashPasswordForStoringInConfigFile(Filter.SafeCode(this.User_Pass.Text.Trim()), "md5").Substring(8, 16).ToLower();
             }
             if (this.User_Answer.Text.Trim() != string.Empty)
             {
-                user.Answer = FormsAuthentication.HashPasswordForStoringInConfigFile(Filter.SafeCode(this.User_Answer.Text.Trim()), "md5").Substring(8, 0x10).ToLower();
+                user.Answer = FormsAuthentication.HashPasswordForStoringInConfigFile(Filter.SafeCode(this.User_Answer.Text.Trim()), "md5").Substring(8, 16).ToLower();
             }
             user.Pic = Filter.SafeCode(this.User_Pic.Text);
             user.PicWidth = Convert.ToInt32(this.User_PicWidth.Text);
