@@ -43,8 +43,8 @@ namespace Pellenex.BLL
 				{
 					//加载外接管理器
 					Assembly lib=Assembly.Load("PellenexUserClass");
-					IUser user2=(IUser)lib.CreateInstance("PellenexUserClass.OutUserClass");
-					user2.outModify(user);
+					IUser outUser=(IUser)lib.CreateInstance("PellenexUserClass.OutUserClass");
+					outUser.outModify(user);
 				}
 				catch
 				{

@@ -52,7 +52,7 @@ namespace Pellenex.BLL
             {
                 list = BbsSearchDAL.ReturnSearch(Filter.SafeCode(KeyWord), SearchType, BoardID, CurrentPage, PageSize, SizePerPage, Forum.StylePath, out PageString, data);
             }
-            string TopicPath = string.Empty;
+            string TopicPic = string.Empty;
             foreach (TopicInfo topic in list)
             {
                 str.Append(Template.BbsSearchResult2);
@@ -65,16 +65,16 @@ namespace Pellenex.BLL
                 str.Replace("{$Topic_LastReplyTime}",topic.LastReplyTime.ToString());
                 if (topic.Reply > 10)
 			    {
-                    TopicPath = Forum.StylePath + "/topic_hot.gif";
+                    TopicPic = Forum.StylePath + "/topic_hot.gif";
 			    }
 			    else
 			    {
-                    TopicPath = Forum.StylePath + "/topic_normal.gif";
+                    TopicPic = Forum.StylePath + "/topic_normal.gif";
 			    }
                 if (topic.IsGood)
                 {
                     topic.Title = "<a href=Topic.aspx?BoardID=" + topic.BoardID + "&TopicID=" + topic.ID + ">" + topic.Title + "</a>&nbsp;&nbsp;<img src='" + Forum.StylePath + "/good.gif' border=0>";
-                    TopicPath = Forum.StylePath + "/topic_good.gif";
+                    TopicPic = Forum.StylePath + "/topic_good.gif";
                 }
                 else
                 {
@@ -82,17 +82,17 @@ namespace Pellenex.BLL
                 }
                 if (topic.VoteNum != 0)
                 {
-                    TopicPath = Forum.StylePath + "/topic_vote.gif";
+                    TopicPic = Forum.StylePath + "/topic_vote.gif";
                 }
                 if(topic.IsLock) 
                 {
-                    TopicPath = Forum.StylePath + "/topic_lock.gif";
+                    TopicPic = Forum.StylePath + "/topic_lock.gif";
                 }
                 if(topic.AddTime.Year == System.DateTime.Now.Year && topic.AddTime.Month == System.DateTime.Now.Month && topic.AddTime.Day == System.DateTime.Now.Day)
                 {
                     topic.Title += "&nbsp;&nbsp;<img src=" + Forum.StylePath + "/new.gif align=absmiddle>";
                 }
-                str.Replace("{$Topic_Pic}",TopicPath);
+                str.Replace("{$Topic_Pic}",TopicPic);
                 str.Replace("{$Topic_Title}",topic.Title);
                 str.Replace("{$Topic_Page}",PageLead.GetFollowPage(topic.BoardID,topic.ID,topic.Reply,10,Forum.StylePath));
                 HttpContext.Current.Response.Write(str.ToString());

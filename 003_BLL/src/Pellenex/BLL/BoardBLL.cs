@@ -36,7 +36,7 @@ namespace Pellenex.BLL
                 Err.Deal("你无权访问该版面");
             }
             string strPower = boardPower.Power;
-            if (!Public.CheckPower(strPower, 1))
+            if (!Public.CheckPower(strPower, Power.ViewTopicList))
             {
                 Err.Deal("你没有查看该版贴子列表的权限");
             }
@@ -82,8 +82,8 @@ namespace Pellenex.BLL
                 if (tempBoardInfo.ChildNum > 0)
                 {
                     var ChildStr = string.Empty;
-                    var Childaryance = tempBoardInfo.ChildPath.Split('|');
-                    foreach (string childId in Childaryance)
+                    var ChildIdAry = tempBoardInfo.ChildPath.Split('|');
+                    foreach (string childId in ChildIdAry)
                     {
                         BoardInfo cobInfo = Public.ReadBoardInfo(childId);
                         ChildStr = ChildStr + "<div class=menuitems><a href=Board.aspx?BoardID=" + cobInfo.ID + ">" + cobInfo.Title + "</a></div>";
@@ -132,8 +132,8 @@ namespace Pellenex.BLL
                     ChildSb.Replace("{$BigBoard_Name}", "该版含有子版面");
                     ChildSb.Replace("{$Style_Path}", Forum.StylePath);
                     int sum = 0;
-                    var Childaryance = boardInfo.ChildPath.Split('|');
-                    foreach (string childID in Childaryance)
+                    var ChildIdAry = boardInfo.ChildPath.Split('|');
+                    foreach (string childID in ChildIdAry)
                     {
                         boardPower = Public.ReadBoardPower(childID, Session.GroupID.ToString());
                         if (boardPower != null)

@@ -22,7 +22,7 @@ namespace Pellenex.BLL
 
             string CurPower = mBoardPowerInfo.Power;
 
-            if (!Public.CheckPower(CurPower, 40))
+            if (!Public.CheckPower(CurPower, Pellenex.Enum.Power.DownLoadFile))
                 Err.Deal("你无权下载该附件");
 
             // 读取附件信息

@@ -37,7 +37,7 @@ namespace Pellenex.BLL
             }
             //顶部管理 连接
             if (Session.Level == "管理员"
-                || Public.CheckPower(Session.Power, 100))
+                || Public.CheckPower(Session.Power, Pellenex.Enum.Power.BackGround))
             {
                 top = top.Replace("{$Admin}", "<a href=" + Forum.AdminPath + "/Admin_Index.aspx><b>后台管理</b></a>");
             }
@@ -60,10 +60,10 @@ namespace Pellenex.BLL
             {
                 Err.Deal("你的IP被锁定，禁止访问论坛,如果你是管理，请登录后进入后台管理");
             }
-            if (Forum.IsOpen == false)
+            if (!Forum.IsOpen)
             {
                 if ((Session.Level != "管理员")
-                    && (Public.CheckPower(Session.Power, 100) == false))
+                    && (!Public.CheckPower(Session.Power, Pellenex.Enum.Power.BackGround)))
                 {
                     HttpContext.Current.Response.Write("<center>论坛暂时关闭，请迟点再访问,<a href=User_Login.aspx>登录</a></center>");
                     HttpContext.Current.Response.End();
@@ -101,7 +101,7 @@ namespace Pellenex.BLL
                 bool Success = false;
                 if (c.ID != String.Empty)
                 {
-                    if (Public.CheckPower(c.Power, 100))
+                    if (Public.CheckPower(c.Power, Pellenex.Enum.Power.BackGround))
                     {
                         if (HttpContext.Current.Request.Cookies["Pellenex"]["IPUserCode"] == Session.IPUserCode)
                         {
@@ -113,7 +113,7 @@ namespace Pellenex.BLL
                         Success = true;
                     }
                 }
-                if (c.IsConfirm == 0 || c.IsLock == true)
+                if (c.IsConfirm == 0 || c.IsLock)
                 {
                     Success = false;
                     HttpContext.Current.Session.Abandon();//清除所有的Session
@@ -121,7 +121,7 @@ namespace Pellenex.BLL
                     HttpContext.Current.Response.Cookies["Pellenex"]["UserPass"] = string.Empty;
                     HttpContext.Current.Response.Cookies["Pellenex"]["UserCode"] = string.Empty;
                     HttpContext.Current.Response.Cookies["Pellenex"]["IPUserCode"] = string.Empty;
-                    if (c.IsLock == true)
+                    if (c.IsLock)
                     {
                         Err.Deal("你的用户名为锁定状态，无法登录论坛");
                     }
@@ -236,12 +236,12 @@ namespace Pellenex.BLL
         
         public static string ReadMsg(DataBase db)
         {
-            string a = PublicDAL.ReadMsg(Session.Name, db);
-            if (a != "0")
+            string MsgCount = PublicDAL.ReadMsg(Session.Name, db);
+            if (MsgCount != "0")
             {
-                a += "<bgsound src=images/msg.wav>";
+                MsgCount += "<bgsound src=images/msg.wav>";
             }
-            return a;
+            return MsgCount;
         }
 
         public static string MakeCode(int Num)

@@ -30,7 +30,7 @@ namespace Pellenex.BLL
 				HttpContext.Current.Response.Write(content.ToString());
             }
             //删除回复
-            if (Type==("Del"))
+            if (Type=="Del")
             {
                 StringBuilder content=new StringBuilder();
 				content.Append(Template.ReplyEdit1);
@@ -55,7 +55,7 @@ namespace Pellenex.BLL
 				{
 					string Power=BoardPower.Power;
 
-					if (Public.CheckPower(Power,33))
+					if (Public.CheckPower(Power,Pellenex.Enum.Power.ReplyCoin))
 					{
 						content.Replace("{$Reply_DelCoin}",
 							"<input type=text name=Reply_DelCoin size=14 value="+Forum.ReplyDelCoin+"> <input type=checkbox name=NoDelCoin value=ON> 不操作金币"
@@ -68,7 +68,7 @@ namespace Pellenex.BLL
 						);
 					}
 
-					if (Public.CheckPower(Power,34))
+					if (Public.CheckPower(Power,Pellenex.Enum.Power.ReplyPoint))
 					{
 						content.Replace("{$Reply_DelPoint}",
 							"<input type=text name=Reply_DelPoint size=14 value="+Forum.ReplyDelPoint+"> <input type=checkbox name=NoDelPoint value=ON> 不操作积分"
@@ -130,11 +130,11 @@ namespace Pellenex.BLL
         {
 			BoardPowerInfo BoardPower=new BoardPowerInfo();
 			BoardPower=Public.ReadBoardPower(reply.BoardID.ToString(),Session.GroupID.ToString());
-			if (BoardPower==null || !Public.CheckPower(BoardPower.Power,33))
+			if (BoardPower==null || !Public.CheckPower(BoardPower.Power,Pellenex.Enum.Power.ReplyCoin))
 			{
 				log.CoinNum=Convert.ToInt32(Forum.ReplyDelCoin);
 			}
-			if (BoardPower==null || !Public.CheckPower(BoardPower.Power,34))
+			if (BoardPower==null || !Public.CheckPower(BoardPower.Power,Pellenex.Enum.Power.ReplyPoint))
 			{
 				log.PointNum=Convert.ToInt32(Forum.ReplyDelPoint);
 			}			
@@ -158,8 +158,7 @@ namespace Pellenex.BLL
 				msg.Type=1;
 			}
 
-			DataBase dataBase=new DataBase();
-			try
+			using(DataBase dataBase=new DataBase())
 			{	
 				BoardInfo board=Public.ReadBoardInfo(reply.BoardID.ToString());
 				ReplyEditDAL.DelReply(reply,log,board.FatherPath,dataBase);
@@ -170,13 +169,6 @@ namespace Pellenex.BLL
 				}
 				Public.InsertLog(log,dataBase);
 			}
-			finally
-			{
-				if(dataBase!=null)
-				{
-					dataBase.Dispose();
-				}
-			}			
 			lock(Forum.CacheLock)
 			{
 				Forum.TotalReply --;//回复总数减一

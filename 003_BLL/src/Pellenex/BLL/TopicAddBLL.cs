@@ -21,7 +21,7 @@ namespace Pellenex.BLL
         private const Int32 PowerTopicReply = 10;
         private const Int32 PowerTopicColor = 11;
         private const Int32 PowerTopicRight = 12;
-        private const Int32 PowerManage = 38;
+        private const Int32 PowerAddLockBoardTopic = 38;
 
         /// <summary>
         /// 检查发贴
@@ -38,7 +38,7 @@ namespace Pellenex.BLL
 
             if (board.ID == 0)
                 Err.Deal("数据不存在");
-            else if (board.IsLock == true && !Public.CheckPower(Session.Power, PowerManage))
+            else if (board.IsLock && !Public.CheckPower(Session.Power, PowerAddLockBoardTopic))
                 Err.Deal("没有权限");
             
             return board;
@@ -62,17 +62,17 @@ namespace Pellenex.BLL
                 Err.Deal("你无权访问该版面");
             String BoardPower = boardpower.Power;
 
-            if (Public.CheckPower(BoardPower, PowerTopicNormal) == true)
+            if (Public.CheckPower(BoardPower, PowerTopicNormal))
             { Topic_Type += "<option value=1 selected>普通贴</option>"; }
-            if (Public.CheckPower(BoardPower, PowerTopicVote) == true)
+            if (Public.CheckPower(BoardPower, PowerTopicVote))
             { Topic_Type += "<option value=2>投票贴</option>"; }
-            if (Public.CheckPower(BoardPower, PowerTopicRight) == true)
+            if (Public.CheckPower(BoardPower, PowerTopicRight))
             { Topic_Type += "<option value=3>权限贴</option>"; }
-            if (Public.CheckPower(BoardPower, PowerTopicCoin) == true)
+            if (Public.CheckPower(BoardPower, PowerTopicCoin))
             { Topic_Type += "<option value=4>金币购买贴</option>"; }
-            if (Public.CheckPower(BoardPower, PowerTopicReply) == true)
+            if (Public.CheckPower(BoardPower, PowerTopicReply))
             { Topic_Type += "<option value=5>回复可见贴</option>"; }
-            if (Public.CheckPower(BoardPower, PowerTopicColor) == true)
+            if (Public.CheckPower(BoardPower, PowerTopicColor))
             { Topic_Type += "<option value=6>颜色标题贴</option>"; }
 
             if (Topic_Type == String.Empty)
@@ -88,21 +88,21 @@ namespace Pellenex.BLL
             }
             
             String sError = String.Empty;
-            if (Action == (int)TopicMode.Normal)
+            if (Action == TopicMode.Normal)
             {
                 if (!Public.CheckPower(BoardPower, PowerTopicNormal))
                 {
                     sError = "没有权限";
                 }
             }
-            if (Action == (int)TopicMode.Vote)
+            if (Action == TopicMode.Vote)
             {
                 if (Public.CheckPower(BoardPower, PowerTopicVote))
                 { sb.Append(Template.TopicAdd2); }
                 else
                 { sError = "没有权限"; }
             }
-            if (Action == (int)TopicMode.Right)
+            if (Action == TopicMode.Right)
             {
                 if (Public.CheckPower(BoardPower, PowerTopicRight))
                 {
@@ -113,21 +113,21 @@ namespace Pellenex.BLL
                 { sError = "没有权限"; }
             }
 
-            if (Action == (int)TopicMode.Coin)
+            if (Action == TopicMode.Coin)
             {
                 if (Public.CheckPower(BoardPower, PowerTopicCoin))
                 { sb.Append(Template.TopicAdd5); }
                 else
                 { sError = "没有权限"; }
             }
-            if (Action == (int)TopicMode.Reply)
+            if (Action == TopicMode.Reply)
             {
                 if (!Public.CheckPower(BoardPower, PowerTopicReply))
                 {
                     sError = "没有权限";
                 }
             }
-            if (Action == (int)TopicMode.Color)
+            if (Action == TopicMode.Color)
             {
                 if (Public.CheckPower(BoardPower, PowerTopicColor))
                 { sb.Append(Template.TopicAdd4); }
@@ -183,8 +183,7 @@ namespace Pellenex.BLL
 
             using (DataBase db = new DataBase())
             {
-                Int32 BoardID = topic.BoardID;
-                BoardInfo board = Public.ReadBoardInfo(BoardID.ToString());
+                BoardInfo board = Public.ReadBoardInfo(topic.BoardID.ToString());
                 TopicAddDAL.AddTopic(ref topic, vote, board, Forum.TopicCoin, Forum.TopicPoint, Forum.Table.Order, db);
             }
 
@@ -200,8 +199,7 @@ namespace Pellenex.BLL
             //最后更新的贴子
             try
             {
-                Int32 BoardID = topic.BoardID;
-                Public.UpdateBoardInfo(BoardID.ToString(), topic.ID, topic.Title, topic.AddUser,1);
+                Public.UpdateBoardInfo(topic.BoardID.ToString(), topic.ID, topic.Title, topic.AddUser,1);
             }
             catch
             { }

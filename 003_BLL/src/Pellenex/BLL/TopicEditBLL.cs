@@ -143,7 +143,7 @@ namespace Pellenex.BLL
 
                 string Power = (board != null) ? board.Power : string.Empty;
 
-                if ((board != null) && Public.CheckPower(Power, (int)Pellenex.Enum.Power.TopicCoin))
+                if ((board != null) && Public.CheckPower(Power, Pellenex.Enum.Power.TopicCoin))
                 {
                     builder.Replace("{$Topic_DelCoin}", "<input type=text name=Topic_DelCoin size=14 value=" + Forum.TopicDelCoin + "> <input type=checkbox name=NoDelCoin value=ON> 不操作金币");
                 }
@@ -152,7 +152,7 @@ namespace Pellenex.BLL
                     builder.Replace("{$Topic_DelCoin}", "<input type=text name=Topic_DelCoin size=14 value=" + Forum.TopicDelCoin + " readonly> <input type=checkbox name=NoDelCoin value=ON disabled> 不操作金币");
                 }
 
-                if ((board != null) && Public.CheckPower(Power, (int)Pellenex.Enum.Power.TopicPoint))
+                if ((board != null) && Public.CheckPower(Power, Pellenex.Enum.Power.TopicPoint))
                 {
                     builder.Replace("{$Topic_DelPoint}", "<input type=text name=Topic_DelPoint size=14 value=" + Forum.TopicDelPoint + "> <input type=checkbox name=NoDelPoint value=ON> 不操作积分");
                 }
@@ -206,7 +206,7 @@ namespace Pellenex.BLL
                 }
 
                 string Power = (board != null) ? board.Power : string.Empty;
-                if ((board != null) && Public.CheckPower(Power, (int)Pellenex.Enum.Power.TopicCoin))
+                if ((board != null) && Public.CheckPower(Power, Pellenex.Enum.Power.TopicCoin))
                 {
                     builder.Replace("{$Topic_GoodCoin}", "<input type=text name=Topic_GoodCoin size=14 value=" + Forum.TopicGoodCoin + "> <input type=checkbox name=NoGoodCoin value=ON> 不操作金币");
                 }
@@ -215,7 +215,7 @@ namespace Pellenex.BLL
                     builder.Replace("{$Topic_GoodCoin}", "<input type=text name=Topic_GoodCoin size=14 value=" + Forum.TopicGoodCoin + " readonly> <input type=checkbox name=NoGoodCoin value=ON disabled> 不操作金币");
                 }
 
-                if ((board != null) && Public.CheckPower(Power, (int)Pellenex.Enum.Power.TopicPoint))
+                if ((board != null) && Public.CheckPower(Power, Pellenex.Enum.Power.TopicPoint))
                 {
                     builder.Replace("{$Topic_GoodPoint}", "<input type=text name=Topic_GoodPoint size=14 value=" + Forum.TopicGoodPoint + "> <input type=checkbox name=NoGoodPoint value=ON> 不操作积分");
                 }
@@ -307,12 +307,12 @@ namespace Pellenex.BLL
             /*
              *如果返回为空代表无权限
              */
-            if ((board == null) || (!Public.CheckPower(board.Power, (int)Pellenex.Enum.Power.TopicCoin)))
+            if ((board == null) || (!Public.CheckPower(board.Power, Pellenex.Enum.Power.TopicCoin)))
             {
                 TopicDelCoin = Convert.ToInt32(Forum.TopicDelCoin);
             }
 
-            if ((board == null) || (!Public.CheckPower(board.Power, (int)Pellenex.Enum.Power.TopicPoint)))
+            if ((board == null) || (!Public.CheckPower(board.Power, Pellenex.Enum.Power.TopicPoint)))
             {
                 TopicDelPoint = Convert.ToInt32(Forum.TopicDelPoint);
             }
@@ -370,12 +370,12 @@ namespace Pellenex.BLL
             /*
              *如果返回为空代表无权限
              */
-            if ((board == null) || (!Public.CheckPower(board.Power, (int)Pellenex.Enum.Power.TopicCoin)))
+            if ((board == null) || (!Public.CheckPower(board.Power, Pellenex.Enum.Power.TopicCoin)))
             {
                 TopicGoodCoin = Convert.ToInt32(Forum.TopicGoodCoin);
             }
 
-            if ((board == null) || (!Public.CheckPower(board.Power, (int)Pellenex.Enum.Power.TopicPoint)))
+            if ((board == null) || (!Public.CheckPower(board.Power, Pellenex.Enum.Power.TopicPoint)))
             {
                 TopicGoodPoint = Convert.ToInt32(Forum.TopicGoodPoint);
             }

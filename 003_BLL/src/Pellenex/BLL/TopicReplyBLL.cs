@@ -50,8 +50,8 @@ namespace Pellenex.BLL
 			{
 				Err.Deal("没有回复该贴权限");
 			}
-			string MasterPower=info.Power;
-			if(!Public.CheckPower(MasterPower,(int)Power.ReplyNormalTopic))
+			string BoardPower=info.Power;
+			if(!Public.CheckPower(BoardPower,Power.ReplyNormalTopic))
 			{
 				Err.Deal("没有回复该贴权限");
 			}
@@ -62,15 +62,15 @@ namespace Pellenex.BLL
 				Err.Deal(Forum.ReplyTime+"分钟内新注册用户不允许回复");
 			}
 			//判断主题是否被锁定
-			if(topic.IsLock&&!Public.CheckPower(MasterPower,(int)Power.ReplyLockTopic))
+			if(topic.IsLock&&!Public.CheckPower(BoardPower,Power.ReplyLockTopic))
 			{
 				Err.Deal("主题为锁定状态，不允许回复");
 			}
 			//回复发表时间控制
 			if(HttpContext.Current.Session["ReplyAddTime"]!=null)
 			{
-				DateTime now=Convert.ToDateTime(HttpContext.Current.Session["ReplyAddTime"]);
-				if(now.AddSeconds(Forum.ReplyPerTime)>DateTime.Now)
+				DateTime replytime=Convert.ToDateTime(HttpContext.Current.Session["ReplyAddTime"]);
+				if(replytime.AddSeconds(Forum.ReplyPerTime)>DateTime.Now)
 				{
 					Err.Deal(Forum.ReplyPerTime+"秒内论坛不连续重复回复");
 				}
@@ -167,7 +167,7 @@ namespace Pellenex.BLL
 				Err.Deal("数据不存在");
 				return;
 			}
-			if(board.IsLock==true && !Public.CheckPower(Session.Power,(int)Power.ReplyLockBoardTopic))
+			if(board.IsLock && !Public.CheckPower(Session.Power,Power.ReplyLockBoardTopic))
 			{
 				Err.Deal("没有权限");
 			}
@@ -184,7 +184,7 @@ namespace Pellenex.BLL
 				Err.Deal("数据不存在");
 				return;
 			}
-			if(board.IsLock==true && !Public.CheckPower(Session.Power,(int)Power.ReplyLockBoardTopic))
+			if(board.IsLock && !Public.CheckPower(Session.Power,Power.ReplyLockBoardTopic))
 			{
 				Err.Deal("没有权限");
 			}

@@ -17,12 +17,11 @@ namespace Pellenex.BLL
 			//初始化变量
 			VoteInfo vote=TopicVoteDAL.ReadVote(VoteID,db);
 			string MyVote=string.Empty;
-			string[] str,Vtemp;
+			string[] VoteList,Vtemp;
 			int i,j;
 
 			//检查已投票做一调整
-			string s=vote.User;
-			string[] user=s.Split(new Char[]{'|'});
+			string[] user=vote.User.Split(new Char[]{'|'});
 			for(i=0;i<user.Length;i++)
 			{
 				if(Filter.SafeCode(Session.Name)==user[i])
@@ -36,18 +35,17 @@ namespace Pellenex.BLL
 			if(vote.Type==0)
 			{
 				//修改投票内容
-				string vs=vote.Vote;
-				str=vs.Split(new Char[]{'|'});
+				VoteList=vote.Vote.Split(new Char[]{'|'});
 				//组合成新的投票List
-				for(i=0;i<str.Length;i++)
+				for(i=0;i<VoteList.Length;i++)
 				{
 					if(i.ToString()==VoteNum)
 					{
-						MyVote+=(Convert.ToInt32(str[i])+1)+"|";
+						MyVote+=(Convert.ToInt32(VoteList[i])+1)+"|";
 					}
 					else
 					{
-						MyVote+=str[i]+"|";
+						MyVote+=VoteList[i]+"|";
 					}
 				}
 				//添加投票User
@@ -64,36 +62,35 @@ namespace Pellenex.BLL
 			else
 			{
 				//修改投票内容
-				string vs=vote.Vote;
-				str=vs.Split(new Char[]{'|'});
+				VoteList=vote.Vote.Split(new Char[]{'|'});
 				//多选.替代逗号
 				VoteNum=VoteNum.Replace(",",".");
 				Vtemp=VoteNum.Split(new Char[]{'.'});
-				bool flag=false;
+				bool IsSelected=false;
 				//多选中投票人数增多
 				int n=0;
 				string MyVoteSelect=string.Empty;
 				//组合成新的投票List
-				for(i=0;i<str.Length;i++)
+				for(i=0;i<VoteList.Length;i++)
 				{
 					for(j=0;j<Vtemp.Length;j++)
 					{
 						if(Vtemp[j]==i.ToString())
 						{
-							flag=true;
+							IsSelected=true;
 							n++;
 							MyVoteSelect+=(Convert.ToInt32(Vtemp[j])+1)+".";
 						}
 					}
-					if(flag)
+					if(IsSelected)
 					{
-						MyVote+=(Convert.ToInt32(str[i])+1)+"|";
+						MyVote+=(Convert.ToInt32(VoteList[i])+1)+"|";
 					}
 					else
 					{
-						MyVote+=str[i]+"|";
+						MyVote+=VoteList[i]+"|";
 					}
-					flag=false;
+					IsSelected=false;
 				}
 				//添加投票User
 				vote.User+=Filter.SafeCode(Session.Name)+"|";

@@ -36,10 +36,10 @@ namespace Pellenex.BLL
 			if(UserFavorite.Trim()!=string.Empty)
 			{
 				//读取用户收藏的列表
-				ArrayList a=UserFavoriteDAL.ReadFavoriteList(CurrentPage,PageSize,SizePerPage,UserFavorite,Forum.StylePath,out Page,db);
+				ArrayList FavoriteList=UserFavoriteDAL.ReadFavoriteList(CurrentPage,PageSize,SizePerPage,UserFavorite,Forum.StylePath,out Page,db);
 				string pic=string.Empty;
 				//显示收藏列表
-				foreach(TopicInfo topic in a)
+				foreach(TopicInfo topic in FavoriteList)
 				{
 					str.Append(Template.UserFavorite2);
 					str.Replace("{$Style_Path}",Forum.StylePath);//模版寸放目录
@@ -58,7 +58,7 @@ namespace Pellenex.BLL
 					{
 						pic=Forum.StylePath+"/topic_normal.gif";
 					}
-					if (topic.IsGood==true)
+					if (topic.IsGood)
 					{
 						topic.Title="<a href=Topic.aspx?BoardID="+topic.BoardID+"&TopicID="+topic.ID+">"+topic.Title+"</a>&nbsp;&nbsp;<img src='"+Forum.StylePath+"/good.gif' border=0>";
 						pic=Forum.StylePath+"/topic_good.gif";
@@ -71,7 +71,7 @@ namespace Pellenex.BLL
 					{
 						pic=Forum.StylePath+"/topic_vote.gif";
 					}
-					if (topic.IsLock==true)
+					if (topic.IsLock)
 					{
 						pic=Forum.StylePath+"/topic_lock.gif";
 					}

@@ -36,9 +36,9 @@ namespace Pellenex.BLL
 			if(UserFriend.Trim()!=string.Empty)
 			{
 				//读取用户列表
-				ArrayList a=UserFriendDAL.ReadFriendList(CurrentPage,PageSize,SizePerPage,UserFriend,Forum.StylePath,out Page,db);
+				ArrayList FriendList=UserFriendDAL.ReadFriendList(CurrentPage,PageSize,SizePerPage,UserFriend,Forum.StylePath,out Page,db);
 				//显示用户列表
-				foreach(UserInfo user in a)
+				foreach(UserInfo user in FriendList)
 				{	
 					str.Append(Template.UserFriend2);
 					str.Replace("{$Style_Path}",Forum.StylePath);//模版寸放目录

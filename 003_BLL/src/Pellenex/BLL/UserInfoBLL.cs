@@ -18,7 +18,7 @@ namespace Pellenex.BLL
 		/// </summary>
 		public static void Display(string UserName)
 		{
-			if(!Public.CheckPower(Session.Power,(int)Power.ViewUserInfo))
+			if(!Public.CheckPower(Session.Power,Power.ViewUserInfo))
 			{
 				Script.Alert("没有权限");
 			}

@@ -13,9 +13,9 @@ namespace Pellenex.BLL
             Public.GetAD();
             HttpContext.Current.Session.Abandon();
             System.Text.StringBuilder str = new System.Text.StringBuilder();
-            using (DataBase baseData = new DataBase())
+            using (DataBase DB = new DataBase())
             {
-                Public.OnlineUpdate("正在登录论坛", "User_Login.aspx", "0", "0", baseData);
+                Public.OnlineUpdate("正在登录论坛", "User_Login.aspx", "0", "0", DB);
             }
             str.Append(Template.UserLogin);
             str.Replace("{$Bbs_Name}", Forum.BbsName);

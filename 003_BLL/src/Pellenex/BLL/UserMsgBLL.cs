@@ -41,8 +41,8 @@ namespace Pellenex.BLL
             HttpContext.Current.Response.Write(str.ToString());
             str.Remove(0, str.Length);
             DataBase DB = new DataBase();
-            ArrayList mything = UserMsgDAL.ReadMsgList(Action, CurrentPage, PageSize, SizePerPage, Filter.SafeCode(Session.Name), Forum.StylePath, out userMsgPage, DB);
-            foreach (MessageInfo msg in mything)
+            ArrayList msgList = UserMsgDAL.ReadMsgList(Action, CurrentPage, PageSize, SizePerPage, Filter.SafeCode(Session.Name), Forum.StylePath, out userMsgPage, DB);
+            foreach (MessageInfo msg in msgList)
             {
                 str.Append(Template.UserMsg2);
                 str.Replace("{$Style_Path}", Forum.StylePath);

@@ -12,7 +12,7 @@ namespace Pellenex.BLL
     {
         public static void Display(int BoardID, int CurrentPage, int PageSize, int SizePerPage)
         {
-            if (!Public.CheckPower(Session.Power, 5))
+            if (!Public.CheckPower(Session.Power, Pellenex.Enum.Power.ViewOnlineList))
             {
                 Script.Alert("没有权限");
             }
@@ -28,9 +28,9 @@ namespace Pellenex.BLL
             HttpContext.Current.Response.Write(str.ToString());
             str.Remove(0, str.Length);
             string OnlinePage = String.Empty;
-            ArrayList mything = UserOnlineDAL.ReadOnlineList(BoardID, CurrentPage, PageSize, SizePerPage, Forum.StylePath, out OnlinePage, DB);
+            ArrayList OnlineList = UserOnlineDAL.ReadOnlineList(BoardID, CurrentPage, PageSize, SizePerPage, Forum.StylePath, out OnlinePage, DB);
 
-            foreach (OnlineInfo onlineUser in mything)
+            foreach (OnlineInfo onlineUser in OnlineList)
             {
                 str.Append(Template.UserOnline2);
                 str.Replace("{$Style_Path}", Forum.StylePath);
@@ -44,7 +44,7 @@ namespace Pellenex.BLL
                 str.Replace("{$User_Possition}", onlineUser.Possition);
                 str.Replace("{$User_Link}", onlineUser.Link);
                 str.Replace("{$User_ActiveTime}", onlineUser.ActiveTime.ToString());
-                if (!Public.CheckPower(Session.Power, 6))
+                if (!Public.CheckPower(Session.Power, Pellenex.Enum.Power.ViewOnlineUserIP))
                 {
                     str.Replace("{$User_IP}", String.Empty);
                 }

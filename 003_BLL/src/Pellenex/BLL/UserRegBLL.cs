@@ -52,9 +52,9 @@ namespace Pellenex.BLL
             {
                 user.IsConfirm = 1;
             }
-            int mything = UserRegDAL.RegSave(ref user, DB);
+            int UserID = UserRegDAL.RegSave(ref user, DB);
             DB.Dispose();
-            if (mything == 0)
+            if (UserID == 0)
             {
                 Script.Alert("注册失败，请重新注册");
             }

@@ -26,9 +26,9 @@ namespace Pellenex.BLL
             str.Remove(0, str.Length);
             DataBase DB = new DataBase();
             string TopicPage = String.Empty;
-            ArrayList mything = UserTopicDAL.ReadTopicList(CurrentPage, PageSize, SizePerPage, Forum.StylePath, UserName, out TopicPage, DB);
+            ArrayList TopicList = UserTopicDAL.ReadTopicList(CurrentPage, PageSize, SizePerPage, Forum.StylePath, UserName, out TopicPage, DB);
             string TopicLogo = String.Empty;
-            foreach (TopicInfo topic in mything)
+            foreach (TopicInfo topic in TopicList)
             {
                 str.Append(Template.UserTopic2);
                 str.Replace("{$Style_Path}", Forum.StylePath);
