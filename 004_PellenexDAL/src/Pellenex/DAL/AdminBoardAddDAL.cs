@@ -181,16 +181,16 @@ namespace Pellenex.DAL
                 }
                 board.FatherPath += board.FatherID.ToString() + "|";
                 db.ExecuteNonQuery("Insert Into Pellenex_Board (ID,Board_FatherID,Board_FatherPath,Board_Depth,Board_RootID,Board_ChildNum,Board_Order,Board_Title,Board_TitleColor,Board_Rule,Board_Face,Board_Content,Board_Master,Board_IsLock,Board_State,Board_AddTime,Board_ActiveTime,Board_NeedConfirm,Board_ChildOrderType,Board_ChildLineNum,Board_AllowTopic,Board_TopicPerPage,Board_ReplyPerPage,Board_ActiveBoardID,Board_TopicCount) Values (" + id + "," + board.FatherID + ",'" + board.FatherPath + "'," + (board.Depth + 1) + "," + board.RootID + ",0," + board.Order + ",'" + SqlText(board.Title) + "','" + SqlText(board.TitleColor) + "','" + SqlText(board.Rule) + "','" + SqlText(board.Face) + "','" + SqlText(board.Content) + "','" + SqlText(board.Master) + "'," + Convert.ToInt32(board.IsLock).ToString() + ",'" + SqlText(board.State) + "','" + board.AddTime.ToString() + "','" + DateTime.Now.AddDays(-1).ToString() + "'," + board.NeedConfirm + "," + board.ChildOrderType + "," + board.ChildLineNum + "," + board.AllowTopic + "," + board.TopicPerPage + "," + board.ReplyPerPage + "," + board.ActiveBoardID + "," + board.TopicCount + ")");
-                object nn = null;
+                object maxorder = null;
                 if (board.Depth > 0)
                 {
                     db.ExecuteNonQuery("Update Pellenex_Board Set Board_ChildNum=Board_ChildNum+1 Where ID=" + board.FatherID);
                     db.ExecuteNonQuery("Update Pellenex_Board Set Board_Order=Board_Order+1 Where Board_RootID=" + board.RootID + " And Board_Order>" + board.Order + " And Board_FatherID<>" + board.FatherID);
-                    nn = db.ExecuteScalar("Select Max(Board_Order) From Pellenex_Board Where Board_FatherID=" + board.FatherID);
+                    maxorder = db.ExecuteScalar("Select Max(Board_Order) From Pellenex_Board Where Board_FatherID=" + board.FatherID);
                     int myorder = board.Order;
-                    if ((nn != null) && (nn != System.DBNull.Value))
+                    if ((maxorder != null) && (maxorder != System.DBNull.Value))
                     {
-                        myorder = Convert.ToInt32(nn) + 1;
+                        myorder = Convert.ToInt32(maxorder) + 1;
                     }
                     else
                     {
@@ -200,10 +200,10 @@ namespace Pellenex.DAL
                 }
                 else
                 {
-                    nn = db.ExecuteScalar("Select Max(Board_Order) From Pellenex_Board Where Board_RootID=" + board.RootID);
-                    if ((nn != null) && (nn != System.DBNull.Value))
+                    maxorder = db.ExecuteScalar("Select Max(Board_Order) From Pellenex_Board Where Board_RootID=" + board.RootID);
+                    if ((maxorder != null) && (maxorder != System.DBNull.Value))
                     {
-                        board.Order = Convert.ToInt32(nn) + 1;
+                        board.Order = Convert.ToInt32(maxorder) + 1;
                     }
                     else
                     {
@@ -264,8 +264,8 @@ namespace Pellenex.DAL
                 {
                     if (board.FatherID != 0)//如果更新的不等于0
                     {
-                        string oldroootid = db.ExecuteScalar("Select Board_RootID From Pellenex_Board Where ID=" + board.FatherID).ToString();
-                        if (oldroootid == board.RootID.ToString())
+                        string fatherrootid = db.ExecuteScalar("Select Board_RootID From Pellenex_Board Where ID=" + board.FatherID).ToString();
+                        if (fatherrootid == board.RootID.ToString())
                         {
                             Script.Alert("不能将版面分配到其下属版面中");
                         }
@@ -331,8 +331,8 @@ namespace Pellenex.DAL
                             string newfatherpath = dt.Rows[i][1].ToString().Replace(board.FatherPath, string.Empty);
                             newfatherpath = NewFatherPath + "|" + board.FatherID + "|" + newfatherpath;
                             newfatherpath = newfatherpath.Replace("||", "|");
-                            int fatherdepth = Convert.ToInt32(dt.Rows[i][2]);
-                            int tdepth = fatherdepth + 1 + (NowDepth - board.Depth);
+                            int olddepth = Convert.ToInt32(dt.Rows[i][2]);
+                            int tdepth = olddepth + 1 + (NowDepth - board.Depth);
                             db.ExecuteNonQuery("Update Pellenex_Board Set Board_RootID=" + newRootID + ",Board_Depth=" + tdepth + ",Board_Order=" + (newOrder + i + 2) + ",Board_FatherPath='" + newfatherpath + "' Where ID=" + dt.Rows[i][0].ToString());
                         }
                     }
@@ -373,8 +373,8 @@ namespace Pellenex.DAL
                             string newfatherpath = dt.Rows[i][1].ToString();
                             newfatherpath = NewFatherPath + "|" + board.FatherID + "|" + newfatherpath;
                             newfatherpath = newfatherpath.Replace("||", "|");
-                            int fatherdepth = Convert.ToInt32(dt.Rows[i][2]);
-                            int tdepth = fatherdepth + 1 + (NowDepth - board.Depth);
+                            int olddepth = Convert.ToInt32(dt.Rows[i][2]);
+                            int tdepth = olddepth + 1 + (NowDepth - board.Depth);
                             db.ExecuteNonQuery("Update Pellenex_Board Set Board_RootID=" + newRootID + ",Board_Depth=" + tdepth + ",Board_Order=" + (newOrder + i + 2) + ",Board_FatherPath='" + newfatherpath + "' Where ID=" + dt.Rows[i][0].ToString());
                         }
                     }

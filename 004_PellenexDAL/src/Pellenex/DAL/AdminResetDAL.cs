@@ -107,11 +107,11 @@ namespace Pellenex.DAL
 			{
 				TopicCount=Convert.ToInt32(obj);
 			}
-			using(DataTable dr=db.ExecuteDataTable("Select Table_Order From Pellenex_Table Order By ID"))
+			using(DataTable rDT=db.ExecuteDataTable("Select Table_Order From Pellenex_Table Order By ID"))
 			{
-				for(int i=0;i<dr.Rows.Count;i++)
+				for(int i=0;i<rDT.Rows.Count;i++)
 				{
-                    obj = db.ExecuteScalar("Select Count(ID) From Pellenex_Reply" + dr.Rows[i][0].ToString() + " Where Reply_IsDel=0");
+                    obj = db.ExecuteScalar("Select Count(ID) From Pellenex_Reply" + rDT.Rows[i][0].ToString() + " Where Reply_IsDel=0");
 					if(obj!=null && obj!=System.DBNull.Value)
 					{
 						ReplyCount+=Convert.ToInt32(obj);

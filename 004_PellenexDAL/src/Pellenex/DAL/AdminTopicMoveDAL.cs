@@ -50,11 +50,11 @@ namespace Pellenex.DAL
 			db.ExecuteNonQuery("Update Pellenex_Topic Set Topic_BoardID="+ToID+" Where Topic_BoardID="+FromID);
 			db.ExecuteNonQuery("Update Pellenex_Content Set Topic_BoardID="+ToID+" Where Topic_BoardID="+FromID);
 
-            using (DataTable dr2 = db.ExecuteDataTable("Select Table_Order From Pellenex_Table Order By ID"))
+            using (DataTable dt = db.ExecuteDataTable("Select Table_Order From Pellenex_Table Order By ID"))
             {
-                for (int i = 0; i < dr2.Rows.Count; i++)
+                for (int i = 0; i < dt.Rows.Count; i++)
                 {
-                    db.ExecuteNonQuery("Update Pellenex_Reply" + dr2.Rows[i][0].ToString() + " Set Reply_BoardID=" + ToID + " Where Reply_BoardID=" + FromID);
+                    db.ExecuteNonQuery("Update Pellenex_Reply" + dt.Rows[i][0].ToString() + " Set Reply_BoardID=" + ToID + " Where Reply_BoardID=" + FromID);
                 }
             }
 

@@ -102,14 +102,14 @@ namespace Pellenex.DAL
         public void ReturnTopic(string DelID, DataBase db)
         {
             DelID = IdList(DelID);
-            int prootsub = 0;
-            int prepsub = 0;
+            int TopicCount = 0;
+            int ReplyCount = 0;
             try
             {
                 string[] arrID = DelID.Split(',');
                 foreach (string ID in arrID)
                 {
-                    prootsub++;
+                    TopicCount++;
                     Pellenex.Model.TopicInfo ti = new Pellenex.Model.TopicInfo();
                     using (OleDbDataReader dr = db.ExecuteReader("Select Topic_Reply From Pellenex_Topic Where ID=" + ID))
                     {
@@ -118,7 +118,7 @@ namespace Pellenex.DAL
                             ti.Reply = Convert.ToInt32(dr[0]);
                         }
                     }
-                    prepsub += ti.Reply;
+                    ReplyCount += ti.Reply;
                     object BoardID = db.ExecuteScalar("Select Topic_BoardID From Pellenex_Topic Where ID=" + ID);
                     db.ExecuteNonQuery("Update Pellenex_Board Set Board_TopicCount=Board_TopicCount+1 Where ID=" + BoardID);
                     string boardpath = StrDeal.MakeID(db.ExecuteScalar("Select Board_FatherPath From Pellenex_Board Where ID=" + BoardID).ToString() + BoardID + "|");
@@ -139,7 +139,7 @@ namespace Pellenex.DAL
                 }
             }
             db.ExecuteNonQuery("Update Pellenex_Topic Set Topic_IsDel=0 Where ID In (" + DelID + ")");
-            db.ExecuteNonQuery("Update Pellenex_Config Set Total_Topic=Total_Topic+" + prootsub + ",Total_Reply=Total_Reply+" + prepsub + "");
+            db.ExecuteNonQuery("Update Pellenex_Config Set Total_Topic=Total_Topic+" + TopicCount + ",Total_Reply=Total_Reply+" + ReplyCount + "");
             PublicDAL.Refresh_Cache(db);
         }
 

@@ -9,7 +9,7 @@ namespace Pellenex.DAL
     {
         public static ArrayList Quote(int BoardID, int Num, int Type, DataBase db)
         {
-            ArrayList a = new ArrayList();
+            ArrayList TopicList = new ArrayList();
             string strSql = "Select Top " + Num + " ID,Topic_BoardID,Topic_Title,Topic_AddUser,Topic_AddTime From Pellenex_Topic Where Topic_IsDel=0";
             if (BoardID != 0)
             {
@@ -44,10 +44,10 @@ namespace Pellenex.DAL
                     topic.Title = dr[2].ToString();
                     topic.AddUser = dr[3].ToString();
                     topic.AddTime = dr.GetDateTime(4);
-                    a.Add(topic);
+                    TopicList.Add(topic);
                 }
             }
-            return a;
+            return TopicList;
         }
     }
 }

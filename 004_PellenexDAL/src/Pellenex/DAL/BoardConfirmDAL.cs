@@ -110,9 +110,9 @@ namespace Pellenex.DAL
             db.ExecuteNonQuery("Update Pellenex_Board Set Board_TopicCount=Board_TopicCount-" + TopicCount + " Where ID=" + BoardID);
             FatherPath = FatherPath + BoardID + "|";
             FatherPath = StrDeal.MakeID(FatherPath);
-            foreach (string str6 in FatherPath.Split(','))
+            foreach (string Path in FatherPath.Split(','))
             {
-                db.ExecuteNonQuery("Update Pellenex_Board Set Board_TotalTopic=Board_TotalTopic-" + TopicCount + ",Board_TotalReply=Board_TotalReply-" + ReplyCount + " Where ID=" + str6);
+                db.ExecuteNonQuery("Update Pellenex_Board Set Board_TotalTopic=Board_TotalTopic-" + TopicCount + ",Board_TotalReply=Board_TotalReply-" + ReplyCount + " Where ID=" + Path);
             }
             db.ExecuteNonQuery("Update Pellenex_Topic Set Topic_IsDel=1 Where ID In (" + DelID + ")");
             db.ExecuteNonQuery("Update Pellenex_Config Set Total_Topic=Total_Topic-" + TopicCount + ",Total_Reply=Total_Reply-" + ReplyCount);

@@ -98,9 +98,9 @@ namespace Pellenex.DAL
             db.ExecuteNonQuery("Update Pellenex_Board Set Board_TopicCount=Board_TopicCount-" + TopicCount + " Where ID=" + BoardID);
             FatherPath = FatherPath + BoardID + "|";
             FatherPath = StrDeal.MakeID(FatherPath);
-            foreach (string str6 in FatherPath.Split(','))
+            foreach (string Path in FatherPath.Split(','))
             {
-                db.ExecuteNonQuery("Update Pellenex_Board Set Board_TotalTopic=Board_TotalTopic-" + TopicCount + ",Board_TotalReply=Board_TotalReply-" + ReplyCount + " Where ID=" + str6);
+                db.ExecuteNonQuery("Update Pellenex_Board Set Board_TotalTopic=Board_TotalTopic-" + TopicCount + ",Board_TotalReply=Board_TotalReply-" + ReplyCount + " Where ID=" + Path);
             }
             db.ExecuteNonQuery("Update Pellenex_Topic Set Topic_IsDel=1 Where ID In (" + DelID + ")");
             db.ExecuteNonQuery("Update Pellenex_Config Set Total_Topic=Total_Topic-" + TopicCount + ",Total_Reply=Total_Reply-" + ReplyCount);
@@ -185,23 +185,15 @@ namespace Pellenex.DAL
             MoveFatherPath = MoveFatherPath + MoveID + "|";
             MoveFatherPath = StrDeal.MakeID(MoveFatherPath);
             string[] MoveFatherPath_No = MoveFatherPath.Split(',');
-            foreach (string Path2 in MoveFatherPath_No)
+            foreach (string MovePath in MoveFatherPath_No)
             {
-                db.ExecuteNonQuery("Update Pellenex_Board Set Board_TotalTopic=Board_TotalTopic+" + TopicCount + ",Board_TotalReply=Board_TotalReply+" + ReplyCount + " Where ID=" + Path2);
+                db.ExecuteNonQuery("Update Pellenex_Board Set Board_TotalTopic=Board_TotalTopic+" + TopicCount + ",Board_TotalReply=Board_TotalReply+" + ReplyCount + " Where ID=" + MovePath);
             }
-            DataTable table = db.ExecuteDataTable("Select Topic_VoteNum From Pellenex_Topic Where ID In (" + TopicID + ") And Topic_VoteNum<>0");
-            try
+            using (DataTable table = db.ExecuteDataTable("Select Topic_VoteNum From Pellenex_Topic Where ID In (" + TopicID + ") And Topic_VoteNum<>0"))
             {
                 for (int i = 0; i < table.Rows.Count; i++)
                 {
                     db.ExecuteNonQuery("Update Pellenex_Vote Set Vote_BoardID=" + MoveID + " Where ID=" + table.Rows[i][0].ToString());
-                }
-            }
-            finally
-            {
-                if (table != null)
-                {
-                    table.Dispose();
                 }
             }
 
@@ -211,19 +203,11 @@ namespace Pellenex.DAL
             db.ExecuteNonQuery("Update Pellenex_Upload Set Upload_BoardID=" + MoveID.ToString() + " Where Upload_TopicID In (" + TopicID + ")");
             db.ExecuteNonQuery("Update Pellenex_Topic Set Topic_BoardID=" + MoveID.ToString() + " Where ID In (" + TopicID + ")");
             db.ExecuteNonQuery("Update Pellenex_Content Set Topic_BoardID=" + MoveID.ToString() + " Where ID In (" + TopicID + ")");
-            DataTable table2 = db.ExecuteDataTable("Select Table_Order From Pellenex_Table Order By ID");
-            try
+            using (DataTable dt = db.ExecuteDataTable("Select Table_Order From Pellenex_Table Order By ID"))
             {
-                for (int j = 0; j < table2.Rows.Count; j++)
+                for (int j = 0; j < dt.Rows.Count; j++)
                 {
-                    db.ExecuteNonQuery("Update Pellenex_Reply" + table2.Rows[j][0].ToString() + " Set Reply_BoardID=" + MoveID.ToString() + " Where Reply_TopicID In (" + TopicID + ")");
-                }
-            }
-            finally
-            {
-                if (table2 != null)
-                {
-                    table2.Dispose();
+                    db.ExecuteNonQuery("Update Pellenex_Reply" + dt.Rows[j][0].ToString() + " Set Reply_BoardID=" + MoveID.ToString() + " Where Reply_TopicID In (" + TopicID + ")");
                 }
             }
 

@@ -12,7 +12,7 @@ namespace Pellenex.DAL
 		{
 			try
 			{
-				string ConnStr=string.Concat("Provider = Microsoft.Jet.OLEDB.4.0;Data Source = ",System.Web.HttpContext.Current.Server.MapPath(ConfigurationSettings.AppSettings["DataBase"]));
+				string ConnStr="Provider = Microsoft.Jet.OLEDB.4.0;Data Source = "+System.Web.HttpContext.Current.Server.MapPath(ConfigurationSettings.AppSettings["DataBase"]);
 				Conn = new OleDbConnection(ConnStr);
 				Conn.Open();
 			
@@ -179,8 +179,7 @@ namespace Pellenex.DAL
 				}
 			}
 		}
-		OleDbDataReader dr=ExecuteReader(str);
-		return dr;
+		return ExecuteReader(str);
 		}
 		
 		public DataTable ExecuteDataTableCommonProc(string tablename ,string fields ,string condition ,int pagesize ,int currentpage ,string orderfield,string ordertype)

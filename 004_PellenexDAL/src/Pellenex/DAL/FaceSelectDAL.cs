@@ -10,7 +10,7 @@ namespace Pellenex.DAL
 	{
 		public static ArrayList ReadFaceList(DataBase db)
 		{
-			ArrayList ReadMe=new ArrayList();
+			ArrayList FaceList=new ArrayList();
 			using(OleDbDataReader dr= db.ExecuteReader("Select ID,UserFace_URL From Pellenex_UserFace Order By UserFace_Order"))
 			{
 				while(dr.Read())
@@ -18,10 +18,10 @@ namespace Pellenex.DAL
 					UserFaceInfo FaceModel=new UserFaceInfo();
 					FaceModel.ID = dr.GetInt32(0);
 					FaceModel.URL = dr[1].ToString();
-					ReadMe.Add(FaceModel);
+					FaceList.Add(FaceModel);
 				}
 			}
-			return ReadMe;
+			return FaceList;
 		}
 	}
 }

@@ -65,20 +65,20 @@ namespace Pellenex.DAL
 			}
 			else
 			{
-				object obj1=db.ExecuteScalar("Select Count(UserID) From Pellenex_Online");
-				if(obj1!=null && obj1!=System.DBNull.Value)
+				object UserCount=db.ExecuteScalar("Select Count(UserID) From Pellenex_Online");
+				if(UserCount!=null && UserCount!=System.DBNull.Value)
 				{
-					OnlineUser=Convert.ToInt32(obj1);
+					OnlineUser=Convert.ToInt32(UserCount);
 				}
 				else
 				{
 					OnlineUser=1;
 				}
 
-				object obj2=db.ExecuteScalar("Select Count(UserID) From Pellenex_Online Where User_Order=7");
-				if(obj2!=null && obj2!=System.DBNull.Value)
+				object GuestCount=db.ExecuteScalar("Select Count(UserID) From Pellenex_Online Where User_Order=7");
+				if(GuestCount!=null && GuestCount!=System.DBNull.Value)
 				{
-					OnlineGuest=Convert.ToInt32(obj2);
+					OnlineGuest=Convert.ToInt32(GuestCount);
 				}
 				else
 				{

@@ -14,11 +14,11 @@ namespace Pellenex.DAL
     {
         public static int GetNum(string SQL, DataBase db)
         {
-            object num = db.ExecuteScalar(SQL);
+            object obj = db.ExecuteScalar(SQL);
             int rCount = 0;
-            if (num != DBNull.Value)
+            if (obj != DBNull.Value)
             {
-                rCount = Convert.ToInt32(num);
+                rCount = Convert.ToInt32(obj);
             }
             return rCount;
         }
@@ -771,12 +771,11 @@ namespace Pellenex.DAL
         public static CookiesInfo CheckCookies(string UserName, string UserPass,DataBase db)
         {
             CookiesInfo ck = new CookiesInfo();
-            bool boo=false;
-            DataBase dx=db;
-            OleDbDataReader odr = dx.ExecuteReader("Select A.ID,A.User_Sex,A.User_Level,A.User_Point,A.User_Topic,A.User_Reply,A.User_Coin,A.User_Pic,A.User_RegTime,A.User_GroupID,A.User_GroupType,A.User_IsLock,A.User_IsConfirm,B.Group_Power From Pellenex_User A Inner Join Pellenex_Group B On A.User_GroupID=B.ID Where A.User_Name='" + PublicDAL.SqlText(UserName) + "' And A.User_Pass='" + PublicDAL.SqlText(UserPass) + "'");
+            bool HaveRecord=false;
+            OleDbDataReader odr = db.ExecuteReader("Select A.ID,A.User_Sex,A.User_Level,A.User_Point,A.User_Topic,A.User_Reply,A.User_Coin,A.User_Pic,A.User_RegTime,A.User_GroupID,A.User_GroupType,A.User_IsLock,A.User_IsConfirm,B.Group_Power From Pellenex_User A Inner Join Pellenex_Group B On A.User_GroupID=B.ID Where A.User_Name='" + PublicDAL.SqlText(UserName) + "' And A.User_Pass='" + PublicDAL.SqlText(UserPass) + "'");
             if (odr.Read())
             {
-                boo = true;
+                HaveRecord = true;
                 ck.Name = Filter.ReCode(UserName);
                 ck.ID = odr[0].ToString();
                 ck.Sex = odr[1].ToString();
@@ -794,7 +793,7 @@ namespace Pellenex.DAL
                 ck.Power = odr[13].ToString();
             }
             odr.Close();
-            if (boo)
+            if (HaveRecord)
             {
                 if (ck.GroupType == 2)
                 {
@@ -808,8 +807,7 @@ namespace Pellenex.DAL
                         ck.Level = thisLevel.ToString();
                     }
                 }
-                string tempStr = ck.Power;
-                string[] TempPower = tempStr.Split('x');
+                string[] TempPower = ck.Power.Split('x');
                 ck.Power = TempPower[0];
 
                 //允许上传附件张数,单个文件最大尺寸,可修改话题时效,可修改回复时效,可删除话题时效,可删除回复时效
@@ -829,13 +827,13 @@ namespace Pellenex.DAL
         #region 判断是否在线
         private static bool UserIsOnline(string UserCode, DataBase db)
         {
-            bool boo = false;
+            bool IsOnline = false;
             object obj = db.ExecuteScalar("Select UserID From Pellenex_Online Where UserCode='" + PublicDAL.SqlText(UserCode) + "'");
             if (obj != null && obj != DBNull.Value)
             {
-                boo = true;
+                IsOnline = true;
             }
-            return boo;
+            return IsOnline;
         }
         #endregion
 
@@ -877,7 +875,7 @@ namespace Pellenex.DAL
             string BoardSelect = string.Empty;
             string BoardSelected = string.Empty;
             string Nav = string.Empty;
-            string TemplateTitle = string.Empty;
+            string BoardTitle = string.Empty;
             BoardSelect = "<select size=1 onchange='window.location=this.value'><option selected=selected value=#>跳转论坛至...</option>";
             using (OleDbDataReader odr = db.ExecuteReader("Select ID,Board_FatherPath,Board_ChildNum,Board_Depth,Board_RootID,Board_Master, Board_Title, Board_Face, Board_Content, Board_ActiveTopicID, Board_ActiveTopicTitle, Board_ActiveUser, Board_ActiveTime, Board_IsLock, Board_TodayTopic, Board_TodayReply, Board_TotalTopic, Board_TotalReply, Board_TitleColor,Board_Rule,Board_NeedConfirm,Board_ChildOrderType,Board_ChildLineNum,Board_FatherID,Board_ActiveBoardID,Board_AllowTopic,Board_TopicPerPage,Board_ReplyPerPage,Board_TopicCount From Pellenex_Board Order By Board_RootID,Board_Order"))
             {
@@ -928,28 +926,28 @@ namespace Pellenex.DAL
                     switch (bd.Depth)
                     {
                         case 0:
-                            TemplateTitle += "╋";
+                            BoardTitle += "╋";
                             break;
                         case 1:
-                            TemplateTitle += "│ ├";
+                            BoardTitle += "│ ├";
                             break;
                         default:
                             break;
                     }
                     if (bd.Depth > 1)
                     {
-                        TemplateTitle += "│";
+                        BoardTitle += "│";
                         for (int i = 1; i < bd.Depth; i++)
                         {
-                            TemplateTitle += " │";
+                            BoardTitle += " │";
                         }
-                        TemplateTitle += " ├";
+                        BoardTitle += " ├";
                     }
-                    TemplateTitle += bd.Title;
-                    BoardSelect += "<option value=Board.aspx?BoardID=" + bd.ID + ">" + TemplateTitle + "</option>";
-                    BoardSelected += "<option value=" + bd.ID + ">" + TemplateTitle + "</option>";
-                    Nav += "<div class=menuitems><a href=Board.aspx?BoardID=" + bd.ID + ">" + TemplateTitle + "</a></div>";
-                    TemplateTitle = string.Empty;
+                    BoardTitle += bd.Title;
+                    BoardSelect += "<option value=Board.aspx?BoardID=" + bd.ID + ">" + BoardTitle + "</option>";
+                    BoardSelected += "<option value=" + bd.ID + ">" + BoardTitle + "</option>";
+                    Nav += "<div class=menuitems><a href=Board.aspx?BoardID=" + bd.ID + ">" + BoardTitle + "</a></div>";
+                    BoardTitle = string.Empty;
                 }
             }
             PublicDAL.PrepareChildPath(ref BoardList, db);
@@ -970,7 +968,7 @@ namespace Pellenex.DAL
             string BoardSelect = string.Empty;
             string BoardSelected = string.Empty;
             string Nav = string.Empty;
-            string TemplateTitle = string.Empty;
+            string BoardTitle = string.Empty;
             using (DataBase db = new DataBase())
             {
                 BoardSelect = "<select size=1 onchange='window.location=this.value'><option selected=selected value=#>跳转论坛至...</option>";
@@ -1023,28 +1021,28 @@ namespace Pellenex.DAL
                         switch (bd.Depth)
                         {
                             case 0:
-                                TemplateTitle += "╋";
+                                BoardTitle += "╋";
                                 break;
                             case 1:
-                                TemplateTitle += "│ ├";
+                                BoardTitle += "│ ├";
                                 break;
                             default:
                                 break;
                         }
                         if (bd.Depth > 1)
                         {
-                            TemplateTitle += "│";
+                            BoardTitle += "│";
                             for (int i = 1; i < bd.Depth; i++)
                             {
-                                TemplateTitle += " │";
+                                BoardTitle += " │";
                             }
-                            TemplateTitle += " ├";
+                            BoardTitle += " ├";
                         }
-                        TemplateTitle += bd.Title;
-                        BoardSelect += "<option value=Board.aspx?BoardID=" + bd.ID + ">" + TemplateTitle + "</option>";
-                        BoardSelected += "<option value=" + bd.ID + ">" + TemplateTitle + "</option>";
-                        Nav += "<div class=menuitems><a href=Board.aspx?BoardID=" + bd.ID + ">" + TemplateTitle + "</a></div>";
-                        TemplateTitle = string.Empty;
+                        BoardTitle += bd.Title;
+                        BoardSelect += "<option value=Board.aspx?BoardID=" + bd.ID + ">" + BoardTitle + "</option>";
+                        BoardSelected += "<option value=" + bd.ID + ">" + BoardTitle + "</option>";
+                        Nav += "<div class=menuitems><a href=Board.aspx?BoardID=" + bd.ID + ">" + BoardTitle + "</a></div>";
+                        BoardTitle = string.Empty;
                     }
                 }
                 BoardSelect += "</select>";

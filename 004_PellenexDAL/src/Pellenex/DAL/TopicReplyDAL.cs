@@ -78,10 +78,10 @@ namespace Pellenex.DAL
 		public static int ReadMaxFloor(int TopicID,int TableID,DataBase db)
 		{
 			int floor=1;
-			object id=db.ExecuteScalar("Select Max(Reply_Floor) From Pellenex_Reply"+TableID+" Where Reply_TopicID="+TopicID.ToString());
-			if(id!=null && id!=DBNull.Value)
+			object maxfloor=db.ExecuteScalar("Select Max(Reply_Floor) From Pellenex_Reply"+TableID+" Where Reply_TopicID="+TopicID.ToString());
+			if(maxfloor!=null && maxfloor!=DBNull.Value)
 			{
-				floor=Convert.ToInt32(id)+1;
+				floor=Convert.ToInt32(maxfloor)+1;
 			}
 			return floor;
 		}

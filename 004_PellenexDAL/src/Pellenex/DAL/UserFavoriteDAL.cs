@@ -9,10 +9,10 @@ namespace Pellenex.DAL
 		public static string ReadUserFavorite(string UserID,DataBase db)
 		{
 			string UserFavorite=string.Empty;
-			object id=db.ExecuteScalar("Select User_Favorite From Pellenex_User Where ID="+UserID);
-			if(id!=null && id!=DBNull.Value)
+			object obj=db.ExecuteScalar("Select User_Favorite From Pellenex_User Where ID="+UserID);
+			if(obj!=null && obj!=DBNull.Value)
 			{
-				UserFavorite=id.ToString();
+				UserFavorite=obj.ToString();
 			}
 			return UserFavorite;
 		}

@@ -9,10 +9,10 @@ namespace Pellenex.DAL
 		public static string ReadUserFriend(string UserID,DataBase db)
 		{
 			string UserFriend=string.Empty;
-			object id=db.ExecuteScalar("Select User_Friend From Pellenex_User Where ID="+UserID);
-			if(id!=null && id!=DBNull.Value)
+			object obj=db.ExecuteScalar("Select User_Friend From Pellenex_User Where ID="+UserID);
+			if(obj!=null && obj!=DBNull.Value)
 			{
-				UserFriend=id.ToString();
+				UserFriend=obj.ToString();
 			}
 			return UserFriend;
 		}

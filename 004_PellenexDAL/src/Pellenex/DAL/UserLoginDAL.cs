@@ -11,8 +11,7 @@ namespace Pellenex.DAL
         public static bool Check(ref UserInfo user, string LoginCoin, string LoginPoint, DataBase db)
         {
             bool isLogin = false;
-            OleDbDataReader dataReader = db.ExecuteReader("Select A.ID,A.User_Sex,A.User_Level,A.User_Point,A.User_Topic,A.User_Reply,A.User_Coin,A.User_Pic,A.User_RegTime,A.User_IsLock,A.User_GroupID,A.User_GroupType,A.User_IsConfirm,B.Group_Power From Pellenex_User A Inner Join Pellenex_Group B On A.User_GroupID=B.ID Where A.User_Name=? And A.User_Pass=?", new OleDbParameter("@UserName", user.Name), new OleDbParameter("@UserPass", user.Pass));
-            try
+            using (OleDbDataReader dataReader = db.ExecuteReader("Select A.ID,A.User_Sex,A.User_Level,A.User_Point,A.User_Topic,A.User_Reply,A.User_Coin,A.User_Pic,A.User_RegTime,A.User_IsLock,A.User_GroupID,A.User_GroupType,A.User_IsConfirm,B.Group_Power From Pellenex_User A Inner Join Pellenex_Group B On A.User_GroupID=B.ID Where A.User_Name=? And A.User_Pass=?", new OleDbParameter("@UserName", user.Name), new OleDbParameter("@UserPass", user.Pass)))
             {
                 if (dataReader.Read())
                 {
@@ -33,19 +32,11 @@ namespace Pellenex.DAL
                     user.Power = dataReader[13].ToString();
                 }
             }
-            finally
-            {
-                if (dataReader != null)
-                {
-                    dataReader.Dispose();
-                }
-            }
             if (isLogin)
             {
                 if (user.GroupType == 2)
                 {
-                    OleDbDataReader groupReader = db.ExecuteReader("Select Top 1 ID,Group_Name From Pellenex_Group Where Group_Point>" + user.Point + " And Group_Type=2 Order By Group_Point");
-                    try
+                    using (OleDbDataReader groupReader = db.ExecuteReader("Select Top 1 ID,Group_Name From Pellenex_Group Where Group_Point>" + user.Point + " And Group_Type=2 Order By Group_Point"))
                     {
                         if (groupReader.Read())
                         {
@@ -58,19 +49,10 @@ namespace Pellenex.DAL
                             user.Level = string.Empty;
                         }
                     }
-                    finally
-                    {
-                        if (groupReader != null)
-                        {
-                            groupReader.Dispose();
-                        }
-                    }
                 }
                 string[] powerParts = user.Power.Split(new char[] { 'x' });
                 user.Power = powerParts[0];
-                string input = StrDeal.MakeID(powerParts[1]);
-                char[] separator = new char[] { ',' };
-                string[] powerArray = input.Split(separator);
+                string[] powerArray = StrDeal.MakeID(powerParts[1]).Split(new char[] { ',' });
                 user.AllowUploadNum = Convert.ToInt32(powerArray[0]);
                 user.AllowUploadSize = Convert.ToInt32(powerArray[1]);
                 user.TopicEditDay = Convert.ToInt32(powerArray[2]);

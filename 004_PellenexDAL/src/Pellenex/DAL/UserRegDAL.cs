@@ -60,19 +60,19 @@ namespace Pellenex.DAL
         public static string ReadFirstLevel(DataBase db)
         {
             string strName = string.Empty;
-            string intID = "0";
-            string intType = "0";
+            string strID = "0";
+            string strType = "0";
 
             using ( OleDbDataReader dataReader = db.ExecuteReader("Select Top 1 ID,Group_Name,Group_Type From Pellenex_Group Where Group_Type=2 Order By Group_Point Asc") )
             {
                 if ( dataReader.Read() )
                 {
-                    intID = dataReader[0].ToString();
+                    strID = dataReader[0].ToString();
                     strName = dataReader[1].ToString();
-                    intType = dataReader[2].ToString();
+                    strType = dataReader[2].ToString();
                 }
             }
-            return intID + "," + strName + "," + intType;
+            return strID + "," + strName + "," + strType;
         }
     }
 }
