@@ -117,10 +117,10 @@ namespace Pellenex.Function
 			}
 			return outputStr;
 		}
-		private static void regex(ref string html,string str1 , string str2)
+		private static void regex(ref string html,string pattern , string replacement)
 		{   
-			Regex tem=new Regex(str1,RegexOptions.IgnoreCase);   
-			html=tem.Replace(html,str2);   
+			Regex reg=new Regex(pattern,RegexOptions.IgnoreCase);   
+			html=reg.Replace(html,replacement);   
 		}
 		private static string KillJapan(string Content)
 		{
